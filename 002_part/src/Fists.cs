@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// There is no Awake override, so no preferred characters are set.
+/// </summary>
+public class Fists : MeleeWeapon
+{
+
+}

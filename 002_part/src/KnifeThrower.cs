@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing, so it behaves exactly like CarnyAI.
+/// </summary>
+[System.Serializable]
+public class KnifeThrower : CarnyAI {
+}

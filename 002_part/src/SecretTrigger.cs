@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+[Serializable]
+[RequireComponent(typeof(BoxCollider))]
+public class SecretTrigger : MonoBehaviour
+{
+	public GameObject[] coinsArray;
+	
+	public virtual void Awake()
+	{
+		((BoxCollider) gameObject.GetComponent(typeof(BoxCollider))).isTrigger = true;
+	}
+	
+	
+	public virtual void Start() {
+		
+		int secretTripped;
+		secretTripped = PlayerPrefsZALNOLIA.getInt("SecretTripped");
+		if(secretTripped == 1){
+			
+			foreach(GameObject item in coinsArray )
+			{
+				item.SetActive(false);
+				
+			}
+		}
+	}
+	
+	public virtual void OnDrawGizmos() {
+		Gizmos.DrawIcon(transform.position, "Trigger.psd");
+		Gizmos.color = Color.yellow;
+		Matrix4x4 rotationMatrix = Matrix4x4.TRS(transform.position, transform.rotation, transform.lossyScale);
+		Gizmos.matrix = rotationMatrix;
+		Gizmos.DrawWireCube(Vector3.zero, ((BoxCollider) gameObject.GetComponent(typeof(BoxCollider))).size);
+	}
+	
+	public virtual void OnTriggerEnter(Collider col) {	
+		
+		
+		if(col.gameObject.tag == "Player")
+		{	
+			PlayerPrefsZALNOLIA.setInt("SecretTripped", 1);
+				
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+	
+}
