@@ -35,7 +35,7 @@ public class AIController : CharacterClass
     private float attackDelayCounter;
     private float attackDelayAmount = 1;
 
-    public override void OnDrawGizmos ()
+    public virtual void OnDrawGizmos ()
     {
         Gizmos.DrawIcon (this.transform.position, "Enemy.psd"); 
         Gizmos.color = Color.red;
@@ -45,7 +45,7 @@ public class AIController : CharacterClass
             Gizmos.DrawLine (this.transform.position, targetObject.position);
     }
     
-    public override void  Awake()
+    public virtual void  Awake()
     {
         isRunning = false;
         isAiming = false;
@@ -157,7 +157,7 @@ public class AIController : CharacterClass
         }   
     }
     
-    public override void  GetNewWaypoint()
+    public virtual void  GetNewWaypoint()
     {
         if (WayPointHandlerObject != null)
         {
@@ -167,7 +167,7 @@ public class AIController : CharacterClass
         }
     }
     
-    public override void  GetNearestWaypoint()
+    public virtual void  GetNearestWaypoint()
     {
         if (WayPointHandlerObject != null)
         {
@@ -180,7 +180,7 @@ public class AIController : CharacterClass
     /// If no new waypoint was chosen within stuckCheckTime (15 s by default), skips to the next
     /// one.
     /// </summary>
-    public override void  CheckIfStuck()
+    public virtual void  CheckIfStuck()
     {   
         if (Time.time > (lastStuckCheckTime + stuckCheckTime))
             GetNewWaypoint ();
@@ -190,7 +190,7 @@ public class AIController : CharacterClass
     /// Aims only for the Shooting attack type, with the player within shootPlayerRange and the
     /// first hit not tagged Wall, Explosive or Planet.
     /// </summary>
-    public override bool  ShouldShoot(Vector3 _direction)
+    public virtual bool  ShouldShoot(Vector3 _direction)
     {
         bool state;
         if (CurAttackType == CharacterClass.AttackType.Shooting)
@@ -232,7 +232,7 @@ public class AIController : CharacterClass
     /// <summary>
     /// When the ray hits nothing within range, the previous isRunning value is kept.
     /// </summary>
-    public override bool  ShouldRun ()
+    public virtual bool  ShouldRun ()
     {
         if (Vector3.Distance (transform.position, Player.position) <= getPlayerRange)
         {
@@ -261,7 +261,7 @@ public class AIController : CharacterClass
     /// <summary>
     /// Removed at 70 units or more from the player unless DontDestroyWhenNotSeen is set.
     /// </summary>
-    public override void  ShouldRemove ()
+    public virtual void  ShouldRemove ()
     {
         if (!DontDestroyWhenNotSeen)
         {
@@ -277,7 +277,7 @@ public class AIController : CharacterClass
     /// Alternates phases: walk for walkingTime, then pause for thinkingTime. Awake starts a walk
     /// phase, so with defaults the enemy walks 4 s, then waits 2 s.
     /// </summary>
-    public override bool  IsThinking()
+    public virtual bool  IsThinking()
     {
         float thinkTime = 0;
         if (isThinking)
@@ -302,7 +302,7 @@ public class AIController : CharacterClass
     /// An attack begins only after the player has stayed inside AttackDistance for
     /// attackDelayAmount (1 s); leaving range restarts the delay.
     /// </summary>
-    public override bool  ShouldMeleeFight()
+    public virtual bool  ShouldMeleeFight()
     {
         float distance = Vector3.Distance (Player.transform.position, transform.position);
         if (distance < CurWeaponScript.AttackDistance)

@@ -25,7 +25,7 @@ public class AchievementBarPopup : TitleBarPopup
 	/// Top text is cut to 18 characters and bottom text to 42, each then gets "...", so shown
 	/// lengths are at most 21 and 45.
 	/// </summary>
-	public override void SetBannerText (string topText, string bottomText)
+	public virtual void SetBannerText (string topText, string bottomText)
 	{
 		string text = topText;
 		if (text.Length > 18)

@@ -60,7 +60,7 @@ public class BossAI : FauxGravityBody {
     private GameObject CollectableItemPath;
     private GameObject burningEffectPath;
 
-    public override void OnDrawGizmos() {
+    public virtual void OnDrawGizmos() {
         Gizmos.DrawIcon(transform.position, "Enemy.psd");
         Gizmos.color = Color.red;
         Gizmos.DrawWireSphere(transform.position, 1);
@@ -69,16 +69,16 @@ public class BossAI : FauxGravityBody {
             Gizmos.DrawLine(transform.position, targetObject.position);
     }
 
-    public override void EnableIsAttacking() {
+    public virtual void EnableIsAttacking() {
         if(!GameData.GetIsGameStopped())
             isAttacking = true;
     }
 
-    public override void DisableIsAttacking() {
+    public virtual void DisableIsAttacking() {
         isAttacking = false;        
     }
 
-    public override void Awake ()
+    public virtual void Awake ()
     {
         isAiming = false;
         isThinking = false;
@@ -141,7 +141,7 @@ public class BossAI : FauxGravityBody {
     /// Death fires when no target is active; an empty TargetsArray kills the boss on its first
     /// physics step.
     /// </summary>
-    public override void CheckTargets() {
+    public virtual void CheckTargets() {
     	bool tempState = true;
     	int count = 0;
     	
@@ -176,7 +176,7 @@ public class BossAI : FauxGravityBody {
         }
     }
 
-    public override void StartBossMusic() {
+    public virtual void StartBossMusic() {
         //Change Boss Music
         GameObject o = GameObject.FindWithTag("Music");
         if (o != null) {
@@ -226,7 +226,7 @@ public class BossAI : FauxGravityBody {
         }
     }
 
-    public override void Death() {
+    public virtual void Death() {
         
         isDead = true;
         // Turning off the trigger collider stops touch damage during the death sequence.
@@ -241,7 +241,7 @@ public class BossAI : FauxGravityBody {
         go.AddTime(15);
     }
 
-    public override void DropCollectableItem() {
+    public virtual void DropCollectableItem() {
         
         // The collectable's collider is enabled only now, so it cannot be picked up before the
         // drop.
@@ -261,7 +261,7 @@ public class BossAI : FauxGravityBody {
     /// The order matters: the burning effect is destroyed before colliders are disabled and the
     /// goal is tracked.
     /// </summary>
-    public override void FinishDeath() {
+    public virtual void FinishDeath() {
        
         //Revive if Dead
         RevivePlayerIfDead();
@@ -284,13 +284,13 @@ public class BossAI : FauxGravityBody {
         }
     }
     
-    protected override void DisableRenderers() {
+    protected virtual void DisableRenderers() {
     	foreach(Renderer renderer in GetComponentsInChildren(typeof(Renderer))) {
     		renderer.enabled = false;
     	}
     }
 
-    protected override void RemoveMainModel() {
+    protected virtual void RemoveMainModel() {
        	
         Destroy(burningEffectPath);
         
@@ -299,7 +299,7 @@ public class BossAI : FauxGravityBody {
     	}
     }
 
-    protected override void DisableColliders() {
+    protected virtual void DisableColliders() {
     	foreach(Collider collider in  GetComponentsInChildren(typeof(Collider))) {
     		collider.enabled = false;
     	}
@@ -321,7 +321,7 @@ public class BossAI : FauxGravityBody {
         
     }
 
-    public override void OnTriggerEnter( Collider other )
+    public virtual void OnTriggerEnter( Collider other )
     {
 
 	    // Any object tagged "Player" takes TouchDamageAmount; receivers without InflictDamage are
@@ -336,5 +336,5 @@ public class BossAI : FauxGravityBody {
 
     }
 
-    public override void Main () {}
+    public virtual void Main () {}
 }

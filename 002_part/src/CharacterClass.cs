@@ -174,7 +174,7 @@ public class CharacterClass : FauxGravityBody
 	/// Keeps sqrMaxVelocity in step with MaxVelocity. Assign MaxVelocity only through this method,
 	/// or the speed cap in Movement uses a stale value.
 	/// </summary>
-	public override void SetMaxVelocity (float amount)
+	public virtual void SetMaxVelocity (float amount)
 	{
 		MaxVelocity = amount;
 		sqrMaxVelocity = MaxVelocity * MaxVelocity;
@@ -196,24 +196,24 @@ public class CharacterClass : FauxGravityBody
 		
 		base.FixedUpdate();
 	}
-	public override void OnCollisionExit(Collision collisionInfo)
+	public virtual void OnCollisionExit(Collision collisionInfo)
 	{
 		if (collisionInfo.transform.tag == "Planet Ground")
 			IsGrounded = false;
 	}
 	
-	public override void OnCollisionEnter(Collision collisionInfo)
+	public virtual void OnCollisionEnter(Collision collisionInfo)
 	{	
 		if (collisionInfo.transform.tag == "Planet Ground")
 			IsGrounded = true;
 	}
 	
-	public override float GetHpPercent()
+	public virtual float GetHpPercent()
 	{
 		return CurHealth / MaxHealth;
 	}
 	
-	public override void ToggleWeapon()
+	public virtual void ToggleWeapon()
 	{
 		if (!isAttacking && !WeaponLocked)
 		{
@@ -228,7 +228,7 @@ public class CharacterClass : FauxGravityBody
 			SetWeapon();
 		}
 	}
-	public override void SetWeaponMode(string mode)
+	public virtual void SetWeaponMode(string mode)
 	{
 		if (!isAttacking)
 		{
@@ -244,22 +244,22 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 
-	public override void SetSkinObject(GameObject newSkin)
+	public virtual void SetSkinObject(GameObject newSkin)
 	{
 		MainModel = newSkin;
 	}
 
-	public override void SetGunObject(GameObject newGun)
+	public virtual void SetGunObject(GameObject newGun)
 	{
 		GunWeapon = newGun;	
 	}
 
-	public override void SetMeleeObject(GameObject newMelee)
+	public virtual void SetMeleeObject(GameObject newMelee)
 	{
 		MeleeWeapon = newMelee;
 	}
 	
-	public override void SetWeapon ()
+	public virtual void SetWeapon ()
 	{
 		// The previous weapon is destroyed first so that only one weapon hangs under WeaponPOS
 		// after a switch.
@@ -296,7 +296,7 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 	
-	public override void SetShootAni (AnimationClip clip)
+	public virtual void SetShootAni (AnimationClip clip)
 	{
 		MainModel.animation.AddClip(clip,"shoot");
 		MainModel.animation["shoot"].blendMode = AnimationBlendMode.Blend;
@@ -304,12 +304,12 @@ public class CharacterClass : FauxGravityBody
 		MainModel.animation["shoot"].layer = ShootAnimationLayer;
 		MainModel.animation["shoot"].speed = CurWeaponScript.AttackAnimationSpeed;
 	}
-	public override void OverrideShootAniSpeed (float speed)
+	public virtual void OverrideShootAniSpeed (float speed)
 	{
 		MainModel.animation["shoot"].speed = speed;
 	}
 	
-	public override void InflictDamage (DamageInfo damageInfo)
+	public virtual void InflictDamage (DamageInfo damageInfo)
 	{
 		if (!isDead)
 		{
@@ -340,7 +340,7 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 	
-	public override void Heal (float _amount)
+	public virtual void Heal (float _amount)
 	{
 		if (!isDead)
 		{
@@ -362,37 +362,37 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 	
-	public override void SetForcePlayerSlowDown(bool _bool, float amount)
+	public virtual void SetForcePlayerSlowDown(bool _bool, float amount)
 	{
 		ForcePlayerSlowDownAmount = amount;
 		ForcePlayerSlowDown = _bool;
 	}
 	
-	public override void SetKnockedOut (bool _bool)
+	public virtual void SetKnockedOut (bool _bool)
 	{
 		KnockedOut = _bool;
 	}
 	
-	public override bool GetKnockedOut ()
+	public virtual bool GetKnockedOut ()
 	{
 		return KnockedOut;
 	}
 	
-	public override void SetWalkAni (AnimationClip ani)
+	public virtual void SetWalkAni (AnimationClip ani)
 	{
 		MainModel.animation.RemoveClip("walk");
 		
 		MainModel.animation.AddClip(ani,"walk");
 	}
 	
-	public override void RevertWalkAni ()
+	public virtual void RevertWalkAni ()
 	{
 		MainModel.animation.RemoveClip("walk");
 		
 		MainModel.animation.AddClip(walkAnimation,"walk");
 	}
 	
-	public override void SetStrafeAni (AnimationClip aniLeft, AnimationClip aniRight)
+	public virtual void SetStrafeAni (AnimationClip aniLeft, AnimationClip aniRight)
 	{
 		MainModel.animation.RemoveClip("strafeLeft");
 		MainModel.animation.RemoveClip("strafeRight");
@@ -403,7 +403,7 @@ public class CharacterClass : FauxGravityBody
 		MainModel.animation["strafeRight"].blendMode = AnimationBlendMode.Blend;
 	}
 	
-	public override void RevertStrafeAni ()
+	public virtual void RevertStrafeAni ()
 	{
 		MainModel.animation.RemoveClip("strafeLeft");
 		MainModel.animation.RemoveClip("strafeRight");
@@ -414,12 +414,12 @@ public class CharacterClass : FauxGravityBody
 		MainModel.animation["strafeRight"].blendMode = AnimationBlendMode.Blend;
 	}
 	
-	public override void SetDeathAni ()
+	public virtual void SetDeathAni ()
 	{
 		
 	}
 	
-	public override void SetDeathAni (AnimationClip newAni)
+	public virtual void SetDeathAni (AnimationClip newAni)
 	{
 		if (!isDead)
 		{
@@ -440,37 +440,37 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 	
-	public override void Death ()
+	public virtual void Death ()
 	{
 		isDead = true;
 	}
 	
-	public override void SetMovementX (float _x)
+	public virtual void SetMovementX (float _x)
 	{
 		MovementX = _x;
 	}
 	
-	public override float GetMovementX ()
+	public virtual float GetMovementX ()
 	{
 		return MovementX;
 	}
 	
-	public override void SetMovementY (float _y)
+	public virtual void SetMovementY (float _y)
 	{
 		MovementY = _y;
 	}
 	
-	public override float GetMovementY ()
+	public virtual float GetMovementY ()
 	{
 		return MovementY;
 	}
 	
-	public override void SetRotationX (float _x)
+	public virtual void SetRotationX (float _x)
 	{		
 		RotationX = _x;
 	}
 	
-	public override float GetRotationX ()
+	public virtual float GetRotationX ()
 	{
 		return RotationX;
 	}
@@ -586,7 +586,7 @@ public class CharacterClass : FauxGravityBody
 	
 	//------------------------------- ATTACK & WEAPON  -------------------------------//
 	
-	public override void Attack()
+	public virtual void Attack()
 	{
 		bool TRUE = true;
 		
@@ -684,7 +684,7 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 	
-	public override void TriggerAttack()
+	public virtual void TriggerAttack()
 	{
 		if (!isDead)
 		{
@@ -741,7 +741,7 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 
-	public override void TriggerWeaponEffect()
+	public virtual void TriggerWeaponEffect()
 	{
 		if (this.CurAttackType == CharacterClass.AttackType.Shooting)
 		{
@@ -754,19 +754,19 @@ public class CharacterClass : FauxGravityBody
 	}
 	
 	// Add to Child //
-	public override void MeleeActions (Collider _object)
+	public virtual void MeleeActions (Collider _object)
 	{
 		
 	}
 
-	public override void StartShootingAni()
+	public virtual void StartShootingAni()
 	{
 		MainModel.animation.CrossFade("shoot");
 		if (CurWeaponScript != null)
 			CurWeaponScript.isAttacking = true;
 	}
 	
-	public override void StopShootingAni()
+	public virtual void StopShootingAni()
 	{
 		//Stop the shoot animation
 		MainModel.animation.Stop("shoot");
@@ -775,7 +775,7 @@ public class CharacterClass : FauxGravityBody
 			SetShootAni(CurWeaponScript.AttackAnimation);
 	}
 	
-	public override void checkIsPreffered(string weaponType)
+	public virtual void checkIsPreffered(string weaponType)
 	{
 		// Reset first, so the flag ends true only if some non-empty entry in the list is a prefix
 		// of the model's name.
@@ -801,5 +801,5 @@ public class CharacterClass : FauxGravityBody
 		}
 	}
 	
-	public override void Main () {}
+	public virtual void Main () {}
 }

@@ -30,7 +30,7 @@ public class ClownBoss : BossAI
         StartCoroutine(ShowTaunt());
     }
     
-    public override IEnumerator ShowTaunt()
+    public virtual IEnumerator ShowTaunt()
     {
         // isReady false keeps the boss from turning during the taunt; it is restored after five
         // seconds.
@@ -60,7 +60,7 @@ public class ClownBoss : BossAI
     }
     
     
-    public override IEnumerator DeathAni()
+    public virtual IEnumerator DeathAni()
     {
         yield return new WaitForSeconds(.5f);
         
@@ -78,12 +78,12 @@ public class ClownBoss : BossAI
         AchievementTracker.TrackAchievementSet("Clown Crusher", 1);
     }
     
-    public override void StartAttack()
+    public virtual void StartAttack()
     {
         ClownPath.animation.Play("attack");
     }
 
-    public override void TriggerAttack()
+    public virtual void TriggerAttack()
     {
         foreach(GameObject pos in PieThrowPos) {
             GameObject fireTrail = Instantiate(PieAmmo, pos.transform.position, pos.transform.rotation) as GameObject;
@@ -93,7 +93,7 @@ public class ClownBoss : BossAI
         }
     }
 
-    public override void TriggerWeaponEffect()
+    public virtual void TriggerWeaponEffect()
     {
     }
 }

@@ -28,6 +28,7 @@ public partial class EnemySpawner : MonoBehaviour {
 	public Material DamagedTexturesLow;
 	public bool isDead = false;
 	enum DropTypeList {item, enemy};
+	DropTypeList DropType = DropTypeList.enemy;
 	public GameObject DroppedObject;
 	public GameObject EnemyDrop;
 	private GameObject SpawnerModelObject;

@@ -5,7 +5,7 @@ public class FauxGravityBody : MonoBehaviour
 {
     private FauxGravityAttractor attractor;
 
-    new void Start()
+    public virtual void Start()
     {
         GameObject gravityObject = GameObject.FindWithTag("Planet");
 
@@ -19,7 +19,7 @@ public class FauxGravityBody : MonoBehaviour
         rigidbody.useGravity = false;
         
     }
-    new void FixedUpdate()
+    public virtual void FixedUpdate()
     {
         // Without a Planet-tagged object, the body receives no pull at all.
         if (attractor)

@@ -36,19 +36,19 @@ public class FireBreatherBoss : BossAI {
         }
     }
     
-    public override void EnableEffect()
+    public virtual void EnableEffect()
     {
         FireEffectPath.particleEmitter.emit = true;
     }
     
-    public override void DisableEffect()
+    public virtual void DisableEffect()
     {
         FireEffectPath.particleEmitter.emit = false;
 
         
     }
     
-    public override void ShootIt()
+    public virtual void ShootIt()
     {
         Instantiate(FauxFireBullet, LaunchPOS.transform.position, LaunchPOS.transform.rotation);
         
@@ -56,7 +56,7 @@ public class FireBreatherBoss : BossAI {
     }
     
 
-    public override IEnumerator ShowTaunt()
+    public virtual IEnumerator ShowTaunt()
     {
         isReady = false;
         yield return new WaitForSeconds(.5f);
@@ -96,7 +96,7 @@ public class FireBreatherBoss : BossAI {
     /// Unlike the clown, this does not finish the death; CompleteDeath must be called afterwards
     /// for the drop and the goal.
     /// </summary>
-    public override IEnumerator DeathAni()
+    public virtual IEnumerator DeathAni()
     {
         yield return new WaitForSeconds(.5f);
         
@@ -108,24 +108,24 @@ public class FireBreatherBoss : BossAI {
          (BossCameraObject.GetComponent(typeof(BossCamera)) as BossCamera).CameraShowDeath(5, 0, string.Empty);
     }
     
-    public override void CompleteDeath()
+    public virtual void CompleteDeath()
     {
         FinishDeath();
         DropCollectableItem();
         AchievementTracker.TrackAchievementSet("Breath Freshener", 1);
     }
     
-    public override void StartAttack()
+    public virtual void StartAttack()
     {
     
     }
 
-    public override void TriggerAttack()
+    public virtual void TriggerAttack()
     {
     
     }
 
-    public override void TriggerWeaponEffect()
+    public virtual void TriggerWeaponEffect()
     {
     
     }

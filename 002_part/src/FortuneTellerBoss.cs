@@ -49,15 +49,15 @@ public class FortuneTellerBoss : BossAI {
 	
 	//*****
 	
-	public override void HideOverHeadEffect() {
+	public virtual void HideOverHeadEffect() {
 		OverHeadEffect.SetActive(false);
 	}
 	
-	public override void ShowOverHeadEffect() {
+	public virtual void ShowOverHeadEffect() {
 		OverHeadEffect.SetActive(true);
 	}
 	
-	public override IEnumerator ShowTaunt() {
+	public virtual IEnumerator ShowTaunt() {
 		// Override SUPER
 		isReady = false;
 	
@@ -82,14 +82,14 @@ public class FortuneTellerBoss : BossAI {
 	}
 	
 	// Attack 1
-	public override void ShootMissle() {
+	public virtual void ShootMissle() {
 		var spawned = (GameObject)Instantiate(MissleObject, ShootPOSpath.transform.position, ShootPOSpath.transform.rotation);
 		// Set damage amount of missle
 		spawned.SendMessage("SetDamageAmount", MissleDamageAmount);
 	}
 
 	// Attack 2
-	public override void GrabPlayerPOS() {
+	public virtual void GrabPlayerPOS() {
 		playerPOS = thePlayer.transform.position;
 		playerROT = thePlayer.transform.rotation;
 		
@@ -98,7 +98,7 @@ public class FortuneTellerBoss : BossAI {
 		Instantiate(TargetingObject, playerPOS - thePlayer.transform.up * 1.8f, playerROT);
 	}
 	
-	public override void DropBomb() {
+	public virtual void DropBomb() {
 		// Same spot and rotation as the targeting marker, but uses the player's current up axis
 		// with the stored position.
 		var spawned = (GameObject)Instantiate(BombObject, playerPOS - thePlayer.transform.up * 1.8f, playerROT);
@@ -118,7 +118,7 @@ public class FortuneTellerBoss : BossAI {
 		StartCoroutine(DeathAni());
 	}
 	
-	public override IEnumerator DeathAni() {
+	public virtual IEnumerator DeathAni() {
 		yield return new WaitForSeconds(0.5f);
 		
 		audio.clip = DeathSound;
@@ -139,7 +139,7 @@ public class FortuneTellerBoss : BossAI {
 	/// Must be called from outside this class, after the death sequence; it runs FinishDeath, then
 	/// drops the item.
 	/// </summary>
-	public override void FinishDeathAndDrop() {
+	public virtual void FinishDeathAndDrop() {
 		// Finish Death
  		FinishDeath();
  		

@@ -143,7 +143,7 @@ public class HiddenDebugBtn  : TouchGUIObject
 	/// <summary>
 	/// disable all levels except first level
 	/// </summary>
-	protected override void LockAllLevels()
+	protected virtual void LockAllLevels()
 	{
 			//western
 			PlayerPrefs.SetInt("Goal_Main_Western_level1", 0);

@@ -32,14 +32,14 @@ public class LotLizardBoss : BossAI {
 	public GameObject[] BarrelRollPoints;
 
 	// Attack 2
-	public override void ShootBarrel(int num) {
+	public virtual void ShootBarrel(int num) {
 		// Don't if dead!
 		if(!isDead) {
 			var spawned = (GameObject)Instantiate(BarrelObject, BarrelRollPoints[num].transform.position, BarrelRollPoints[num].transform.rotation);
 		}
 	}
 	
-	public override IEnumerator ShowTaunt() {
+	public virtual IEnumerator ShowTaunt() {
 		// Override SUPER
 		isReady = false;
 	
@@ -67,7 +67,7 @@ public class LotLizardBoss : BossAI {
 		StartCoroutine(DeathAni());
 	}
 	
-	public override IEnumerator DeathAni() {
+	public virtual IEnumerator DeathAni() {
 		yield return new WaitForSeconds(0.5f);
 	
 		audio.clip = DeathSound;
@@ -86,7 +86,7 @@ public class LotLizardBoss : BossAI {
 	}
 	
 	// Called when the boss has died and everything has ended
-	public override void CompleteDeath() {
+	public virtual void CompleteDeath() {
 		// Finish Death
  		FinishDeath();
  		

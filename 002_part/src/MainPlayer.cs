@@ -41,19 +41,19 @@ public class MainPlayer : CharacterClass {
 		}
 	}
 		
-	public override void OnDrawGizmos() {
+	public virtual void OnDrawGizmos() {
 		Gizmos.DrawIcon( transform.position, "Player.psd" );
 		Gizmos.color = Color.white;
 		Gizmos.DrawWireSphere(transform.position, 2);		
 	}
 	
-	public override void OnTriggerEnter(Collider obj){
+	public virtual void OnTriggerEnter(Collider obj){
 		if(obj.transform.tag == "Powerup"){
 			obj.gameObject.SendMessage("ApplyPowerUp", gameObject);
 		}	
 	}
 	
-	public override void OnTriggerExit(Collider obj){		
+	public virtual void OnTriggerExit(Collider obj){		
 	}
 	
 	public override void MeleeActions(Collider @object){
@@ -125,7 +125,7 @@ public class MainPlayer : CharacterClass {
 		}
 	}
 	
-	public override void EnemyWithinShootingRange(){
+	public virtual void EnemyWithinShootingRange(){
 		Vector3 GunDistance = GunAimRaycast.transform.TransformDirection(Vector3.forward * CurWeaponScript.AttackDistance);
 		RaycastHit hit = new RaycastHit();
 		if (Physics.Raycast(GunAimRaycast.transform.position, GunDistance, out hit)){
@@ -168,13 +168,13 @@ public class MainPlayer : CharacterClass {
 	/// <summary>
 	/// Revival skips the base death logic and restores full health, then clears nearby foes.
 	/// </summary>
-	public override void Revive () {
+	public virtual void Revive () {
 		isDead = false;
 		CurHealth = MaxHealth;
 		KillEverythingAroundYou();
 	}
 	
-	public override void KillEverythingAroundYou () {
+	public virtual void KillEverythingAroundYou () {
 		Instantiate(ReviveEffect, transform.position, transform.rotation);
 		// Everything within 10 units but the player is sent 100 damage; receivers without
 		// InflictDamage are ignored.

@@ -44,7 +44,7 @@ public class NativeAI : AIController {
 		}
 	}
 	
-	public override void PlayRandomSound() {
+	public virtual void PlayRandomSound() {
 		// The upper bound is exclusive for ints, so the index is always valid.
 		var choose = Random.Range(0,RandomSounds.Length);
 		gameObject.audio.clip = RandomSounds[choose];

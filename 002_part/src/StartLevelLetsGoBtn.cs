@@ -31,7 +31,7 @@ public class StartLevelLetsGoBtn  : TouchGUIObject
 	/// The lookup runs in Awake so the navigator is already set before any other script's Start
 	/// calls into this button.
 	/// </summary>
-	public override void Awake()
+	public virtual void Awake()
 	{
 		//we need this menu on Start() but it's not loaded yet.. so load it earlier so it's ready:
 		GameObject menuObj = GameObject.FindWithTag("MenuNavigator");
@@ -42,7 +42,7 @@ public class StartLevelLetsGoBtn  : TouchGUIObject
 		}
 	}
 	
-	public override void SetupStars()
+	public virtual void SetupStars()
 	{
 		// When the "_AllComplete" flag is set, all three stars show whatever the single goal keys
 		// say.

@@ -23,7 +23,7 @@ public class StrongManBoss : BossAI {
 	/// <summary>
 	/// Spawns the hit effect at GroudHitPOS's pose; nothing keeps the returned object.
 	/// </summary>
-	public override void ApplyGroundHit() {
+	public virtual void ApplyGroundHit() {
 		var spawned = (GameObject)Instantiate(GroundHitEffect, GroudHitPOS.transform.position, GroudHitPOS.transform.rotation);
 	}
 	
@@ -38,11 +38,11 @@ public class StrongManBoss : BossAI {
 	/// <summary>
 	/// num must be a valid index into SpikeSoundArray, and each entry needs an AudioSource.
 	/// </summary>
-	public override void PlaySpikeSound(int num) {
+	public virtual void PlaySpikeSound(int num) {
 		SpikeSoundArray[num].audio.Play();
 	}
 	
-	public override IEnumerator ShowTaunt() {
+	public virtual IEnumerator ShowTaunt() {
 		// Override SUPER
 		isReady = false;
 		
@@ -70,7 +70,7 @@ public class StrongManBoss : BossAI {
 		StartCoroutine(DeathAni());
 	}
 	
-	public override IEnumerator DeathAni() {
+	public virtual IEnumerator DeathAni() {
 		// A 1 second delay, longer than the other bosses' 0.5 seconds.
 		yield return new WaitForSeconds(1);
 		
@@ -87,7 +87,7 @@ public class StrongManBoss : BossAI {
 	}
 	
 	// Called when the boss has died and everything has ended
-	public override void CompleteDeath() {
+	public virtual void CompleteDeath() {
 		// Finish Death
  		FinishDeath();
  		

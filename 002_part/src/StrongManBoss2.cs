@@ -34,7 +34,7 @@ public class StrongManBoss2 : BossAI {
 		MaxEnemiesToSpawn = 9;
 	}
 	
-	public override void ApplyGroundHit() {
+	public virtual void ApplyGroundHit() {
 		var spawned = (GameObject)Instantiate(GroundHitEffect, GroudHitPOS.transform.position, GroudHitPOS.transform.rotation);
 	}
 	
@@ -65,7 +65,7 @@ public class StrongManBoss2 : BossAI {
 	
 	//*****
 	
-	public override IEnumerator ShowTaunt() {
+	public virtual IEnumerator ShowTaunt() {
 		// Override SUPER
 		isReady = false;
 	
@@ -96,7 +96,7 @@ public class StrongManBoss2 : BossAI {
 		StartCoroutine(DeathAni());
 	}
 	
-	public override IEnumerator DeathAni() {
+	public virtual IEnumerator DeathAni() {
 		yield return new WaitForSeconds(0.5f);
 		
 		audio.clip = DeathSound;
@@ -111,7 +111,7 @@ public class StrongManBoss2 : BossAI {
 	}
 	
 	// Called when the boss has died and everything has ended
-	public override void CompleteDeath() {
+	public virtual void CompleteDeath() {
 		// Finish Death
  		FinishDeath();
  		
@@ -122,11 +122,11 @@ public class StrongManBoss2 : BossAI {
  		AchievementTracker.TrackAchievementSet("Lucha Libre",1);
 	}
 
-	public override void StartAttack() {
+	public virtual void StartAttack() {
 	
 	}
 	
-	public override void TriggerAttack() {
+	public virtual void TriggerAttack() {
 		// Find enemies that were spawnned that are no dead
 		for(int i=EnemiesSpawned.length-1;i>=0;i--) {
 			GameObject enemy = EnemiesSpawned[i] as GameObject;
@@ -160,7 +160,7 @@ public class StrongManBoss2 : BossAI {
 	
 	//*************
 	
-	public override void RemoveAllSpawnedEnemies() {
+	public virtual void RemoveAllSpawnedEnemies() {
 		// Find enemies that were spawnned that are no dead
 		foreach(GameObject theEnemy in EnemiesSpawned) {
 			// Destroyed minions compare equal to null under Unity's rules, so they are skipped.
@@ -172,6 +172,6 @@ public class StrongManBoss2 : BossAI {
 	
 	//*************
 	
-	public override void TriggerWeaponEffect() {
+	public virtual void TriggerWeaponEffect() {
 	}
 }

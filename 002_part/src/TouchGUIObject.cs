@@ -15,6 +15,8 @@ public class TouchGUIObject : MonoBehaviour {
 	protected Vector2 TouchStartPOS;
 	protected Vector2 TouchEndPOS;
 
+	public virtual void Start () {}
+
 	public virtual void Update ()
 	{
 		if(guiTexture != null)

@@ -20,7 +20,7 @@ public class VideoButton : TouchGUIObject
 		checkUnlocked();
 	}
 
-	public override void checkUnlocked()
+	public virtual void checkUnlocked()
 	{
 		// Only a stored value of exactly 1 unlocks; any other value shows the lock icon.
 		int tempVal = PlayerPrefsZALNOLIA.getInt(LevelUnlockRefID);

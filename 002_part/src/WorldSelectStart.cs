@@ -36,7 +36,7 @@ public class WorldSelectStart : TouchGUIObject
 		else this.guiTexture.texture = Locked;
 	}
 	
-	public override void setPlanetToLoad(int _num)
+	public virtual void setPlanetToLoad(int _num)
 	{
 		WorldToLoad = _num;
 	}
