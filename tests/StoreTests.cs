@@ -1,0 +1,88 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : GameTest
+{
+	static SelectableItem OpenCharacterSelect(MenuNavigator nav, string id)
+	{
+		nav.ShowCharacterSelect();
+		Host.Run(2);
+		return GameObject.Find(id).GetComponent<SelectableItem>();
+	}
+
+	[Fact]
+	public void BuyingALockedSkinWithEnoughCoinsSpendsThemUnlocksCountsAndEquipsIt()
+	{
+		MenuNavigator nav = StoreScene.BootToStore(6000);
+		SelectableItem clown = OpenCharacterSelect(nav, "Clown");
+
+		Tap(clown.equipBtn);
+		Host.Run(1);
+		var diag = Object.FindObjectOfType<ConfirmPurchaseDiag>();
+		Assert.Equal("5,000", diag.coinAmount.text);
+		Assert.NotNull(diag.itemGFX.texture);
+		Tap(diag.purchaseBtn);
+		Host.Run(2);
+
+		Assert.Equal(1000, GameData.GetCurrentPlayerOverallCoins());
+		Assert.Equal(1000, PlayerPrefs.GetInt("PlayerCoins"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Clown"));
+		Assert.Equal(2, PlayerPrefs.GetInt(AchievementTracker.GetAchievement("Coterie Collector").AchievementID_Android));
+		Assert.Equal("Clown", PlayerPrefs.GetString("EquippedSkin"));
+		Assert.True(clown.isEquipped);
+		Assert.False(Object.FindObjectOfType<ConfirmPurchaseDiag>());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TooFewCoinsOffersTheSmallestPackThatCoversThemAndItsPurchaseFailsUnpaid()
+	{
+		MenuNavigator nav = StoreScene.BootToStore(1000);
+		SelectableItem clown = OpenCharacterSelect(nav, "Clown");
+		NativeDialogs dialogs = NativeDialogs.Instance;
+
+		Tap(clown.equipBtn);
+		Assert.False(Object.FindObjectOfType<ConfirmPurchaseDiag>());
+		Assert.Contains("need 4,000 more coins", dialogs.MessageBoxMessage);
+		Assert.Contains("Buy 30,000 coins?", dialogs.MessageBoxMessage);
+		dialogs.Answer("Cancel");
+		Assert.False(dialogs.IsMessageBoxOpen || dialogs.IsProgressDialogShowing);
+
+		Tap(clown.equipBtn);
+		dialogs.Answer("Buy");
+		Assert.Equal("Your bit got busted!", dialogs.MessageBoxTitle);
+		Assert.False(dialogs.IsProgressDialogShowing);
+		Assert.Equal(1000, GameData.GetCurrentPlayerOverallCoins());
+		Assert.Equal(0, PlayerPrefs.GetInt("Clown"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void BuyCoinsOpensThePacksWhoseUnpaidPurchaseFailsAndOnlyARaisedSuccessAddsCoins()
+	{
+		MenuNavigator nav = StoreScene.BootToStore(1000);
+		NativeDialogs dialogs = NativeDialogs.Instance;
+		bool consumed = false;
+		GoogleIABManager.consumePurchaseSucceededEvent += p => consumed = true;
+
+		Tap(GameObject.Find("BuyCoinsBtn").GetComponent<BuyCoinsBtn>());
+		Host.Run(1);
+		Tap(GameObject.Find("Pack1").GetComponent<PurchaseCoinsBtn>());
+		Assert.Equal("Your bit got busted!", dialogs.MessageBoxTitle);
+		dialogs.Answer("OK");
+		Assert.Equal(1000, GameData.GetCurrentPlayerOverallCoins());
+
+		GoogleIABManager.RaisePurchaseSucceeded("com.evredor.burnthelot.coinpack2");
+		Host.Frame();
+		Assert.Equal(101000, PlayerPrefs.GetInt("PlayerCoins"));
+		Assert.Equal("101,000", GameObject.Find("TopMenuCoins").guiText.text);
+		Assert.True(consumed);
+		Assert.False(dialogs.IsProgressDialogShowing);
+
+		Tap(GameObject.Find("Cancel").GetComponent<CancelBuyCoinDiag>());
+		Host.Run(2);
+		Assert.False(GameObject.Find("Pack1"));
+		Assert.Empty(Host.Errors);
+	}
+}
