@@ -42,7 +42,14 @@ public static class StoreScene
 		Host.Resource("Prefabs/GUI/NeedCoinsDiag", Dialog<CancelNeedCoinsDiag>("NeedCoinsDiag"));
 		Host.Resource("Prefabs/GUI/SyncCloudDiag", SyncCloudDiag());
 		Host.Resource("Prefabs/GUI/AchievementPopup", AchievementPopup());
-		Host.Resource("Prefabs/Skins/Clown", Node("Clown", null));
+		foreach (string id in new[] { "Cowboy", "Clown" }) {
+			GameObject skin = Node(id, null);
+			Node("WeaponPOS", skin);
+			Node("WeaponPOS2", skin);
+			Host.Resource("Prefabs/Skins/" + id, skin);
+		}
+		Host.Resource("Prefabs/Weapons/Melee/Fists", Node("Fists", null));
+		Host.Resource("Prefabs/Weapons/Projectile/SixShooter", Node("SixShooter", null));
 		Host.Resource("Texture/accept window/Clown", new Texture2D(256, 256));
 		Host.LoadFirstScene("Start");
 		Xunit.Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 30));

@@ -23,11 +23,16 @@ public static class GameData
 	};
 	
 	/// <summary>
-	/// The SelectableItem IDs the store holds, each saved as 1 under its own key once owned. The
+	/// The SelectableItem IDs the store holds, each saved as 1 under its own key once owned: the skins
+	/// (the characters the weapons name as preferred owners) and the weapons (their classes). The
 	/// world prizes (the skins MenuNavigator unlocks) are here so the cloud save keeps them too.
 	/// The default items are not: SetDefaultPlayerStats gives them back.
 	/// </summary>
-	public static string[] PurchasableItemIDs = new string[] {"Western", "Miner", "Day Of The Dead", "Wood47"};
+	public static string[] PurchasableItemIDs = new string[] {
+		"Western", "Miner", "Day Of The Dead", "Clown", "Tattooed Man", "Lizard Lady", "Knife Thrower", "Acrobat", "HunterOutfit",
+		"Axe", "Barbell", "Cutlass", "FlameSword", "Machete", "Pickaxe", "Sword",
+		"Blunderbuss", "FlameGun", "GatlingGun", "MachineGun", "Metal15", "PieThrower", "Shotgun", "Telekinesis", "ThrowingKnives", "Tommy", "Wood47"
+	};
 	
 	private static string GameOverMusic = "Audio/Music/GameOver";
 	
