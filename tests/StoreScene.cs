@@ -57,6 +57,26 @@ public static class StoreScene
 		return GameObject.FindWithTag("MenuNavigator").GetComponent<MenuNavigator>();
 	}
 
+	/// <summary>Loads a scene that holds, as a level does once started, the player HUD with its game-over popup and a buy-coins button.</summary>
+	public static GameOverPopup LoadLevelHUD()
+	{
+		GameObject hud = Node("PlayerHUD", null);
+		hud.tag = "HUD";
+		GameObject popup = Node("GameOverPopup", hud);
+		var g = popup.AddComponent<GameOverPopup>();
+		g.RetryBtn = Node("Retry", popup);
+		g.QuitBtn = Node("Quit", popup);
+		g.reviveBtn = Node("Revive", popup);
+		g.reviveBtnPopup = Node("RevivePopup", popup);
+		g.reviveBtnPopup.AddComponent<ReviveBtnPopup>();
+		hud.AddComponent<PlayerHUD>().GameOverPopupObj = popup;
+		Button<BuyCoinsBtn>("BuyCoinsBtn", popup, 0.5f, 0.9f);
+		Host.Scene("Level", 40, () => Object.Instantiate(hud));
+		Application.LoadLevel("Level");
+		Host.Frame();
+		return Object.FindObjectOfType<GameOverPopup>();
+	}
+
 	static GameObject Menu()
 	{
 		GameObject root = Node("MainMenu", null);
@@ -85,21 +105,30 @@ public static class StoreScene
 		return root;
 	}
 
-	/// <summary>The character select page: the skin list holds the default Cowboy and the Clown for sale.</summary>
+	/// <summary>The character select page: the skin list holds the default Cowboy and the Clown for sale, each weapon list its default.</summary>
 	static GameObject CharacterPage()
 	{
 		GameObject page = Node("CharacterSelectScreen", null);
-		var list = Node("CharacterSelect", page).AddComponent<ItemSelectionList>();
-		list.upArrow = Node("Up", list.gameObject);
-		list.downArrow = Node("Down", list.gameObject);
-		list.itemList = new[] { Item(list, "Cowboy", 0, 0.2f), Item(list, "Clown", 5000, 0.5f) };
+		List(page, "CharacterSelect", Item("Cowboy", 0, 0.2f), Item("Clown", 5000, 0.4f));
+		List(page, "MeleeWeaponsSelect", Item("Fists", 0, 0.6f, SelectableItem.itemType.melee, "Prefabs/Weapons/Melee/"));
+		List(page, "ProjectileWeaponsSelect", Item("SixShooter", 0, 0.8f, SelectableItem.itemType.projectile, "Prefabs/Weapons/Projectile/"));
 		return page;
 	}
 
-	static SelectableItem Item(ItemSelectionList list, string id, int price, float x)
+	static void List(GameObject page, string name, params SelectableItem[] items)
 	{
-		var item = Button<SelectableItem>(id, list.gameObject, x, 0);
-		item.itemBasePath = "Prefabs/Skins/";
+		var list = Node(name, page).AddComponent<ItemSelectionList>();
+		list.upArrow = Node("Up", list.gameObject);
+		list.downArrow = Node("Down", list.gameObject);
+		foreach (SelectableItem item in items) item.transform.parent = list.transform;
+		list.itemList = items;
+	}
+
+	static SelectableItem Item(string id, int price, float x, SelectableItem.itemType type = SelectableItem.itemType.skin, string path = "Prefabs/Skins/")
+	{
+		var item = Button<SelectableItem>(id, null, x, 0);
+		item.ItemType = type;
+		item.itemBasePath = path;
 		item.itemID = item.itemName = item.popupGraphic = id;
 		item.purchasePrice = price;
 		GameObject btn = Node("EquipBtn", item.gameObject);

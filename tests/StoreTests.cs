@@ -12,10 +12,18 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void BuyingALockedSkinWithEnoughCoinsSpendsThemUnlocksCountsAndEquipsIt()
+	public void ALockedSkinWithEnoughCoinsAsksToConfirmThenBuyingSpendsThemUnlocksCountsAndEquipsIt()
 	{
 		MenuNavigator nav = StoreScene.BootToStore(6000);
 		SelectableItem clown = OpenCharacterSelect(nav, "Clown");
+
+		Tap(clown.equipBtn);
+		Host.Run(1);
+		Tap(Object.FindObjectOfType<CancelConfirmDiag>());
+		Host.Run(2);
+		Assert.False(Object.FindObjectOfType<ConfirmPurchaseDiag>());
+		Assert.Equal(6000, GameData.GetCurrentPlayerOverallCoins());
+		Assert.False(PlayerPrefs.HasKey("Clown"));
 
 		Tap(clown.equipBtn);
 		Host.Run(1);
@@ -28,7 +36,7 @@ public class StoreTests : GameTest
 		Assert.Equal(1000, GameData.GetCurrentPlayerOverallCoins());
 		Assert.Equal(1000, PlayerPrefs.GetInt("PlayerCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Clown"));
-		Assert.Equal(2, PlayerPrefs.GetInt(AchievementTracker.GetAchievement("Coterie Collector").AchievementID_Android));
+		Assert.Equal(new[] { 2, 1, 1 }, new[] { "Coterie Collector", "Carney Cultery", "Locked & Loaded" }.Select(a => PlayerPrefs.GetInt(AchievementTracker.GetAchievement(a).AchievementID_Android)));
 		Assert.Equal("Clown", PlayerPrefs.GetString("EquippedSkin"));
 		Assert.True(clown.isEquipped);
 		Assert.False(Object.FindObjectOfType<ConfirmPurchaseDiag>());
@@ -83,6 +91,31 @@ public class StoreTests : GameTest
 		Tap(GameObject.Find("Cancel").GetComponent<CancelBuyCoinDiag>());
 		Host.Run(2);
 		Assert.False(GameObject.Find("Pack1"));
+		nav.ShowNeedCoinsDiag();
+		Host.Run(1);
+		Tap(GameObject.Find("Cancel").GetComponent<CancelNeedCoinsDiag>());
+		Host.Run(2);
+		Assert.False(GameObject.Find("Cancel"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void InALevelBuyCoinsOpensTheGameMastersDialogOverTheGameOverButtonsAndCancelBringsThemBack()
+	{
+		StoreScene.BootToStore(1000);
+		GameOverPopup popup = StoreScene.LoadLevelHUD();
+
+		Tap(GameObject.Find("BuyCoinsBtn").GetComponent<BuyCoinsBtn>());
+		Host.Run(1.5f);
+		Tap(GameObject.Find("Pack2").GetComponent<PurchaseCoinsBtn>());
+		NativeDialogs.Instance.Answer("OK");
+		Assert.Equal(1000, GameData.GetCurrentPlayerOverallCoins());
+		Assert.Equal(1, popup.RetryBtn.transform.position.x);
+
+		Tap(GameObject.Find("Cancel").GetComponent<CancelBuyCoinDiag>());
+		Host.Run(2);
+		Assert.False(GameObject.Find("Pack2"));
+		Assert.Equal(0, popup.RetryBtn.transform.position.x, 3);
 		Assert.Empty(Host.Errors);
 	}
 }
