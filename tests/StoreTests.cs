@@ -76,7 +76,12 @@ public class StoreTests : GameTest
 
 		Tap(GameObject.Find("BuyCoinsBtn").GetComponent<BuyCoinsBtn>());
 		Host.Run(1);
-		Tap(GameObject.Find("Pack1").GetComponent<PurchaseCoinsBtn>());
+		var pack = GameObject.Find("Pack1").GetComponent<PurchaseCoinsBtn>();
+		GameData.InternetReachable = false;
+		Tap(pack);
+		Assert.False(dialogs.IsMessageBoxOpen || dialogs.IsProgressDialogShowing);
+		GameData.InternetReachable = true;
+		Tap(pack);
 		Assert.Equal("Your bit got busted!", dialogs.MessageBoxTitle);
 		dialogs.Answer("OK");
 		Assert.Equal(1000, GameData.GetCurrentPlayerOverallCoins());
