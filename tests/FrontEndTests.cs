@@ -153,4 +153,128 @@ public class FrontEndTests : GameTest
 		Assert.Null(Page("CharacterSelect"));
 		Assert.Empty(Host.Errors);
 	}
+
+	static void Drag(TouchGUIObject handle, float dy)
+	{
+		Rect r = handle.guiTexture.GetScreenRect();
+		Vector2 p = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+		Host.QueueTouches(new Touch(0, TouchPhase.Began, p));
+		for (int i = 1; i <= 40; i++) Host.QueueTouches(new Touch(0, TouchPhase.Moved, p + new Vector2(0, dy * i / 40)));
+		Host.QueueTouches(new Touch(0, TouchPhase.Ended, p + new Vector2(0, dy)));
+		Host.Run(0.9f);
+	}
+
+	[Fact]
+	public void TheWorldListScrollsToTheSavedWorldAndByArrowsAndDrag()
+	{
+		PlayerPrefs.SetInt("WorldSelected", 1);
+		MenuNavigator nav = FrontEndScene.BootToMenu();
+		PlanetSelectionList list = FrontEndScene.Find<PlanetSelectionList>();
+
+		Assert.Equal(1, list.transform.localPosition.y);
+		Assert.Equal(1, nav.GetSelectedPlanet());
+		Assert.True(list.itemList[1].isSelected && list.upArrow.activeSelf && list.downArrow.activeSelf);
+
+		Tap(list.downArrow.GetComponent<PlanetSelectionListBtn>());
+		Host.Run(1.6f);
+		Assert.Equal(2, list.transform.localPosition.y);
+		Assert.Equal(2, nav.GetSelectedPlanet());
+		Assert.False(list.downArrow.activeSelf);
+
+		Drag(list.itemList[2].planet.GetComponent<PlanetDrag>(), -60);
+		Host.Run(1);
+		Assert.Equal(1, list.transform.localPosition.y);
+		Assert.Equal(1, nav.GetSelectedPlanet());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void AnUnlockedWorldIsSavedSelectedAndOpensItsLevelsALockedOneDoesNothing()
+	{
+		PlayerPrefs.SetInt("Goal_Main_Western_level10_AllComplete", 1);
+		FrontEndScene.BootToMenu();
+		PlanetSelectionList list = FrontEndScene.Find<PlanetSelectionList>();
+		list.ScrollTo(2);
+		Host.Run(1.6f);
+
+		Tap(list.itemList[2].playBtn.GetComponent<WorldSelectStart>());
+		Host.Run(Slide);
+		Assert.Null(Page("LevelSelect"));
+		Assert.False(PlayerPrefs.HasKey("WorldSelected"));
+
+		list.ScrollTo(1);
+		Host.Run(1.6f);
+		Tap(list.itemList[1].playBtn.GetComponent<WorldSelectStart>());
+		Host.Run(Slide);
+		Assert.Equal(1, PlayerPrefs.GetInt("WorldSelected"));
+		Assert.Equal(1, GameData.GetCurrentSelectedWorld());
+		Assert.Equal("World2(Clone)", FrontEndScene.Find<LevelSelectNavigator>().transform.GetChild(1).name);
+		Assert.Empty(Host.Errors);
+	}
+
+	static LevelSelectionBtn[] OpenLevels()
+	{
+		FrontEndScene.BootToMenu();
+		Tap(FrontEndScene.Find<WorldSelectStart>());
+		Host.Run(Slide);
+		return Page("World1").GetComponentsInChildren<LevelSelectionBtn>();
+	}
+
+	[Fact]
+	public void LevelButtonsShowTheirStateAndAnActiveOneSetsUpTheLevelAndItsBriefing()
+	{
+		PlayerPrefs.SetInt("Goal_Main_Western_level1_AllComplete", 1);
+		PlayerPrefs.SetInt("Goal_Main_Western_level2_Goal2", 1);
+		var main = new Texture2D(1, 1);
+		Host.Resource("Textures/ObjectiveScreens/main-screen/Western/2", main);
+		LevelSelectionBtn[] levels = OpenLevels();
+
+		Assert.Equal(new[] { "active", "new", "locked" }, Array.ConvertAll(levels, l => l.guiTexture.texture.name));
+		Assert.True(levels[0].Diamond.activeSelf && levels[0].TopStar.activeSelf && levels[0].LeftStar.activeSelf);
+		Assert.True(levels[1].RightStar.activeSelf && !levels[1].TopStar.activeSelf && !levels[1].LeftStar.activeSelf);
+		Assert.Equal(1, levels[0].PrizePath.GetComponent<Prize>().amountCollected);
+
+		Tap(levels[2]);
+		Host.Run(Slide);
+		Assert.Null(Page("StartLevel"));
+
+		Tap(levels[1].GetComponentsInChildren<LevelSelectionBtnHotSpot>()[0]);
+		Host.Run(Slide);
+		GameMaster master = FrontEndScene.Find<GameMaster>();
+		Assert.Equal(1, GameData.GetCurrentSelectedLevel());
+		Assert.Equal(main, master.GetCurrentMainScreen());
+		Assert.Equal("Audio/VOs/Western/VO 2", master.GetVOPath());
+		Assert.Equal(new[] { "Goal_Main_Western_level2" }, typeof(GameMaster).GetField("MainGoal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(master));
+		Assert.True(Page("StartLevel"));
+
+		Tap(Page("StartLevel").GetComponentInChildren<StartLevelBackBtn>());
+		Host.Run(Slide);
+		Tap(Page("LevelSelect").GetComponentInChildren<LevelSelectBackBtn>());
+		Host.Run(Slide);
+		Assert.True(Page("WorldSelect"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TheBriefingShowsTheObjectivePlaysTheVoiceOverShowsTheStarsAndGoesToLoading()
+	{
+		PlayerPrefs.SetInt("Goal_Main_Western_level1_Goal1", 1);
+		var main = new Texture2D(1, 1);
+		var clip = new AudioClip();
+		Host.Resource("Textures/ObjectiveScreens/main-screen/Western/1", main);
+		Host.Resource("Audio/VOs/Western/VO 1", clip);
+		Tap(OpenLevels()[0]);
+		Host.Run(Slide);
+
+		GameObject page = Page("StartLevel");
+		VoiceOver vo = FrontEndScene.Find<VoiceOver>();
+		Assert.Equal(main, page.GetComponent<StartLevelScreen>().MainObjectivesTexture.texture);
+		Assert.True(vo.audio.clip == clip && vo.audio.isPlaying);
+		StartLevelLetsGoBtn go = page.GetComponentInChildren<StartLevelLetsGoBtn>();
+		Assert.True(go.LeftStar.activeSelf && !go.TopStar.activeSelf && !go.RightStar.activeSelf);
+
+		Tap(go);
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "LoadingScreen", 1));
+		Assert.Empty(Host.Errors);
+	}
 }
