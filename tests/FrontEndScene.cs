@@ -219,9 +219,8 @@ public static class FrontEndScene
 			var list = listObj.AddComponent<ItemSelectionList>();
 			list.itemList = new SelectableItem[2];
 			for (int i = 0; i < 2; i++) {
-				GameObject itemObj = Child(listObj, ids[l][i]);
-				itemObj.transform.localPosition = Vector3.zero;
-				var item = list.itemList[i] = itemObj.AddComponent<SelectableItem>();
+				var item = list.itemList[i] = Button<SelectableItem>(listObj, ids[l][i], 0, 0, 150);
+				GameObject itemObj = item.gameObject;
 				item.ItemType = (SelectableItem.itemType)l;
 				item.itemID = ids[l][i];
 				item.itemBasePath = l == 0 ? "Prefabs/Skins/" : "Prefabs/Weapons/Melee/";

@@ -69,6 +69,7 @@ public class FrontEndTests : GameTest
 
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 5));
 		Assert.Equal(0, splash.loadingIcon.transform.position.y);
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -112,6 +113,7 @@ public class FrontEndTests : GameTest
 		Assert.Single(Handheld.PlayedMovies);
 		Assert.True(Page("LevelSelect"));
 		Assert.Null(Page("WorldSelect"));
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -151,6 +153,7 @@ public class FrontEndTests : GameTest
 		Host.Run(Slide);
 		Assert.True(Page("WorldSelect"));
 		Assert.Null(Page("CharacterSelect"));
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -161,7 +164,7 @@ public class FrontEndTests : GameTest
 		Host.QueueTouches(new Touch(0, TouchPhase.Began, p));
 		for (int i = 1; i <= 40; i++) Host.QueueTouches(new Touch(0, TouchPhase.Moved, p + new Vector2(0, dy * i / 40)));
 		Host.QueueTouches(new Touch(0, TouchPhase.Ended, p + new Vector2(0, dy)));
-		Host.Run(0.9f);
+		Host.Run(2);
 	}
 
 	[Fact]
@@ -182,9 +185,9 @@ public class FrontEndTests : GameTest
 		Assert.False(list.downArrow.activeSelf);
 
 		Drag(list.itemList[2].planet.GetComponent<PlanetDrag>(), -60);
-		Host.Run(1);
 		Assert.Equal(1, list.transform.localPosition.y);
 		Assert.Equal(1, nav.GetSelectedPlanet());
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -209,6 +212,7 @@ public class FrontEndTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("WorldSelected"));
 		Assert.Equal(1, GameData.GetCurrentSelectedWorld());
 		Assert.Equal("World2(Clone)", FrontEndScene.Find<LevelSelectNavigator>().transform.GetChild(1).name);
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -252,6 +256,7 @@ public class FrontEndTests : GameTest
 		Tap(Page("LevelSelect").GetComponentInChildren<LevelSelectBackBtn>());
 		Host.Run(Slide);
 		Assert.True(Page("WorldSelect"));
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -275,6 +280,38 @@ public class FrontEndTests : GameTest
 
 		Tap(go);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "LoadingScreen", 1));
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void OwnedItemsAreEquippedByTheirButtonAndTheListScrolls()
+	{
+		PlayerPrefs.SetInt("Axe", 1);
+		MenuNavigator nav = FrontEndScene.BootToMenu();
+		Tap(nav.CharacterSelectBtn.GetComponent<CharactorSelectStart>());
+		Host.Run(Slide);
+		ItemSelectionList skins = FrontEndScene.Find<ItemSelectionList>(), melee = Page("CharacterSelect").GetComponentsInChildren<ItemSelectionList>()[1];
+		Func<ItemSelectionList, int, string> look = (l, i) => l.itemList[i].equipBtn.guiTexture.texture.name;
+		Assert.Equal("selected purchase selected equip", look(skins, 0) + " " + look(skins, 1) + " " + look(melee, 0) + " " + look(melee, 1));
+		Assert.Equal("500", skins.itemList[1].equipBtn.GetComponentInChildren<GUIText>().text);
+
+		Tap(melee.downArrow.GetComponent<ItemSelectionListBtn>());
+		Host.Run(1);
+		Tap(melee.itemList[1].equipBtn);
+		Host.Run(1);
+
+		Assert.Equal("Axe", PlayerPrefs.GetString("EquippedMelee"));
+		Assert.Equal("equip selected", look(melee, 0) + " " + look(melee, 1));
+		Transform hand = Helpers.FindTransform(nav.CharactorModelDisplay.transform, "WeaponPOS");
+		Assert.Equal("Axe(Clone)", hand.GetChild(hand.childCount - 1).name);
+		Assert.Equal(1, hand.childCount);
+		Assert.Equal(Resources.Load("Prefabs/Weapons/Melee/Axe"), typeof(GameMaster).GetField("CurrentPlayerMelee", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(FrontEndScene.Find<GameMaster>()));
+
+		Assert.Equal(1, melee.transform.position.y);
+		Drag(melee.itemList[1], -60);
+		Assert.Equal(0, melee.transform.position.y);
+		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
 }
