@@ -314,4 +314,50 @@ public class FrontEndTests : GameTest
 		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
 		Assert.Empty(Host.Errors);
 	}
+
+	static GameObject OpenSettings()
+	{
+		Tap(FrontEndScene.BootToMenu().SettingsBtn.GetComponent<SettingsBtn>());
+		Host.Run(Slide);
+		return Page("Settings");
+	}
+
+	[Fact]
+	public void TheAudioButtonSwitchesTheSoundAndTheGameMasterAppliesIt()
+	{
+		AudioBtn audio = OpenSettings().GetComponentInChildren<AudioBtn>();
+		Assert.Equal("on", audio.guiTexture.texture.name);
+
+		Tap(audio);
+		Host.Run(1.1f);
+		Assert.Equal("off", audio.guiTexture.texture.name);
+		Assert.True(AudioListener.pause && AudioListener.volume == 0 && PlayerPrefs.GetInt("GameAudio") == 0);
+
+		Tap(audio);
+		Host.Run(1.1f);
+		Assert.True(!AudioListener.pause && AudioListener.volume == 1 && audio.guiTexture.texture.name == "on");
+	}
+
+	[Fact]
+	public void ResetAsksFirstAndOnOkDeletesAllProgressAndRestarts()
+	{
+		PlayerPrefs.SetInt("PlayerCoins", 700);
+		ResetBtn reset = OpenSettings().GetComponentInChildren<ResetBtn>();
+		Tap(reset);
+		Assert.Equal("Reset Game?", NativeDialogs.Instance.MessageBoxTitle);
+		NativeDialogs.Instance.Answer("Cancel");
+		Host.Frame();
+		Assert.Equal(700, PlayerPrefs.GetInt("PlayerCoins"));
+
+		Tap(reset);
+		NativeDialogs.Instance.Answer("OK");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Start", 1));
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 30));
+		Host.Frame();
+		Assert.False(PlayerPrefs.HasKey("PlayerCoins"));
+		Assert.Equal(0, GameData.GetCurrentPlayerOverallCoins());
+		Assert.Single(GameObject.FindGameObjectsWithTag("Game Master"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("Music"));
+		Assert.Empty(Host.Errors);
+	}
 }
