@@ -360,4 +360,42 @@ public class FrontEndTests : GameTest
 		Assert.Single(GameObject.FindGameObjectsWithTag("Music"));
 		Assert.Empty(Host.Errors);
 	}
+
+	[Theory]
+	[InlineData(typeof(WebsiteBtn), "game-homepage")]
+	[InlineData(typeof(TwitterBtn), "twitter.com/BurnTheLot")]
+	[InlineData(typeof(FacebookBtn), "facebook.com/BurnTheLot")]
+	[InlineData(typeof(ReviewBtn), "details?id=")]
+	public void LinksAskFirstAndOpenOnlyWhenTheInternetIsReachable(Type type, string url)
+	{
+		var button = (TouchGUIObject)OpenSettings().GetComponentInChildren(type);
+		for (int i = 0; i < 3; i++) {
+			GameData.InternetReachable = i != 1;
+			Tap(button);
+			NativeDialogs.Instance.Answer(i == 0 ? "Cancel" : "OK");
+		}
+		Assert.Single(Host.OpenedURLs);
+		Assert.Contains(url, Host.OpenedURLs[0]);
+	}
+
+	[Fact]
+	public void VideosReplayTheIntroPlayTheTrailerOnTheThirdTapAndOnlyUnlockedOnes()
+	{
+		GameObject settings = OpenSettings();
+		PlayerPrefs.SetInt("Goal_Main_Western_level5", 1);
+		Handheld.PlayedMovies.Clear();
+		Tap(settings.GetComponentInChildren<ReplayIntroBtn>());
+		for (int i = 0; i < 3; i++) {
+			Assert.DoesNotContain("BurnTheLot-Trailer.mp4", Handheld.PlayedMovies);
+			Tap(settings.GetComponentInChildren<HiddenVideoBtn>());
+		}
+		Tap(settings.GetComponentInChildren<ShowVideoPage>());
+		Host.Run(Slide);
+		VideoButton[] videos = Page("VideoPage").GetComponentsInChildren<VideoButton>();
+		Assert.Equal("play lock", videos[0].guiTexture.texture.name + " " + videos[1].guiTexture.texture.name);
+		Tap(videos[0]);
+		Tap(videos[1]);
+		Assert.Equal(new[] { "BurnTheLot-gameIntro.mp4", "BurnTheLot-Trailer.mp4", "video0.mp4" }, Handheld.PlayedMovies);
+		Assert.Empty(Host.Errors);
+	}
 }
