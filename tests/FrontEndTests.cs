@@ -398,4 +398,54 @@ public class FrontEndTests : GameTest
 		Assert.Equal(new[] { "BurnTheLot-gameIntro.mp4", "BurnTheLot-Trailer.mp4", "video0.mp4" }, Handheld.PlayedMovies);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void TenFullLevelsOfAWorldUnlockItsCostumeOnceWithThePrizePopup()
+	{
+		for (int i = 1; i <= 10; i++) PlayerPrefs.SetInt("Goal_Main_Miner_level" + i + "_AllComplete", i > 3 ? 1 : 0);
+		PlayerPrefs.SetInt("Goal_Main_Miner_level1_AllComplete", 1);
+		MenuNavigator nav = FrontEndScene.BootToMenu();
+		Assert.Null(Page("PrizePopup"));
+		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("YOUR_ANDROID_ACHIEVEMENT_ID_8", 8), PlayGameServices.IncrementedAchievements);
+
+		PlayerPrefs.SetInt("Goal_Main_Miner_level2_AllComplete", 1);
+		PlayerPrefs.SetInt("Goal_Main_Miner_level3_AllComplete", 1);
+		PlayerPrefs.SetInt("YOUR_ANDROID_ACHIEVEMENT_ID_8_completed", 1);
+		Application.LoadLevel("MainMenu");
+		Host.Run(2);
+		GameObject popup = Page("PrizePopup");
+		Assert.Equal(1, PlayerPrefs.GetInt("Miner"));
+		Assert.Equal(2, popup.GetComponent<PrizePopup>().iconPath.texture.width);
+		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("YOUR_ANDROID_ACHIEVEMENT_ID_8", 2), PlayGameServices.IncrementedAchievements);
+
+		Tap(popup.GetComponentInChildren<ClosePrizeUnlocked>());
+		Host.Run(1);
+		Assert.Null(Page("PrizePopup"));
+		Assert.False(FrontEndScene.Find<MenuNavigator>().FadeOutObj.activeSelf);
+		Application.LoadLevel("MainMenu");
+		Host.Run(2);
+		Assert.Null(Page("PrizePopup"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TheWood47PopupShowsOnceASecondAfterStartWithEnoughCoins()
+	{
+		PlayerPrefs.SetInt("PlayerCoins", 3000);
+		FrontEndScene.Register();
+		Host.LoadFirstScene("Start");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 30));
+		Host.Run(0.9f);
+		Assert.Null(Page("Wood47Popup"));
+		Host.Run(0.2f);
+		Assert.Equal(1, PlayerPrefs.GetInt("Wood47PopupShown"));
+
+		Tap(Page("Wood47Popup").GetComponentInChildren<CloseWood47Popup>());
+		Host.Frame();
+		Assert.Null(Page("Wood47Popup"));
+		Application.LoadLevel("MainMenu");
+		Host.Run(2);
+		Assert.Null(Page("Wood47Popup"));
+		Assert.Empty(Host.Errors);
+	}
 }
