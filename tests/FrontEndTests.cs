@@ -448,4 +448,24 @@ public class FrontEndTests : GameTest
 		Assert.Null(Page("Wood47Popup"));
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void EveryTenthDebugTapTogglesGodModeStatsAndTheLevelLocks()
+	{
+		HiddenDebugBtn debug = OpenSettings().GetComponentInChildren<HiddenDebugBtn>();
+		foreach (string answer in new[] { "Enable", "Disable" }) {
+			for (int i = 0; i < 9; i++) Tap(debug);
+			Assert.False(NativeDialogs.Instance.IsMessageBoxOpen);
+			Tap(debug);
+			Assert.Equal(answer + " Debug Mode", NativeDialogs.Instance.MessageBoxTitle);
+			NativeDialogs.Instance.Answer(answer);
+			Host.Frame();
+			bool on = answer == "Enable";
+			Assert.Equal(on, GameData.GetGodMode());
+			Assert.Equal(on, (bool)GameObject.FindWithTag("Stats"));
+			foreach (Planet p in GameData.Planets)
+				for (int l = 1; l <= 10; l++) Assert.Equal(on ? 1 : 0, PlayerPrefs.GetInt("Goal_Main_" + p.WorldName + "_level" + l));
+		}
+		Assert.Empty(Host.Errors);
+	}
 }

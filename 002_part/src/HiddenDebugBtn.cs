@@ -83,8 +83,6 @@ public class HiddenDebugBtn  : TouchGUIObject
 		{
 			//turn on stats and dammage watcher and god mode
 			Instantiate(StatsObject, Vector3.zero, Quaternion.identity);
-			// Unlocking is one way; turning debug off only removes the stats object and leaves the
-			// levels unlocked.
 			UnlockAllLevels();
 		}
 		else
@@ -93,6 +91,7 @@ public class HiddenDebugBtn  : TouchGUIObject
 			GameObject statsObj = GameObject.FindWithTag("Stats");
 			// Relies on the instantiated stats prefab carrying the "Stats" tag.
 			Destroy(statsObj);
+			LockAllLevels();
 		}
 	}
 	
