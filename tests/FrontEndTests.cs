@@ -468,4 +468,32 @@ public class FrontEndTests : GameTest
 		}
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void TheLoadingScreenPicksABackgroundTweensTheIconAndAnimatesItsTextures()
+	{
+		var backgrounds = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+		for (int i = 0; i < 2; i++) Host.Resource("Textures/LoadingScreens/bg" + i, backgrounds[i]);
+		var screen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
+		screen.textureNameArray = new[] { "bg0", "bg1" };
+		screen.bgObject = FrontEndScene.Button<GUITexture>(null, "Bg", 0.5f, 0.5f).gameObject;
+		screen.loadingIcon = FrontEndScene.Button<GUITexture>(null, "Icon", 0.5f, 0.5f).gameObject;
+		var sprite = Host.Prefab("Sprite").AddComponent<GUIAnimatedSprite>();
+		sprite.texture = new Texture2D(400, 400);
+		sprite.XNum = sprite.YNum = 2;
+		sprite = UnityEngine.Object.Instantiate(sprite);
+		var rotate = FrontEndScene.Button<RotateTexture>(null, "Spinner", 0.5f, 0.5f);
+		rotate.texture = new Texture2D(40, 40);
+
+		Host.Frame();
+		Assert.Contains(screen.bgObject.guiTexture.texture, backgrounds);
+		Assert.Equal(-1, screen.loadingIcon.transform.position.y);
+		Assert.False(rotate.guiTexture.enabled);
+		Host.Run(1.6f);
+		Assert.Equal(0, screen.loadingIcon.transform.position.y);
+		Assert.Equal(81, rotate.angle);
+		Rect crop = (Rect)typeof(GUIAnimatedSprite).GetField("textureCrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sprite);
+		Assert.True(crop.x > 0 || crop.y > 0);
+		Assert.Empty(Host.Errors);
+	}
 }
