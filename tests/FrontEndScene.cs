@@ -14,20 +14,20 @@ public static class FrontEndScene
 		if (content) Host.Resource("Android", new UnityEngine.Object { name = "Android" });
 		foreach (string skin in new[] { "Cowboy", "Miner", "Western" }) Host.Resource("Prefabs/Skins/" + skin, Model(skin));
 		foreach (string w in new[] { "Melee/Fists", "Melee/Axe", "Projectile/SixShooter" }) Host.Resource("Prefabs/Weapons/" + w, Host.Prefab(w.Substring(w.IndexOf('/') + 1)));
-		Host.Resource("Prefabs/GUI/Settings", Settings());
-		Host.Resource("Prefabs/GUI/Credits", Page("Credits", typeof(CreditsBackBtn)));
-		Host.Resource("Prefabs/GUI/VideoPage", VideoPage());
-		Host.Resource("Prefabs/GUI/WorldSelect", WorldSelect());
-		Host.Resource("Prefabs/GUI/LevelSelect", LevelSelect());
-		for (int w = 0; w < 3; w++) Host.Resource("Prefabs/GUI/LevelSelect/World" + (w + 1), LevelPage(w));
-		Host.Resource("Prefabs/GUI/StartLevel", StartLevel());
-		Host.Resource("Prefabs/GUI/CharacterSelect", CharacterSelect());
-		Host.Resource("Prefabs/GUI/Wood47Popup", Page("Wood47Popup", typeof(CloseWood47Popup)));
+		Gui("Settings", Settings());
+		Gui("Credits", Page("Credits", typeof(CreditsBackBtn)));
+		Gui("VideoPage", VideoPage());
+		Gui("WorldSelect", WorldSelect());
+		Gui("LevelSelect", LevelSelect());
+		for (int w = 0; w < 3; w++) Gui("LevelSelect/World" + (w + 1), LevelPage(w));
+		Gui("StartLevel", StartLevel());
+		Gui("CharacterSelect", CharacterSelect());
+		Gui("Wood47Popup", Page("Wood47Popup", typeof(CloseWood47Popup)));
 		GameObject prize = Page("PrizePopup", typeof(ClosePrizeUnlocked));
 		var popup = prize.AddComponent<PrizePopup>();
 		popup.iconPath = Button<GUITexture>(prize, "Icon", 0.5f, 0.8f);
-		popup.iconArray = new Texture[] { new Texture2D(1, 1), new Texture2D(2, 2), new Texture2D(3, 3) };
-		Host.Resource("Prefabs/GUI/PrizePopup", prize);
+		popup.iconArray = new Texture[] { Tex("0"), Tex("1"), Tex("2") };
+		Gui("PrizePopup", prize);
 	}
 
 	/// <summary>Registers the scenes and runs the game from "Start" to the main menu with its first page slid in.</summary>
@@ -39,6 +39,8 @@ public static class FrontEndScene
 		Host.Run(2);
 		return Find<MenuNavigator>();
 	}
+
+	static void Gui(string path, GameObject prefab) { Host.Resource("Prefabs/GUI/" + path, prefab); }
 
 	public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
@@ -61,7 +63,7 @@ public static class FrontEndScene
 		m.CharactorModelDisplay.idleAni = Idle;
 	}
 
-	/// <summary>A GUITexture button 40 pixels square at a viewport point, under a prefab (or live in the scene when parent is null).</summary>
+	/// <summary>A GUITexture 40 pixels square at a viewport point (raised by pixels), under a prefab, or live when parent is null.</summary>
 	public static T Button<T>(GameObject parent, string name, float x, float y, float raise = 0) where T : Component
 	{
 		GameObject go = parent == null ? new GameObject(name) : Host.Prefab(name);
@@ -73,6 +75,8 @@ public static class FrontEndScene
 		go.transform.localPosition = new Vector3(x, y, 0);
 		return c;
 	}
+
+	static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
 
 	static GameObject Child(GameObject parent, string name)
 	{
@@ -105,8 +109,8 @@ public static class FrontEndScene
 		GameObject root = Page("Settings", typeof(AudioBtn), typeof(ResetBtn), typeof(CreditsBtn), typeof(SettingsBackBtn), typeof(WebsiteBtn),
 			typeof(TwitterBtn), typeof(FacebookBtn), typeof(ReviewBtn), typeof(ReplayIntroBtn), typeof(HiddenVideoBtn), typeof(ShowVideoPage), typeof(HiddenDebugBtn));
 		var audio = root.GetComponentsInChildren<AudioBtn>()[0];
-		audio.AudioON = new Texture2D(1, 1) { name = "on" };
-		audio.AudioOFF = new Texture2D(1, 1) { name = "off" };
+		audio.AudioON = Tex("on");
+		audio.AudioOFF = Tex("off");
 		var debug = root.GetComponentsInChildren<HiddenDebugBtn>()[0];
 		debug.gameObject.AddComponent<AudioSource>();
 		debug.StatsObject = Host.Prefab("Stats");
@@ -117,18 +121,17 @@ public static class FrontEndScene
 
 	static GameObject VideoPage()
 	{
-		GameObject root = Host.Prefab("VideoPage");
-		for (int i = 0; i < 2; i++) {
-			var v = Button<VideoButton>(root, "Video" + i, 0.3f + 0.3f * i, 0.5f);
+		GameObject root = Page("VideoPage", typeof(VideoButton), typeof(VideoButton));
+		int i = 0;
+		foreach (var v in root.GetComponentsInChildren<VideoButton>()) {
 			v.videoLink = "video" + i + ".mp4";
-			v.LevelUnlockRefID = "Goal_Main_Western_level" + (5 * i + 5);
-			v.lockIcon = new Texture2D(1, 1) { name = "lock" };
-			v.playIcon = new Texture2D(1, 1) { name = "play" };
+			v.LevelUnlockRefID = "Goal_Main_Western_level" + (5 * ++i);
+			v.lockIcon = Tex("lock");
+			v.playIcon = Tex("play");
 		}
 		return root;
 	}
 
-	/// <summary>The three planets one above the other in a list; each shows its play button (raised on screen) and drag handle.</summary>
 	static GameObject WorldSelect()
 	{
 		GameObject root = Host.Prefab("WorldSelect");
@@ -139,7 +142,7 @@ public static class FrontEndScene
 		for (int i = 0; i < 3; i++) {
 			GameObject p = Child(listObj, "Planet" + i);
 			var planet = list.itemList[i] = p.AddComponent<SelectablePlanet>();
-			planet.WorldID = GameData.Planets[i].WorldName;
+			planet.WorldID = "Planet" + i;
 			planet.WorldName = GameData.Planets[i].WorldName;
 			planet.banner = Child(p, "Banner");
 			planet.planet = Button<PlanetDrag>(p, "PlanetArt", 0.3f, 0, 200).gameObject;
@@ -164,7 +167,6 @@ public static class FrontEndScene
 		return root;
 	}
 
-	/// <summary>A world's level page: three level buttons, the first always open, each next one opened by the one before.</summary>
 	static GameObject LevelPage(int world)
 	{
 		GameObject root = Host.Prefab("World" + (world + 1));
@@ -177,9 +179,9 @@ public static class FrontEndScene
 			b.LevelToLoad = i;
 			b.isActive = i == 0;
 			if (i > 0) b.ActivationGoal = "Goal_Main_" + name + "_level" + i;
-			b.activeIcon = new Texture2D(1, 1) { name = "active" };
-			b.lockedIcon = new Texture2D(1, 1) { name = "locked" };
-			b.newIcon = new Texture2D(1, 1) { name = "new" };
+			b.activeIcon = Tex("active");
+			b.lockedIcon = Tex("locked");
+			b.newIcon = Tex("new");
 			b.TopStar = Child(b.gameObject, "TopStar");
 			b.LeftStar = Child(b.gameObject, "LeftStar");
 			b.RightStar = Child(b.gameObject, "RightStar");
@@ -206,7 +208,6 @@ public static class FrontEndScene
 		return root;
 	}
 
-	/// <summary>Skins and melee weapons, each list with an owned item and a locked one for sale.</summary>
 	static GameObject CharacterSelect()
 	{
 		GameObject root = Host.Prefab("CharacterSelect");
@@ -220,18 +221,17 @@ public static class FrontEndScene
 			list.itemList = new SelectableItem[2];
 			for (int i = 0; i < 2; i++) {
 				var item = list.itemList[i] = Button<SelectableItem>(listObj, ids[l][i], 0, 0, 150);
-				GameObject itemObj = item.gameObject;
 				item.ItemType = (SelectableItem.itemType)l;
 				item.itemID = ids[l][i];
 				item.itemBasePath = l == 0 ? "Prefabs/Skins/" : "Prefabs/Weapons/Melee/";
 				item.purchasePrice = 500;
-				var equip = Button<EquipBtn>(itemObj, "EquipBtn", 0, 0, 300);
+				var equip = Button<EquipBtn>(item.gameObject, "EquipBtn", 0, 0, 300);
 				equip.gameObject.AddComponent<HUDElementTexture>();
 				equip.SelectableItemObj = item;
 				equip.PurchaseFont = font;
-				equip.SelectedTexture = new Texture2D(40, 40) { name = "selected" };
-				equip.EquipTexture = new Texture2D(40, 40) { name = "equip" };
-				equip.PurchaseTexture = new Texture2D(40, 40) { name = "purchase" };
+				equip.SelectedTexture = Tex("selected");
+				equip.EquipTexture = Tex("equip");
+				equip.PurchaseTexture = Tex("purchase");
 				item.equipBtn = equip;
 			}
 			list.upArrow = Button<ItemSelectionListBtn>(root, "Up", 0.3f + 0.4f * l, 0.8f).gameObject;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +14,16 @@ public class FrontEndTests : GameTest
 	{
 		if (obbFolder != null && Directory.Exists(obbFolder)) Directory.Delete(obbFolder, true);
 		base.Dispose();
+		Assert.Empty(Host.Errors);
 	}
 
 	static GameObject Page(string name) { return GameObject.Find(name + "(Clone)"); }
+	static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
 
-	static void StartWithoutContent(string folder)
+	void StartWithoutContent(bool storage, bool downloaded = false)
 	{
-		GooglePlayDownloader.ExpansionFilePath = folder;
+		GooglePlayDownloader.ExpansionFilePath = storage ? obbFolder = Path.Combine(Path.GetTempPath(), "obb-" + Guid.NewGuid().ToString("N")) : null;
+		if (downloaded) File.WriteAllText(Path.Combine(Directory.CreateDirectory(obbFolder).FullName, GooglePlayDownloader.MainOBBFileName), "");
 		FrontEndScene.Register(false);
 		Host.LoadFirstScene("Start");
 		Host.Frame();
@@ -27,7 +32,7 @@ public class FrontEndTests : GameTest
 	[Fact]
 	public void WithoutContentTheDownloadIsFetchedPolledAndFollowedByTheSplash()
 	{
-		StartWithoutContent(obbFolder = Path.Combine(Path.GetTempPath(), "obb-" + Guid.NewGuid().ToString("N")));
+		StartWithoutContent(true);
 		Assert.Equal("Download Burn The Lot", NativeDialogs.Instance.MessageBoxTitle);
 
 		NativeDialogs.Instance.Answer("Download");
@@ -43,13 +48,21 @@ public class FrontEndTests : GameTest
 	[InlineData(true, "Download Burn The Lot", "Cancel")]
 	public void WithoutStorageOrOnCancelTheOnlyWayOutQuits(bool storage, string title, string answer)
 	{
-		StartWithoutContent(storage ? obbFolder = Path.Combine(Path.GetTempPath(), "obb-" + Guid.NewGuid().ToString("N")) : null);
+		StartWithoutContent(storage);
 		Assert.Equal(title, NativeDialogs.Instance.MessageBoxTitle);
 
 		NativeDialogs.Instance.Answer(answer);
 
 		Assert.True(Host.HasQuit);
 		Assert.Null(FrontEndScene.Find<Splash>());
+	}
+
+	[Fact]
+	public void ADownloadedExpansionIsLoadedWithoutAsking()
+	{
+		StartWithoutContent(true, true);
+		Assert.False(NativeDialogs.Instance.IsMessageBoxOpen);
+		Assert.True(Host.RunUntil(() => FrontEndScene.Find<Splash>() != null, 3));
 	}
 
 	[Fact]
@@ -69,8 +82,6 @@ public class FrontEndTests : GameTest
 
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 5));
 		Assert.Equal(0, splash.loadingIcon.transform.position.y);
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -113,8 +124,6 @@ public class FrontEndTests : GameTest
 		Assert.Single(Handheld.PlayedMovies);
 		Assert.True(Page("LevelSelect"));
 		Assert.Null(Page("WorldSelect"));
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -153,8 +162,6 @@ public class FrontEndTests : GameTest
 		Host.Run(Slide);
 		Assert.True(Page("WorldSelect"));
 		Assert.Null(Page("CharacterSelect"));
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	static void Drag(TouchGUIObject handle, float dy)
@@ -171,8 +178,10 @@ public class FrontEndTests : GameTest
 	public void TheWorldListScrollsToTheSavedWorldAndByArrowsAndDrag()
 	{
 		PlayerPrefs.SetInt("WorldSelected", 1);
+		PlayerPrefs.SetInt("Planet1", 1);
 		MenuNavigator nav = FrontEndScene.BootToMenu();
 		PlanetSelectionList list = FrontEndScene.Find<PlanetSelectionList>();
+		Assert.True(list.itemList[1].isUnlocked && !list.itemList[2].isUnlocked);
 
 		Assert.Equal(1, list.transform.localPosition.y);
 		Assert.Equal(1, nav.GetSelectedPlanet());
@@ -187,8 +196,6 @@ public class FrontEndTests : GameTest
 		Drag(list.itemList[2].planet.GetComponent<PlanetDrag>(), -60);
 		Assert.Equal(1, list.transform.localPosition.y);
 		Assert.Equal(1, nav.GetSelectedPlanet());
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -212,8 +219,6 @@ public class FrontEndTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("WorldSelected"));
 		Assert.Equal(1, GameData.GetCurrentSelectedWorld());
 		Assert.Equal("World2(Clone)", FrontEndScene.Find<LevelSelectNavigator>().transform.GetChild(1).name);
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	static LevelSelectionBtn[] OpenLevels()
@@ -248,7 +253,7 @@ public class FrontEndTests : GameTest
 		Assert.Equal(1, GameData.GetCurrentSelectedLevel());
 		Assert.Equal(main, master.GetCurrentMainScreen());
 		Assert.Equal("Audio/VOs/Western/VO 2", master.GetVOPath());
-		Assert.Equal(new[] { "Goal_Main_Western_level2" }, typeof(GameMaster).GetField("MainGoal", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(master));
+		Assert.Equal(new[] { "Goal_Main_Western_level2" }, Field(master, "MainGoal"));
 		Assert.True(Page("StartLevel"));
 
 		Tap(Page("StartLevel").GetComponentInChildren<StartLevelBackBtn>());
@@ -256,8 +261,6 @@ public class FrontEndTests : GameTest
 		Tap(Page("LevelSelect").GetComponentInChildren<LevelSelectBackBtn>());
 		Host.Run(Slide);
 		Assert.True(Page("WorldSelect"));
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -280,8 +283,6 @@ public class FrontEndTests : GameTest
 
 		Tap(go);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "LoadingScreen", 1));
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -306,13 +307,11 @@ public class FrontEndTests : GameTest
 		Transform hand = Helpers.FindTransform(nav.CharactorModelDisplay.transform, "WeaponPOS");
 		Assert.Equal("Axe(Clone)", hand.GetChild(hand.childCount - 1).name);
 		Assert.Equal(1, hand.childCount);
-		Assert.Equal(Resources.Load("Prefabs/Weapons/Melee/Axe"), typeof(GameMaster).GetField("CurrentPlayerMelee", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(FrontEndScene.Find<GameMaster>()));
+		Assert.Equal(Resources.Load("Prefabs/Weapons/Melee/Axe"), Field(FrontEndScene.Find<GameMaster>(), "CurrentPlayerMelee"));
 
 		Assert.Equal(1, melee.transform.position.y);
 		Drag(melee.itemList[1], -60);
 		Assert.Equal(0, melee.transform.position.y);
-		foreach (var e in Host.Errors) Console.WriteLine("ERR " + e);
-		Assert.Empty(Host.Errors);
 	}
 
 	static GameObject OpenSettings()
@@ -336,6 +335,9 @@ public class FrontEndTests : GameTest
 		Tap(audio);
 		Host.Run(1.1f);
 		Assert.True(!AudioListener.pause && AudioListener.volume == 1 && audio.guiTexture.texture.name == "on");
+		PlayerPrefs.SetInt("GameAudio", 2);
+		Tap(audio);
+		Assert.Equal(2, PlayerPrefs.GetInt("GameAudio"));
 	}
 
 	[Fact]
@@ -358,7 +360,6 @@ public class FrontEndTests : GameTest
 		Assert.Equal(0, GameData.GetCurrentPlayerOverallCoins());
 		Assert.Single(GameObject.FindGameObjectsWithTag("Game Master"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("Music"));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Theory]
@@ -396,7 +397,6 @@ public class FrontEndTests : GameTest
 		Tap(videos[0]);
 		Tap(videos[1]);
 		Assert.Equal(new[] { "BurnTheLot-gameIntro.mp4", "BurnTheLot-Trailer.mp4", "video0.mp4" }, Handheld.PlayedMovies);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -405,8 +405,8 @@ public class FrontEndTests : GameTest
 		for (int i = 1; i <= 10; i++) PlayerPrefs.SetInt("Goal_Main_Miner_level" + i + "_AllComplete", i > 3 ? 1 : 0);
 		PlayerPrefs.SetInt("Goal_Main_Miner_level1_AllComplete", 1);
 		MenuNavigator nav = FrontEndScene.BootToMenu();
-		Assert.Null(Page("PrizePopup"));
-		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("YOUR_ANDROID_ACHIEVEMENT_ID_8", 8), PlayGameServices.IncrementedAchievements);
+		Assert.Null(Page("PrizePopup") ?? Page("Wood47Popup"));
+		Assert.Contains(new KeyValuePair<string, int>("YOUR_ANDROID_ACHIEVEMENT_ID_8", 8), PlayGameServices.IncrementedAchievements);
 
 		PlayerPrefs.SetInt("Goal_Main_Miner_level2_AllComplete", 1);
 		PlayerPrefs.SetInt("Goal_Main_Miner_level3_AllComplete", 1);
@@ -415,8 +415,8 @@ public class FrontEndTests : GameTest
 		Host.Run(2);
 		GameObject popup = Page("PrizePopup");
 		Assert.Equal(1, PlayerPrefs.GetInt("Miner"));
-		Assert.Equal(2, popup.GetComponent<PrizePopup>().iconPath.texture.width);
-		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("YOUR_ANDROID_ACHIEVEMENT_ID_8", 2), PlayGameServices.IncrementedAchievements);
+		Assert.Equal("1", popup.GetComponent<PrizePopup>().iconPath.texture.name);
+		Assert.Contains(new KeyValuePair<string, int>("YOUR_ANDROID_ACHIEVEMENT_ID_8", 2), PlayGameServices.IncrementedAchievements);
 
 		Tap(popup.GetComponentInChildren<ClosePrizeUnlocked>());
 		Host.Run(1);
@@ -425,7 +425,6 @@ public class FrontEndTests : GameTest
 		Application.LoadLevel("MainMenu");
 		Host.Run(2);
 		Assert.Null(Page("PrizePopup"));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -446,7 +445,6 @@ public class FrontEndTests : GameTest
 		Application.LoadLevel("MainMenu");
 		Host.Run(2);
 		Assert.Null(Page("Wood47Popup"));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -466,7 +464,6 @@ public class FrontEndTests : GameTest
 			foreach (Planet p in GameData.Planets)
 				for (int l = 1; l <= 10; l++) Assert.Equal(on ? 1 : 0, PlayerPrefs.GetInt("Goal_Main_" + p.WorldName + "_level" + l));
 		}
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -492,8 +489,16 @@ public class FrontEndTests : GameTest
 		Host.Run(1.6f);
 		Assert.Equal(0, screen.loadingIcon.transform.position.y);
 		Assert.Equal(81, rotate.angle);
-		Rect crop = (Rect)typeof(GUIAnimatedSprite).GetField("textureCrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sprite);
+		Rect crop = (Rect)Field(sprite, "textureCrop");
 		Assert.True(crop.x > 0 || crop.y > 0);
-		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void WithoutAMenuTheSettingsBackButtonQuits()
+	{
+		SettingsBackBtn back = FrontEndScene.Button<SettingsBackBtn>(null, "Back", 0.5f, 0.5f);
+		Host.Frame();
+		Tap(back);
+		Assert.True(Host.HasQuit);
 	}
 }
