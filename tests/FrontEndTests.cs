@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static FrontEndScene;
 
 public class FrontEndTests : GameTest
 {
@@ -24,7 +25,7 @@ public class FrontEndTests : GameTest
 	{
 		GooglePlayDownloader.ExpansionFilePath = storage ? obbFolder = Path.Combine(Path.GetTempPath(), "obb-" + Guid.NewGuid().ToString("N")) : null;
 		if (downloaded) File.WriteAllText(Path.Combine(Directory.CreateDirectory(obbFolder).FullName, GooglePlayDownloader.MainOBBFileName), "");
-		FrontEndScene.Register(false);
+		Register(false);
 		Host.LoadFirstScene("Start");
 		Host.Frame();
 	}
@@ -38,7 +39,7 @@ public class FrontEndTests : GameTest
 		NativeDialogs.Instance.Answer("Download");
 
 		Assert.True(NativeDialogs.Instance.IsProgressDialogShowing);
-		Assert.True(Host.RunUntil(() => FrontEndScene.Find<Splash>() != null, 3));
+		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
 		Assert.False(NativeDialogs.Instance.IsProgressDialogShowing);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 30));
 	}
@@ -54,7 +55,7 @@ public class FrontEndTests : GameTest
 		NativeDialogs.Instance.Answer(answer);
 
 		Assert.True(Host.HasQuit);
-		Assert.Null(FrontEndScene.Find<Splash>());
+		Assert.Null(Find<Splash>());
 	}
 
 	[Fact]
@@ -62,16 +63,16 @@ public class FrontEndTests : GameTest
 	{
 		StartWithoutContent(true, true);
 		Assert.False(NativeDialogs.Instance.IsMessageBoxOpen);
-		Assert.True(Host.RunUntil(() => FrontEndScene.Find<Splash>() != null, 3));
+		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
 	}
 
 	[Fact]
 	public void TheSplashGoesFromCreditsToTitleToTheMenuWithTheIconUpFirst()
 	{
-		FrontEndScene.Register();
+		Register();
 		Host.LoadFirstScene("Start");
-		Assert.True(Host.RunUntil(() => FrontEndScene.Find<Splash>() != null, 3));
-		Splash splash = FrontEndScene.Find<Splash>();
+		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
+		Splash splash = Find<Splash>();
 		Host.Frame();
 		Assert.True(GameObject.FindWithTag("Game Master"));
 		Assert.Equal(-1, splash.loadingIcon.transform.position.y);
@@ -87,10 +88,10 @@ public class FrontEndTests : GameTest
 	[Fact]
 	public void ATapSkipsAheadButNotWhileTheFadeOutRuns()
 	{
-		FrontEndScene.Register();
+		Register();
 		Host.LoadFirstScene("Start");
-		Assert.True(Host.RunUntil(() => FrontEndScene.Find<Splash>() != null, 3));
-		Splash splash = FrontEndScene.Find<Splash>();
+		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
+		Splash splash = Find<Splash>();
 		Host.Run(0.6f);
 
 		Tap(splash.creditScreen.GetComponent<Credits>());
@@ -130,18 +131,17 @@ public class FrontEndTests : GameTest
 	public void MenuPagesSlideInAndOutAndTapsWaitForTheSlide()
 	{
 		MenuNavigator nav = FrontEndScene.BootToMenu();
-		VoiceOver vo = FrontEndScene.Find<VoiceOver>();
+		VoiceOver vo = Find<VoiceOver>();
 		vo.PlayVO(new AudioClip());
 
 		Tap(nav.SettingsBtn.GetComponent<SettingsBtn>());
 		Assert.False(vo.audio.isPlaying);
 		Host.Run(0.6f);
-		GameObject settings = Page("Settings");
-		Tap(settings.GetComponentInChildren<CreditsBtn>());
+		Tap(nav.CharacterSelectBtn.GetComponent<CharactorSelectStart>());
 		Host.Run(Slide);
+		GameObject settings = Page("Settings");
 		Assert.Equal(0, settings.transform.position.x);
-		Assert.Null(Page("WorldSelect"));
-		Assert.Null(Page("Credits"));
+		Assert.Null(Page("WorldSelect") ?? Page("CharacterSelect"));
 
 		Tap(settings.GetComponentInChildren<CreditsBtn>());
 		Host.Run(Slide);
@@ -180,7 +180,7 @@ public class FrontEndTests : GameTest
 		PlayerPrefs.SetInt("WorldSelected", 1);
 		PlayerPrefs.SetInt("Planet1", 1);
 		MenuNavigator nav = FrontEndScene.BootToMenu();
-		PlanetSelectionList list = FrontEndScene.Find<PlanetSelectionList>();
+		PlanetSelectionList list = Find<PlanetSelectionList>();
 		Assert.True(list.itemList[1].isUnlocked && !list.itemList[2].isUnlocked);
 
 		Assert.Equal(1, list.transform.localPosition.y);
@@ -203,7 +203,7 @@ public class FrontEndTests : GameTest
 	{
 		PlayerPrefs.SetInt("Goal_Main_Western_level10_AllComplete", 1);
 		FrontEndScene.BootToMenu();
-		PlanetSelectionList list = FrontEndScene.Find<PlanetSelectionList>();
+		PlanetSelectionList list = Find<PlanetSelectionList>();
 		list.ScrollTo(2);
 		Host.Run(1.6f);
 
@@ -218,13 +218,13 @@ public class FrontEndTests : GameTest
 		Host.Run(Slide);
 		Assert.Equal(1, PlayerPrefs.GetInt("WorldSelected"));
 		Assert.Equal(1, GameData.GetCurrentSelectedWorld());
-		Assert.Equal("World2(Clone)", FrontEndScene.Find<LevelSelectNavigator>().transform.GetChild(1).name);
+		Assert.Equal("World2(Clone)", Find<LevelSelectNavigator>().transform.GetChild(1).name);
 	}
 
 	static LevelSelectionBtn[] OpenLevels()
 	{
 		FrontEndScene.BootToMenu();
-		Tap(FrontEndScene.Find<WorldSelectStart>());
+		Tap(Find<WorldSelectStart>());
 		Host.Run(Slide);
 		return Page("World1").GetComponentsInChildren<LevelSelectionBtn>();
 	}
@@ -249,7 +249,7 @@ public class FrontEndTests : GameTest
 
 		Tap(levels[1].GetComponentsInChildren<LevelSelectionBtnHotSpot>()[0]);
 		Host.Run(Slide);
-		GameMaster master = FrontEndScene.Find<GameMaster>();
+		GameMaster master = Find<GameMaster>();
 		Assert.Equal(1, GameData.GetCurrentSelectedLevel());
 		Assert.Equal(main, master.GetCurrentMainScreen());
 		Assert.Equal("Audio/VOs/Western/VO 2", master.GetVOPath());
@@ -275,7 +275,7 @@ public class FrontEndTests : GameTest
 		Host.Run(Slide);
 
 		GameObject page = Page("StartLevel");
-		VoiceOver vo = FrontEndScene.Find<VoiceOver>();
+		VoiceOver vo = Find<VoiceOver>();
 		Assert.Equal(main, page.GetComponent<StartLevelScreen>().MainObjectivesTexture.texture);
 		Assert.True(vo.audio.clip == clip && vo.audio.isPlaying);
 		StartLevelLetsGoBtn go = page.GetComponentInChildren<StartLevelLetsGoBtn>();
@@ -292,7 +292,7 @@ public class FrontEndTests : GameTest
 		MenuNavigator nav = FrontEndScene.BootToMenu();
 		Tap(nav.CharacterSelectBtn.GetComponent<CharactorSelectStart>());
 		Host.Run(Slide);
-		ItemSelectionList skins = FrontEndScene.Find<ItemSelectionList>(), melee = Page("CharacterSelect").GetComponentsInChildren<ItemSelectionList>()[1];
+		ItemSelectionList skins = Find<ItemSelectionList>(), melee = Page("CharacterSelect").GetComponentsInChildren<ItemSelectionList>()[1];
 		Func<ItemSelectionList, int, string> look = (l, i) => l.itemList[i].equipBtn.guiTexture.texture.name;
 		Assert.Equal("selected purchase selected equip", look(skins, 0) + " " + look(skins, 1) + " " + look(melee, 0) + " " + look(melee, 1));
 		Assert.Equal("500", skins.itemList[1].equipBtn.GetComponentInChildren<GUIText>().text);
@@ -307,7 +307,7 @@ public class FrontEndTests : GameTest
 		Transform hand = Helpers.FindTransform(nav.CharactorModelDisplay.transform, "WeaponPOS");
 		Assert.Equal("Axe(Clone)", hand.GetChild(hand.childCount - 1).name);
 		Assert.Equal(1, hand.childCount);
-		Assert.Equal(Resources.Load("Prefabs/Weapons/Melee/Axe"), Field(FrontEndScene.Find<GameMaster>(), "CurrentPlayerMelee"));
+		Assert.Equal(Resources.Load("Prefabs/Weapons/Melee/Axe"), Field(Find<GameMaster>(), "CurrentPlayerMelee"));
 
 		Assert.Equal(1, melee.transform.position.y);
 		Drag(melee.itemList[1], -60);
@@ -421,7 +421,7 @@ public class FrontEndTests : GameTest
 		Tap(popup.GetComponentInChildren<ClosePrizeUnlocked>());
 		Host.Run(1);
 		Assert.Null(Page("PrizePopup"));
-		Assert.False(FrontEndScene.Find<MenuNavigator>().FadeOutObj.activeSelf);
+		Assert.False(Find<MenuNavigator>().FadeOutObj.activeSelf);
 		Application.LoadLevel("MainMenu");
 		Host.Run(2);
 		Assert.Null(Page("PrizePopup"));
@@ -431,7 +431,7 @@ public class FrontEndTests : GameTest
 	public void TheWood47PopupShowsOnceASecondAfterStartWithEnoughCoins()
 	{
 		PlayerPrefs.SetInt("PlayerCoins", 3000);
-		FrontEndScene.Register();
+		Register();
 		Host.LoadFirstScene("Start");
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 30));
 		Host.Run(0.9f);
@@ -473,13 +473,13 @@ public class FrontEndTests : GameTest
 		for (int i = 0; i < 2; i++) Host.Resource("Textures/LoadingScreens/bg" + i, backgrounds[i]);
 		var screen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
 		screen.textureNameArray = new[] { "bg0", "bg1" };
-		screen.bgObject = FrontEndScene.Button<GUITexture>(null, "Bg", 0.5f, 0.5f).gameObject;
-		screen.loadingIcon = FrontEndScene.Button<GUITexture>(null, "Icon", 0.5f, 0.5f).gameObject;
+		screen.bgObject = Button<GUITexture>(null, "Bg", 0.5f, 0.5f).gameObject;
+		screen.loadingIcon = Button<GUITexture>(null, "Icon", 0.5f, 0.5f).gameObject;
 		var sprite = Host.Prefab("Sprite").AddComponent<GUIAnimatedSprite>();
 		sprite.texture = new Texture2D(400, 400);
 		sprite.XNum = sprite.YNum = 2;
 		sprite = UnityEngine.Object.Instantiate(sprite);
-		var rotate = FrontEndScene.Button<RotateTexture>(null, "Spinner", 0.5f, 0.5f);
+		var rotate = Button<RotateTexture>(null, "Spinner", 0.5f, 0.5f);
 		rotate.texture = new Texture2D(40, 40);
 
 		Host.Frame();
@@ -496,7 +496,7 @@ public class FrontEndTests : GameTest
 	[Fact]
 	public void WithoutAMenuTheSettingsBackButtonQuits()
 	{
-		SettingsBackBtn back = FrontEndScene.Button<SettingsBackBtn>(null, "Back", 0.5f, 0.5f);
+		SettingsBackBtn back = Button<SettingsBackBtn>(null, "Back", 0.5f, 0.5f);
 		Host.Frame();
 		Tap(back);
 		Assert.True(Host.HasQuit);
