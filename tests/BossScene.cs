@@ -1,9 +1,21 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>A small planet level with a player, and boss prefabs built as their prefabs hold them.</summary>
 public static class BossScene
 {
-	public static GameObject Fx(string name) { return Host.Prefab(name); }
+	/// <summary>An effect or thrown object, tagged with its name so the test can count its copies.</summary>
+	public static GameObject Fx(string name)
+	{
+		GameObject go = Host.Prefab(name);
+		go.tag = name;
+		return go;
+	}
+
+	public static int Count(string name, string tag = null)
+	{
+		return GameObject.FindGameObjectsWithTag(tag ?? name).Count(g => g.name == name + "(Clone)");
+	}
 
 	public static GameObject Child(GameObject parent, string name, Vector3 localPosition)
 	{
@@ -29,7 +41,6 @@ public static class BossScene
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
 		player.transform.position = new Vector3(0, 21, 15);
-		player.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 		MainPlayer main = player.AddComponent<MainPlayer>();
 		main.enabled = false;
 		main.rigidbody.useGravity = false;
@@ -40,9 +51,22 @@ public static class BossScene
 		AchievementBarPopup bar = popup.AddComponent<AchievementBarPopup>();
 		bar.TextTopPath = Child(popup, "Top", Vector3.zero);
 		bar.TextTopPath.AddComponent<GUIText>();
+		bar.TextTopPath.AddComponent<HUDElementText>();
 		bar.TextBottomPath = Child(popup, "Bottom", Vector3.zero);
 		bar.TextBottomPath.AddComponent<GUIText>();
+		bar.TextBottomPath.AddComponent<HUDElementText>();
 		Host.Resource("Prefabs/GUI/AchievementPopup", popup);
+		GameObject hud = Fx("HUD");
+		hud.tag = "HUD";
+		PlayerHUD ph = hud.AddComponent<PlayerHUD>();
+		ph.timer = Child(hud, "Timer", Vector3.zero).AddComponent<GUIText>();
+		ph.GameOverPopupObj = Child(hud, "GameOver", Vector3.zero);
+		ph.GameOverPopupObj.AddComponent<GameOverPopup>();
+		ph.GameOverPopupObj.SetActive(false);
+		ph.TimeUpTitle = Child(hud, "TimeUp", Vector3.zero);
+		ph.DeathTitle = Child(hud, "Died", Vector3.zero);
+		Object.Instantiate(hud);
+		main.ReviveEffect = Fx("ReviveFx");
 		return main;
 	}
 
@@ -101,8 +125,92 @@ public static class BossScene
 		return (T)Object.Instantiate(prefab, new Vector3(0, 21, 0), Quaternion.identity);
 	}
 
+	/// <summary>The seconds the HUD's timer shows.</summary>
+	public static int Timer()
+	{
+		string[] t = GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>().timer.text.Split(':');
+		return int.Parse(t[0]) * 60 + int.Parse(t[1]);
+	}
+
 	public static void Hit(GameObject target, float amount)
 	{
 		target.SendMessage("InflictDamage", new DamageInfo { DamageAmount = amount, WeaponRefName = "Test" });
+	}
+
+	static GameObject Part(GameObject root, string name, float x, float z)
+	{
+		return Child(root, name, new Vector3(x, 0, z));
+	}
+
+	/// <summary>A missile prefab flying at the given speed.</summary>
+	public static GameObject Missile<T>(string name) where T : Missile
+	{
+		GameObject go = Fx(name);
+		go.tag = "Missile";
+		go.AddComponent<T>().lifeSpan = 5;
+		go.AddComponent<Rigidbody>().useGravity = false;
+		go.AddComponent<SphereCollider>().isTrigger = true;
+		return go;
+	}
+
+	public static ClownBoss Clown()
+	{
+		ClownBoss boss = Boss<ClownBoss>("Clown", 2);
+		GameObject root = boss.gameObject;
+		boss.ClownPath = Child(root, "ClownModel", Vector3.zero);
+		boss.ClownPath.AddComponent<Animation>();
+		boss.ClownDanceAni = Clip("Dance");
+		boss.ClownThrowAni = Clip("Throw");
+		boss.PieThrowPos = new[] { Part(root, "Throw0", -0.4f, 2.6f), Part(root, "Throw1", 0.4f, 2.6f) };
+		boss.PieAmmo = Missile<PieMissile>("Pie");
+		return boss;
+	}
+
+	public static FireBreatherBoss FireBreather()
+	{
+		FireBreatherBoss boss = Boss<FireBreatherBoss>("FireBreather", 1);
+		boss.LaunchPOS = Part(boss.gameObject, "Launch", 0, 2.6f);
+		boss.FireEffectPath = Part(boss.gameObject, "Fire", 0, 2.6f);
+		boss.FireEffectPath.AddComponent<ParticleEmitter>();
+		boss.FauxFireBullet = Fx("FireBullet");
+		return boss;
+	}
+
+	public static T FortuneTeller<T>() where T : FortuneTellerBoss
+	{
+		T boss = Boss<T>("FortuneTeller", 1);
+		boss.ShootPOSpath = Part(boss.gameObject, "Shoot", 0, 2.6f);
+		boss.MissleObject = Missile<Bullet>("Hypno");
+		boss.BombObject = Fx("Bomb");
+		boss.TargetingObject = Fx("Targeting");
+		boss.OverHeadEffect = Child(boss.gameObject, "OverHead", new Vector3(0, 3, 0));
+		return boss;
+	}
+
+	public static LotLizardBoss LotLizard()
+	{
+		LotLizardBoss boss = Boss<LotLizardBoss>("LotLizard", 1);
+		boss.BarrelThrowerPath = Part(boss.gameObject, "Thrower", 0, 0);
+		boss.BarrelThrowerPath.AddComponent<Animation>().AddClip(Clip("Roll"), "Barrel-Roller-Main-v2");
+		boss.BarrelObject = Fx("Barrel");
+		boss.BarrelRollPoints = new[] { Part(boss.gameObject, "Roll0", -3, 3), Part(boss.gameObject, "Roll1", 3, 3) };
+		return boss;
+	}
+
+	public static T StrongMan<T>() where T : BossAI
+	{
+		T boss = Boss<T>("StrongMan", 1);
+		GameObject hit = Fx("GroundHit");
+		hit.AddComponent<Animation>().AddClip(Clip("Spikes"), "BossGroundSpikes");
+		hit.AddComponent<BossGroundSpikes>();
+		GameObject spike = Child(hit, "Spike", Vector3.zero);
+		spike.AddComponent<AudioSource>().clip = new AudioClip();
+		hit.AddComponent<GroundSpikeAnimation>().SpikeArray = new[] { spike };
+		GameObject pos = Part(boss.gameObject, "HitPos", 0, 3);
+		GameObject sound = Part(boss.gameObject, "SpikeSound", 0, 3);
+		sound.AddComponent<AudioSource>().clip = new AudioClip();
+		if (boss is StrongManBoss s) { s.GroundHitEffect = hit; s.GroudHitPOS = pos; s.SpikeSoundArray = new[] { sound }; }
+		if (boss is StrongManBoss2 s2) { s2.GroundHitEffect = hit; s2.GroudHitPOS = pos; }
+		return boss;
 	}
 }

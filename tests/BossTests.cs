@@ -4,28 +4,12 @@ using Xunit;
 
 public class BossTests : GameTest
 {
-	static ClownBoss Clown()
-	{
-		ClownBoss boss = BossScene.Boss<ClownBoss>("Clown", 2);
-		GameObject root = boss.gameObject;
-		boss.ClownPath = BossScene.Child(root, "Clown", Vector3.zero);
-		boss.ClownPath.AddComponent<Animation>();
-		boss.ClownDanceAni = BossScene.Clip("Dance");
-		boss.ClownThrowAni = BossScene.Clip("Throw");
-		boss.PieThrowPos = new[] { BossScene.Child(root, "Throw0", new Vector3(-1, 2, 2)), BossScene.Child(root, "Throw1", new Vector3(1, 2, 2)) };
-		boss.PieAmmo = BossScene.Fx("Pie");
-		boss.PieAmmo.AddComponent<PieMissile>().lifeSpan = 5;
-		boss.PieAmmo.AddComponent<Rigidbody>().useGravity = false;
-		boss.PieAmmo.AddComponent<SphereCollider>().isTrigger = true;
-		return boss;
-	}
-
 	[Fact]
 	public void IntroRegistersTheBossThenTauntsWithTheGameStoppedThenTheBossTurnsToThePlayer()
 	{
 		BootToMenu();
 		MainPlayer player = BossScene.Level();
-		ClownBoss boss = BossScene.Spawn(Clown());
+		ClownBoss boss = BossScene.Spawn(BossScene.Clown());
 		Host.Frame();
 
 		HUDSpawnerMarker marker = GameObject.FindWithTag("HUD Objective Markers").GetComponentInChildren<HUDSpawnerMarker>();
@@ -53,6 +37,158 @@ public class BossTests : GameTest
 		Host.Run(1.5f);
 		Assert.True(boss.BossAnimationPath.animation.IsPlaying("attack"));
 		Assert.True(Vector3.Angle(boss.transform.forward, player.transform.position - boss.transform.position) < 30);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TouchHurtsThePlayerAndTargetsChangeLookUntilTheLastGoesAndTheBossDies()
+	{
+		BootToMenu();
+		MainPlayer player = BossScene.Level();
+		ClownBoss boss = BossScene.Spawn(BossScene.Clown());
+		Host.Run(6);
+		player.transform.position = boss.transform.position + boss.transform.forward * 2.5f;
+		Host.Run(0.1f);
+		Assert.Equal(player.MaxHealth - boss.TouchDamageAmount, player.CurHealth);
+
+		GameObject target = boss.TargetsArray[0];
+		Texture[] looks = target.GetComponent<BossTarget>().DamagedTargets;
+		float[] hits = { 5, 10, 10, 13 };
+		for (int i = 0; i < 4; i++) {
+			BossScene.Hit(target, hits[i]);
+			Assert.Same(looks[i], target.renderer.material.mainTexture);
+		}
+		BossScene.Hit(target, 12);
+		Host.Run(0.8f);
+		Assert.False(target.activeSelf);
+		Assert.True(GameObject.Find("TargetFx(Clone)"));
+		Assert.True(boss.collider.enabled);
+		BossScene.Hit(boss.TargetsArray[1], 50);
+		Host.Run(0.8f);
+		Assert.True(GameObject.Find("Burning(Clone)"));
+		Assert.False(boss.collider.enabled);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void DeathShowsTheBossDyingThenRevivesHidesTracksDropsAndSetsTheAchievementOnce()
+	{
+		GameMaster master = BootToMenu();
+		MainPlayer player = BossScene.Level();
+		ClownBoss boss = BossScene.Spawn(BossScene.Clown());
+		Host.Run(6);
+		master.StartTimer();
+		Host.Run(1.1f);
+		int before = BossScene.Timer();
+		player.isDead = true;
+		foreach (GameObject t in boss.TargetsArray) BossScene.Hit(t, 50);
+		Host.Run(1.4f);
+		Assert.InRange(BossScene.Timer() - before, 13, 15);
+		Assert.Same(boss.DeathSound, boss.audio.clip);
+		Assert.True(GameData.GetIsGameStopped() && boss.BossCameraObject.camera.enabled);
+		Assert.True(GameObject.Find("Burning(Clone)"));
+		Host.Run(2);
+		Assert.False(player.isDead);
+		Assert.True(GameObject.Find("ReviveFx(Clone)"));
+		Assert.False(boss.BossAnimationPath.activeSelf || GameObject.Find("Burning(Clone)"));
+		Assert.True(GameObject.Find("BossDeathFx(Clone)"));
+		Assert.DoesNotContain(boss.GetComponentsInChildren<Collider>(), c => c.enabled && c.name != "Collectable(Clone)");
+		Assert.Equal(1, GoalTracker.GetTrackedObject("Clown").amount);
+		GameObject drop = boss.transform.Find("Collectable(Clone)").gameObject;
+		Assert.True(drop.collider.enabled);
+		Host.Run(6);
+		Assert.True(Vector3.Distance(drop.transform.position, boss.transform.position + boss.transform.up * 6) < 0.1f);
+		Assert.Single(FlurryAndroid.LoggedEvents, e => e == "Achievement Get: Clown Crusher");
+		Assert.False(GameData.GetIsGameStopped());
+		Assert.Empty(Host.Errors);
+	}
+
+	static T Fight<T>(T prefab, out MainPlayer player) where T : BossAI
+	{
+		BootToMenu();
+		player = BossScene.Level();
+		T boss = BossScene.Spawn(prefab);
+		Host.Run(8);
+		return boss;
+	}
+
+	[Fact]
+	public void ClownThrowsAPieWithItsDamageFromEachThrowPoint()
+	{
+		ClownBoss boss = Fight(BossScene.Clown(), out MainPlayer player);
+		boss.SendMessage("StartAttack");
+		Assert.True(boss.ClownPath.animation.IsPlaying("attack"));
+		boss.SendMessage("TriggerAttack");
+		Assert.Equal(2, BossScene.Count("Pie", "Missile"));
+		Host.Run(0.5f);
+		Assert.Equal(player.MaxHealth - 2 * boss.PieDamageAmount, player.CurHealth);
+		Assert.Equal(0, BossScene.Count("Pie", "Missile"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void FireBreatherBreathesFireOnlyWhileAttacking()
+	{
+		FireBreatherBoss boss = Fight(BossScene.FireBreather(), out _);
+		Assert.False(boss.FireEffectPath.particleEmitter.emit);
+		boss.SendMessage("EnableIsAttacking");
+		boss.SendMessage("EnableEffect");
+		Host.Run(1);
+		Assert.InRange(BossScene.Count("FireBullet"), 4, 5);
+		Assert.True(boss.FireEffectPath.particleEmitter.emit);
+		boss.SendMessage("DisableIsAttacking");
+		Host.Run(1);
+		Assert.InRange(BossScene.Count("FireBullet"), 4, 5);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void FortuneTellerShootsItsMissileMarksThePlayersPlaceAndBombsIt()
+	{
+		FortuneTellerBoss boss = Fight(BossScene.FortuneTeller<FortuneTellerBossWestern>(), out MainPlayer player);
+		boss.MissleDamageAmount = 7;
+		boss.SendMessage("ShootMissle");
+		Host.Run(0.5f);
+		Assert.Equal(player.MaxHealth - 7, player.CurHealth);
+		Vector3 spot = player.transform.position - player.transform.up * 1.8f;
+		boss.SendMessage("GrabPlayerPOS");
+		Assert.Equal(spot, GameObject.Find("Targeting(Clone)").transform.position);
+		player.transform.position += new Vector3(5, 0, 0);
+		boss.SendMessage("DropBomb");
+		Assert.Equal(spot, GameObject.Find("Bomb(Clone)").transform.position);
+		Assert.False(boss.OverHeadEffect.activeSelf);
+		boss.SendMessage("ShowOverHeadEffect");
+		Assert.True(boss.OverHeadEffect.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void LotLizardRollsBarrelsFromItsRollPointsOnlyWhileAlive()
+	{
+		LotLizardBoss boss = Fight(BossScene.LotLizard(), out _);
+		Assert.Equal(3, boss.BarrelThrowerPath.animation["Barrel-Roller-Main-v2"].speed);
+		boss.SendMessage("ShootBarrel", 1);
+		Assert.Equal(boss.BarrelRollPoints[1].transform.position, GameObject.Find("Barrel(Clone)").transform.position);
+		BossScene.Hit(boss.TargetsArray[0], 50);
+		Host.Run(1);
+		boss.SendMessage("ShootBarrel", 0);
+		Assert.Equal(1, BossScene.Count("Barrel"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void StrongManHitsTheGroundRaisingSpikesThatSound()
+	{
+		StrongManBoss boss = Fight(BossScene.StrongMan<StrongManBoss>(), out _);
+		boss.SendMessage("ApplyGroundHit");
+		Host.Frame();
+		GameObject hit = GameObject.Find("GroundHit(Clone)");
+		Assert.Equal(boss.GroudHitPOS.transform.position, hit.transform.position);
+		Assert.True(hit.animation.IsPlaying("BossGroundSpikes"));
+		hit.SendMessage("PlaySound", 0);
+		Assert.True(hit.transform.Find("Spike").audio.isPlaying);
+		boss.SendMessage("PlaySpikeSound", 0);
+		Assert.True(boss.SpikeSoundArray[0].audio.isPlaying);
 		Assert.Empty(Host.Errors);
 	}
 }
