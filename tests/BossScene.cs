@@ -38,15 +38,7 @@ public static class BossScene
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		new GameObject("Objective Markers").tag = "HUD Objective Markers";
-		GameObject player = new GameObject("Player");
-		player.tag = "Player";
-		player.transform.position = new Vector3(0, 21, 15);
-		MainPlayer main = player.AddComponent<MainPlayer>();
-		main.enabled = false;
-		main.rigidbody.useGravity = false;
-		main.MainModel = new GameObject("PlayerModel");
-		main.MainModel.AddComponent<Animation>();
-		main.MainModel.transform.parent = player.transform;
+		MainPlayer main = Character<MainPlayer>("Player", "Player", new Vector3(0, 21, 15)).GetComponent<MainPlayer>();
 		GameObject popup = Fx("AchievementPopup");
 		AchievementBarPopup bar = popup.AddComponent<AchievementBarPopup>();
 		bar.TextTopPath = Child(popup, "Top", Vector3.zero);
@@ -89,7 +81,7 @@ public static class BossScene
 		touch.isTrigger = true;
 		touch.size = new Vector3(4, 4, 4);
 		root.AddComponent<SphereCollider>().radius = 1;
-		boss.ReferenceName = name;
+		boss.ReferenceName = typeof(T).Name;
 		boss.BossAnimationPath = Child(root, "Model", Vector3.zero);
 		boss.BossAnimationPath.AddComponent<Animation>();
 		boss.MainModelParts = new[] { boss.BossAnimationPath };
@@ -212,5 +204,62 @@ public static class BossScene
 		if (boss is StrongManBoss s) { s.GroundHitEffect = hit; s.GroudHitPOS = pos; s.SpikeSoundArray = new[] { sound }; }
 		if (boss is StrongManBoss2 s2) { s2.GroundHitEffect = hit; s2.GroudHitPOS = pos; }
 		return boss;
+	}
+
+	/// <summary>An enemy whose own set-up (issue 7's) is left off.</summary>
+	public static GameObject Minion()
+	{
+		GameObject m = Fx("Minion");
+		m.AddComponent<AIController>().enabled = false;
+		return m;
+	}
+
+	/// <summary>The boss ship in the level, with two power towers, its shield, models and effects.</summary>
+	public static BossShipSpawner Ship()
+	{
+		GameObject go = new GameObject("BossShip");
+		go.transform.position = new Vector3(0, 21, -20);
+		go.AddComponent<BoxCollider>();
+		BossShipSpawner ship = go.AddComponent<BossShipSpawner>();
+		ship.SpawnerEnabled = false;
+		ship.TrackerRefName = "BossShip";
+		ship.CommonSpawnable = new[] { Minion() };
+		ship.SpawnEffect = Fx("SpawnFx");
+		ship.SpawnLocationRef = Child(go, "SpawnAt", new Vector3(0, 0, 3));
+		ship.BossCameraObject = Camera(go).gameObject;
+		ship.IntroCharPath = Child(go, "IntroChar", Vector3.zero);
+		ship.IntroCharPath.AddComponent<Animation>().AddClip(Clip("Walk"), "walking_backwards_w_object");
+		ship.ShipModelPath = Child(go, "ShipModel", Vector3.zero);
+		ship.ShipDeathModel = Fx("ShipWreck");
+		ship.DamageEffect = new[] { Fx("ShipDamage0"), Fx("ShipDamage1") };
+		ship.DeathEffect = Fx("ShipBlast");
+		ship.DroppedObject = Fx("ShipDrop");
+		ship.ShieldObject = Child(go, "Shield", Vector3.zero);
+		ship.TentModelPath = Child(go, "Hull", Vector3.zero);
+		ship.TentModelPath.AddComponent<Renderer>();
+		ship.DamagedTexturesFull = new Material();
+		ship.DamagedTexturesMid = new Material();
+		ship.DamagedTexturesLow = new Material();
+		ship.PowerTowerParent = Child(go, "Towers", Vector3.zero);
+		ship.PowerTowerParent.AddComponent<Animation>().AddClip(Clip("Take"), "C4D Animation Take");
+		for (int i = 0; i < 2; i++) {
+			PowerTower tower = Child(ship.PowerTowerParent, "Tower" + i, new Vector3(i * 6 - 3, 0, 0)).AddComponent<PowerTower>();
+			tower.TargetArray = new[] { Child(go, "TowerTarget" + i, Vector3.zero) };
+			tower.ExlopsionEffect = Fx("TowerBlast");
+		}
+		return ship;
+	}
+
+	public static GameObject Character<T>(string name, string tag, Vector3 position) where T : CharacterClass
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.transform.position = position;
+		T c = go.AddComponent<T>();
+		c.enabled = false;
+		c.rigidbody.useGravity = false;
+		c.MainModel = Child(go, name + "Model", Vector3.zero);
+		c.MainModel.AddComponent<Animation>();
+		return go;
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -93,7 +94,7 @@ public class BossTests : GameTest
 		Assert.False(boss.BossAnimationPath.activeSelf || GameObject.Find("Burning(Clone)"));
 		Assert.True(GameObject.Find("BossDeathFx(Clone)"));
 		Assert.DoesNotContain(boss.GetComponentsInChildren<Collider>(), c => c.enabled && c.name != "Collectable(Clone)");
-		Assert.Equal(1, GoalTracker.GetTrackedObject("Clown").amount);
+		Assert.Equal(1, GoalTracker.GetTrackedObject(boss.ReferenceName).amount);
 		GameObject drop = boss.transform.Find("Collectable(Clone)").gameObject;
 		Assert.True(drop.collider.enabled);
 		Host.Run(6);
@@ -189,6 +190,113 @@ public class BossTests : GameTest
 		Assert.True(hit.transform.Find("Spike").audio.isPlaying);
 		boss.SendMessage("PlaySpikeSound", 0);
 		Assert.True(boss.SpikeSoundArray[0].audio.isPlaying);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void StrongMan2SpawnsTwoMinionsBesideTheWaypointNearestThePlayerWhileFewAreLiveAndRemovesThemAtDeath()
+	{
+		BootToMenu();
+		BossScene.Level();
+		GameObject path = new GameObject("BossPath");
+		path.tag = "BossWaypoints";
+		path.AddComponent<WaypointHandler>();
+		for (int i = 0; i < 2; i++) BossScene.Child(path, "Waypoint" + i, new Vector3(0, 21, i * 20 - 5)).AddComponent<Waypoint>();
+		StrongManBoss2 prefab = BossScene.StrongMan<StrongManBoss2>();
+		prefab.SpawnnedEnemies = BossScene.Minion();
+		prefab.PoofEffect = BossScene.Fx("Poof");
+		prefab.MaxEnemiesToSpawn = 5;
+		StrongManBoss2 boss = BossScene.Spawn(prefab);
+		Host.Run(8);
+		boss.SendMessage("TriggerAttack");
+		Transform near = path.transform.GetChild(1);
+		GameObject[] minions = GameObject.FindGameObjectsWithTag("Minion");
+		Assert.Equal(new[] { near.position + near.right * 5, near.position - near.right * 5 }, minions.Select(m => m.transform.position));
+		Assert.Same(path.GetComponent<WaypointHandler>(), minions[0].GetComponent<AIController>().WayPointHandlerObject);
+		Assert.Equal(2, BossScene.Count("Poof"));
+		boss.SendMessage("TriggerAttack");
+		boss.SendMessage("TriggerAttack");
+		Assert.Equal(4, BossScene.Count("Minion"));
+		UnityEngine.Object.Destroy(minions[0]);
+		UnityEngine.Object.Destroy(minions[1]);
+		Host.Frame();
+		boss.SendMessage("TriggerAttack");
+		Assert.Equal(4, BossScene.Count("Minion"));
+		BossScene.Hit(boss.TargetsArray[0], 50);
+		Host.Run(1);
+		Assert.Equal(0, BossScene.Count("Minion"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void SwingingBarrelsHitPlayersAndEnemiesAndTheBossBarrelBlowsUpAtThePlayersTouch()
+	{
+		BootToMenu();
+		MainPlayer player = BossScene.Level();
+		AIController enemy = BossScene.Character<AIController>("Enemy", "Enemy", new Vector3(0, 21, -15)).GetComponent<AIController>();
+		enemy.CurHealth = enemy.MaxHealth = 300;
+		GameObject swing = new GameObject("Swing");
+		swing.AddComponent<BoxCollider>().isTrigger = true;
+		swing.AddComponent<AudioSource>().clip = new AudioClip();
+		swing.AddComponent<BarrelSwingBarrel>();
+		swing.transform.position = player.transform.position;
+		Host.Run(0.1f);
+		Assert.Equal(player.MaxHealth - 10, player.CurHealth);
+		swing.transform.position = enemy.transform.position;
+		Host.Run(0.1f);
+		Assert.Equal(enemy.MaxHealth - 100, enemy.CurHealth);
+		Assert.True(swing.audio.isPlaying);
+
+		GameObject barrel = new GameObject("BossBarrel");
+		barrel.transform.position = player.transform.position + new Vector3(0, 0, 5);
+		ExplosiveBarrelBoss boom = barrel.AddComponent<ExplosiveBarrelBoss>();
+		boom.collider.isTrigger = true;
+		boom.ExplosionEffect = BossScene.Fx("Blast");
+		Host.Run(0.1f);
+		Assert.True(barrel);
+		player.transform.position = barrel.transform.position;
+		Host.Run(0.1f);
+		Assert.False(barrel);
+		Assert.Equal(1, BossScene.Count("Blast"));
+		Assert.Equal(player.MaxHealth - 10 - boom.ExplosionDamage, player.CurHealth);
+		Assert.Empty(Host.Errors);
+	}
+
+	static BossAI Build(Type type)
+	{
+		if (type == typeof(FireBreatherBoss)) return BossScene.FireBreather();
+		if (type == typeof(LotLizardBoss)) return BossScene.LotLizard();
+		string builder = type.Name.StartsWith("Fortune") ? "FortuneTeller" : "StrongMan";
+		return (BossAI)typeof(BossScene).GetMethod(builder).MakeGenericMethod(type).Invoke(null, null);
+	}
+
+	[Theory]
+	[InlineData(typeof(FireBreatherBoss), "CompleteDeath", "Breath Freshener")]
+	[InlineData(typeof(FortuneTellerBossWestern), "FinishDeathAndDrop", "Tarot Takedown")]
+	[InlineData(typeof(FortuneTellerBossMiner), "FinishDeathAndDrop", "Lightning Rod")]
+	[InlineData(typeof(FortuneTellerBossSouth), "FinishDeathAndDrop", "O Fortuna")]
+	[InlineData(typeof(LotLizardBoss), "CompleteDeath", "Dragonslayer")]
+	[InlineData(typeof(StrongManBoss), "CompleteDeath", "Dead Lift")]
+	[InlineData(typeof(StrongManBoss2), "CompleteDeath", "Lucha Libre")]
+	public void EachBossPlaysItsDeathThenItsLastEventFinishesDropsTracksAndSetsItsAchievement(Type type, string end, string achievement)
+	{
+		BootToMenu();
+		BossScene.Level();
+		BossAI boss = BossScene.Spawn(Build(type));
+		Host.Run(8);
+		BossScene.Hit(boss.TargetsArray[0], 50);
+		Host.Run(2);
+		Assert.True(boss.BossAnimationPath.animation.IsPlaying("death"));
+		Assert.True(GameData.GetIsGameStopped() && boss.BossCameraObject.camera.enabled);
+		Assert.Same(boss.DeathSound, boss.audio.clip);
+		boss.SendMessage(end);
+		Assert.False(boss.BossAnimationPath.activeSelf);
+		Assert.Equal(1, BossScene.Count("BossDeathFx"));
+		Assert.Equal(1, GoalTracker.GetTrackedObject(boss.ReferenceName).amount);
+		Assert.True(boss.transform.Find("Collectable(Clone)").collider.enabled);
+		Assert.Contains("Achievement Get: " + achievement, FlurryAndroid.LoggedEvents);
+		Host.Run(6);
+		Assert.False(GameData.GetIsGameStopped());
 		Assert.Empty(Host.Errors);
 	}
 }

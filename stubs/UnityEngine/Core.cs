@@ -116,6 +116,8 @@ namespace UnityEngine
 					else if (v is IList l && v.GetType().IsGenericType) v = Activator.CreateInstance(v.GetType(), l);
 					f.SetValue(c, v);
 				}
+				// The engine keeps a script's enabled box with the prefab.
+				if (comp is Behaviour b && !b.enabled) ((Behaviour)c).enabled = false;
 			}
 			c.destroyed = false;
 			c.awoken = c.started = false;
