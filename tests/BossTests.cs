@@ -6,7 +6,7 @@ using Xunit;
 public class BossTests : GameTest
 {
 	[Fact]
-	public void IntroRegistersTheBossThenTauntsWithTheGameStoppedThenTheBossTurnsToThePlayer()
+	public void IntroRegistersTauntsWithTheGameStoppedThenTurnsToThePlayer()
 	{
 		BootToMenu();
 		MainPlayer player = BossScene.Level();
@@ -42,7 +42,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void TouchHurtsThePlayerAndTargetsChangeLookUntilTheLastGoesAndTheBossDies()
+	public void TouchHurtsAndTargetsChangeLookUntilTheLastGoesAndTheBossDies()
 	{
 		BootToMenu();
 		MainPlayer player = BossScene.Level();
@@ -72,7 +72,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void DeathShowsTheBossDyingThenRevivesHidesTracksDropsAndSetsTheAchievementOnce()
+	public void DeathShowsThenRevivesHidesTracksDropsAndSetsTheAchievementOnce()
 	{
 		GameMaster master = BootToMenu();
 		MainPlayer player = BossScene.Level();
@@ -194,7 +194,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void StrongMan2SpawnsTwoMinionsBesideTheWaypointNearestThePlayerWhileFewAreLiveAndRemovesThemAtDeath()
+	public void StrongMan2SpawnsMinionPairsNearThePlayerAndRemovesThemAtDeath()
 	{
 		BootToMenu();
 		BossScene.Level();
@@ -229,7 +229,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void SwingingBarrelsHitPlayersAndEnemiesAndTheBossBarrelBlowsUpAtThePlayersTouch()
+	public void SwingBarrelHitsAndBossBarrelBlowsAtThePlayersTouch()
 	{
 		BootToMenu();
 		MainPlayer player = BossScene.Level();
@@ -262,6 +262,26 @@ public class BossTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
+	[Fact]
+	public void AimHeldWhileAttackingWhereStopWhenAttackingAndWhileStopped()
+	{
+		ClownBoss prefab = BossScene.Clown();
+		prefab.StopWhenAttacking = true;
+		ClownBoss boss = Fight(prefab, out MainPlayer player);
+		player.transform.position = new Vector3(15, 21, 0);
+		Quaternion aim = boss.transform.rotation;
+		boss.SendMessage("EnableIsAttacking");
+		Host.Run(1);
+		Assert.Equal(0, Quaternion.Angle(aim, boss.transform.rotation), 1);
+		boss.SendMessage("DisableIsAttacking");
+		GameData.SetIsGameStopped(true);
+		Host.Run(1);
+		Assert.Equal(0, Quaternion.Angle(aim, boss.transform.rotation), 1);
+		GameData.SetIsGameStopped(false);
+		Host.Run(2);
+		Assert.True(Vector3.Angle(boss.transform.forward, player.transform.position - boss.transform.position) < 5);
+	}
+
 	static BossAI Build(Type type)
 	{
 		if (type == typeof(FireBreatherBoss)) return BossScene.FireBreather();
@@ -278,7 +298,7 @@ public class BossTests : GameTest
 	[InlineData(typeof(LotLizardBoss), "CompleteDeath", "Dragonslayer")]
 	[InlineData(typeof(StrongManBoss), "CompleteDeath", "Dead Lift")]
 	[InlineData(typeof(StrongManBoss2), "CompleteDeath", "Lucha Libre")]
-	public void EachBossPlaysItsDeathThenItsLastEventFinishesDropsTracksAndSetsItsAchievement(Type type, string end, string achievement)
+	public void EachBossDiesThenFinishesDropsTracksAndSetsItsAchievement(Type type, string end, string achievement)
 	{
 		BootToMenu();
 		BossScene.Level();
