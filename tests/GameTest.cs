@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -7,13 +10,18 @@ using UnityEngine;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+	// The static fields of the game's static classes as they were at launch, put back before each test.
+	static readonly Dictionary<FieldInfo, object> launch = new[] { typeof(GameData), typeof(GoalTracker), typeof(AchievementTracker) }
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsInitOnly && !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
+
 	protected GameTest()
 	{
 		Host.Reset();
 		Host.Quiet = true;
 		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-		foreach (var t in new[] { typeof(GameData), typeof(GoalTracker), typeof(AchievementTracker) })
-			t.TypeInitializer?.Invoke(null, null);
+		foreach (var field in launch) field.Key.SetValue(null, field.Value);
+		GoalTracker.Reset();
 	}
 
 	public virtual void Dispose() { File.Delete(Host.PrefsPath); }
