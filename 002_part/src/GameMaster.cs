@@ -565,6 +565,16 @@ public class GameMaster : MonoBehaviour
         /// </summary>
         public virtual void OnLevelWasLoaded(int sceneNum)
         {
+            // The loading screen goes back to the menu when asked (end screen), else on to the selected level.
+            if (Application.loadedLevelName == "LoadingScreen")
+            {
+                if (PlayerPrefsZALNOLIA.getInt("ReturnToMenu") == 1)
+                {
+                    PlayerPrefsZALNOLIA.setInt("ReturnToMenu", 0);
+                    Application.LoadLevel("MainMenu");
+                }
+                else this.LoadPlanet();
+            }
             foreach (Planet pl in GameData.Planets)
             {
                 var level = GameData.GetCurrentSelectedLevel();
