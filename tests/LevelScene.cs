@@ -17,6 +17,14 @@ public abstract class LevelTest : GameTest
 	protected GameMaster Master;
 	protected GameObject Boss, Collectable;
 
+	// GameTest's re-run of the static initializers leaves fields whose initializer is their default value as they were.
+	protected LevelTest()
+	{
+		GameData.Reset();
+		GameData.SetCurrentSelectedWorld(0);
+		GameData.SetCurrentSelectedLevel(0);
+	}
+
 	protected static GameObject Part(string name, GameObject parent, string tag = "Untagged", bool active = true)
 	{
 		GameObject go = Host.Prefab(name);
@@ -72,7 +80,7 @@ public abstract class LevelTest : GameTest
 		progress.bottomText = Part("Bottom", text).AddComponent<TextMesh>();
 		progress.topText.gameObject.AddComponent<Renderer>();
 		progress.bottomText.gameObject.AddComponent<Renderer>();
-		GameObject title = Asset("Prefabs/GUI/TitleBarPopup", Part("TitleBarPopup", null));
+		GameObject title = Asset("Prefabs/GUI/TitleBarPopup", Part("TitleBarPopup", null, "Banner"));
 		title.AddComponent<TitleBarPopup>().TextTopPath = Part("Top", title);
 		title.AddComponent<GUIText>();
 		GameObject ach = Asset("Prefabs/GUI/AchievementPopup", Part("AchievementPopup", null));
