@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -109,6 +110,126 @@ public class LevelFlowTests : LevelTest
 		Assert.Equal("GameOver", GameObject.FindWithTag("Music").audio.clip.name);
 		Master.ShowTimeUpGameOver();
 		Assert.False(hud.TimeUpTitle.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	ReviveBtn Die(int coins, int revivesUsed)
+	{
+		GameData.SetCurrentPlayerOverallCoins(coins);
+		PlayerPrefsZALNOLIA.setInt("RevivesUsed", revivesUsed);
+		Player.gameObject.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 500 });
+		Host.Run(2.2f);
+		return Hud.GameOverPopupObj.GetComponent<GameOverPopup>().reviveBtn.GetComponent<ReviveBtn>();
+	}
+
+	[Fact]
+	public void ReviveTakesItsPriceRevivesThePlayerAndAddsAMinute()
+	{
+		StartLevel(100);
+		PlayerHUD hud = Hud;
+		ReviveBtn revive = Die(1000, 0);
+		revive.texture200 = new Texture2D(1, 1);
+		Host.Run(0.6f);
+		Assert.Equal(revive.texture200, revive.guiTexture.texture);
+		Tap(revive);
+
+		Assert.Equal(800, GameData.GetCurrentPlayerOverallCoins());
+		Assert.False(hud.GameOverPopupObj.activeSelf || hud.DeathTitle.activeSelf || GameData.GetIsGameStopped());
+		Assert.False(Player.isDead);
+		Assert.Equal(100, Player.CurHealth);
+		Assert.Equal("Western_Intro", GameObject.FindWithTag("Music").audio.clip.name);
+		Assert.Equal(1, PlayerPrefsZALNOLIA.getInt("RevivesUsed"));
+		Assert.True(Shows("02:39"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TooFewCoinsOfferCoinsAndTheRevivePopupStaysHiddenAfterFiveRevives()
+	{
+		StartLevel();
+		ReviveBtn revive = Die(100, 5);
+		Assert.False(Hud.GameOverPopupObj.GetComponent<GameOverPopup>().reviveBtnPopup.activeSelf);
+		Tap(revive);
+
+		Assert.True(NativeDialogs.Instance.IsMessageBoxOpen);
+		Assert.Contains("100 more coins", NativeDialogs.Instance.MessageBoxMessage);
+		Assert.Equal(100, GameData.GetCurrentPlayerOverallCoins());
+		Assert.True(GameData.GetIsGameStopped());
+		Assert.Equal(5, PlayerPrefsZALNOLIA.getInt("RevivesUsed"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void RetryReloadsTheLevelWithItsGoalsSetUpOnce()
+	{
+		StartLevel();
+		Blow("Barrel");
+		Tap(Die(0, 0).transform.parent.GetComponent<GameOverPopup>().RetryBtn.GetComponent<RetryBtn>());
+		Assert.Equal(3, Application.loadedLevel);
+		Host.Run(0.6f);
+		Assert.False(GameData.GetIsGameStopped());
+		Assert.Single(GoalTracker.GetCurActiveMainGoals());
+		Assert.Equal(2, GoalTracker.GetCurActiveSideGoals().Length);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.GetComponent<Goal>()));
+		Assert.Equal(0, GoalTracker.GetCurActiveSideGoals()[0].AmountCollected);
+		Assert.Single(GameObject.FindGameObjectsWithTag("HUD"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void PauseWaitsThreeSecondsShowsTheSideGoalsAndResumeOrQuitLeaveIt()
+	{
+		StartLevel();
+		PauseBtn pause = Hud.GetComponentInChildren<PauseBtn>();
+		GameObject menu = pause.PauseMenu;
+		Tap(pause);
+		Assert.False(menu.activeSelf);
+		Host.Run(2.5f);
+		Blow("Barrel");
+		Tap(pause);
+		Assert.True(menu.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal("01", menu.GetComponent<PauseMenu>().Goal1Amount.text);
+		Assert.Equal("02", menu.GetComponent<PauseMenu>().Goal2Total.text);
+		Tap(menu.GetComponentInChildren<ResumeBtn>());
+		Assert.False(menu.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+
+		Tap(pause);
+		Tap(menu.GetComponentInChildren<QuitBtn>());
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.False(menu.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void AfterAGameOverPauseIsRefusedAndQuitGoesToTheMenu()
+	{
+		StartLevel();
+		Host.Run(3);
+		GameObject quit = Die(0, 0).transform.parent.GetComponent<GameOverPopup>().QuitBtn;
+		PauseBtn pause = Hud.GetComponentInChildren<PauseBtn>();
+		Tap(pause);
+		Assert.False(pause.PauseMenu.activeSelf);
+		Tap(quit.GetComponent<QuitBtn2>());
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.False(GameData.GetIsGameStopped());
+		Assert.Null(GoalTracker.GetCurActiveMainGoals());
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void GameOverBtnOnlyActsWhileShown()
+	{
+		StartLevel();
+		var btn = new GameObject("GameOverBtn").AddComponent<GameOverBtn>();
+		Gui(btn.gameObject, 900, 500).enabled = false;
+		Tap(btn);
+		Assert.Equal(3, Application.loadedLevel);
+		btn.guiTexture.enabled = true;
+		Tap(btn);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Empty(Host.Errors);
 	}
 }
