@@ -103,16 +103,17 @@ public abstract class LevelTest : GameTest
 		Master.audio.clip = new AudioClip { name = "Warning" };
 		Master.SetupPlanetGoals("Goals/", new[] { MainKey }, "Goals/", new[] { MainKey + "_Goal1", MainKey + "_Goal2" });
 		Host.Scene("LoadingScreen", 2, BuildLoadingScreen);
-		Host.Scene("Western1", 3, BuildLevel);
+		for (int scene = 3; scene <= 12; scene++) Host.Scene("Western" + (scene - 2), scene, BuildLevel);
 		return Master;
 	}
 
 	/// <summary>Leaves the briefing as "Let's go" does and runs until the level's goals have started.</summary>
-	protected GameMaster StartLevel(int seconds = 300)
+	protected GameMaster StartLevel(int seconds = 300, int level = 0)
 	{
 		Boot(seconds);
+		GameData.SetCurrentSelectedLevel(level);
 		Application.LoadLevel("LoadingScreen");
-		Assert(Host.RunUntil(() => Application.loadedLevel == 3, 2));
+		Assert(Host.RunUntil(() => Application.loadedLevel == 3 + level, 2));
 		Host.Run(0.6f);
 		return Master;
 	}
