@@ -232,4 +232,32 @@ public class LevelFlowTests : LevelTest
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Empty(Host.Errors);
 	}
+
+	[Fact]
+	public void InLevelCoinDialogsSlideInOverTheGameOverButtonsOneTweenAtATime()
+	{
+		StartLevel();
+		GameObject retry = Die(0, 0).transform.parent.GetComponent<GameOverPopup>().RetryBtn;
+		var buy = new GameObject("BuyCoins").AddComponent<BuyCoinsBtn>();
+		Gui(buy.gameObject, 900, 500);
+		Master.ShowNeedCoinsDiag();
+		GameObject need = GameObject.Find("NeedCoinsDiag(Clone)");
+		Assert.Equal(-1, need.transform.position.x, 3);
+		Tap(buy);
+		Assert.Null(GameObject.Find("BuyCoinDiag(Clone)"));
+		Host.Run(1.1f);
+		Assert.Equal(0, need.transform.position.x, 3);
+		Assert.Equal(new Vector3(1, 0, 3), retry.transform.position);
+
+		Tap(buy);
+		GameObject diag = GameObject.Find("BuyCoinDiag(Clone)");
+		Host.Run(1.1f);
+		Assert.False(need);
+		Assert.Equal(0, diag.transform.position.x, 3);
+		Tap(diag.GetComponentInChildren<CancelBuyCoinDiag>());
+		Host.Run(1.1f);
+		Assert.False(diag);
+		Assert.Equal(new Vector3(0, 0, 3), retry.transform.position);
+		Assert.Empty(Host.Errors);
+	}
 }

@@ -88,7 +88,8 @@ public abstract class LevelTest : GameTest
 		bar.TextTopPath = Part("Top", ach);
 		bar.TextBottomPath = Part("Bottom", ach);
 		foreach (GameObject t in new[] { title.transform.GetChild(0).gameObject, bar.TextTopPath, bar.TextBottomPath }) t.AddComponent<HUDElementText>();
-		foreach (string gui in new[] { "NeedCoinsDiag", "BuyCoinDiag" }) Gui(Asset("Prefabs/GUI/" + gui, Part(gui, null)), 0, 0);
+		Btn<CancelNeedCoinsDiag>(Asset("Prefabs/GUI/NeedCoinsDiag", Part("NeedCoinsDiag", null)), "Cancel", 500, 400);
+		Btn<CancelBuyCoinDiag>(Asset("Prefabs/GUI/BuyCoinDiag", Part("BuyCoinDiag", null)), "Cancel", 500, 400);
 
 		Boss = Part("Boss", null);
 		Goal<Goal_MainGameGoal>(MainKey, "Boss", 1, 100).BossObject = Boss;
