@@ -169,6 +169,11 @@ public abstract class LevelTest : GameTest
 		hud.LeftSticks = Part("LeftSticks", root);
 		hud.RightSticks = Part("RightSticks", root);
 		hud.WeaponToggle = Part("WeaponToggle", root);
+		var controls = root.AddComponent<PlayerInputControls>();
+		controls.JoyPadLeft = Gui(Part("JoyLeft", hud.LeftSticks), 100, 100, 50, 50);
+		controls.JoyPadBGLeft = Gui(Part("JoyBGLeft", hud.LeftSticks), 75, 75);
+		controls.JoyPadRight = Gui(Part("JoyRight", hud.RightSticks), 1100, 100, 50, 50);
+		controls.JoyPadBGRight = Gui(Part("JoyBGRight", hud.RightSticks), 1075, 75);
 		hud.TimeUpTitle = Part("TimeUp", root, active: false);
 		hud.DeathTitle = Part("Death", root, active: false);
 		hud.GameOverPopupObj = Part("GameOverPopup", root, active: false);
