@@ -12,19 +12,19 @@ public class EndScreenTests : LevelTest
 		return Object.FindObjectOfType<EndScreenManager>();
 	}
 
-	static int Achievement(int id) { return PlayerPrefsZALNOLIA.getInt("YOUR_ANDROID_ACHIEVEMENT_ID_" + id); }
+	static int Achievement(int id) { return Pref("YOUR_ANDROID_ACHIEVEMENT_ID_" + id); }
 
 	[Fact]
-	public void AWinWithAllGoalsAwardsEverythingAndCountsTheCoinsUp()
+	public void AllGoalsWinAwardsEverything()
 	{
 		PlayerPrefs.SetInt("PlayerCoins", 1000);
 		EndScreenManager end = Win(0, "Barrel", "Barrel", "Collected", "Collected", "Carney", "Carney", "Native");
 
-		Assert.True(GameData.GetIsGameStopped());
+		Assert.True(Stopped);
 		foreach (string key in new[] { MainKey, MainKey + "_Goal1", MainKey + "_Goal2", MainKey + "_AllComplete" })
-			Assert.Equal(1, PlayerPrefsZALNOLIA.getInt(key));
-		Assert.Equal(1000 + 175 + 65, PlayerPrefsZALNOLIA.getInt("PlayerCoins"));
-		Assert.Equal(175 + 65, PlayerPrefsZALNOLIA.getInt("PlayerPoints"));
+			Assert.Equal(1, Pref(key));
+		Assert.Equal(1000 + 175 + 65, Pref("PlayerCoins"));
+		Assert.Equal(175 + 65, Pref("PlayerPoints"));
 		Assert.Equal(1, Achievement(10));
 		Assert.Equal(1, Achievement(28));
 		Assert.Equal(0, Achievement(5) + Achievement(6) + Achievement(29));
@@ -34,18 +34,17 @@ public class EndScreenTests : LevelTest
 		Assert.Equal("02", end.Goal1Amount.text);
 		Host.Run(3.1f);
 		Assert.Equal("1,240", end.CoinText.text);
-		Assert.Equal(0, PlayerPrefsZALNOLIA.getInt("LastLevelCompleted"));
-		Assert.Empty(Host.Errors);
+		Assert.Equal(0, Pref("LastLevelCompleted"));
 	}
 
 	[Fact]
-	public void ABossLevelWinWithoutDamageOrNativesGivesItsAchievementsAndContinueGoesToTheMenu()
+	public void BossLevelAchievementsAndContinue()
 	{
 		EndScreenManager end = Win(2, "Barrel", "Barrel", "Spawner");
 
-		Assert.Equal(1, PlayerPrefsZALNOLIA.getInt(MainKey + "_Goal1"));
-		Assert.Equal(0, PlayerPrefsZALNOLIA.getInt(MainKey + "_Goal2"));
-		Assert.Equal(0, PlayerPrefsZALNOLIA.getInt(MainKey + "_AllComplete"));
+		Assert.Equal(1, Pref(MainKey + "_Goal1"));
+		Assert.Equal(0, Pref(MainKey + "_Goal2"));
+		Assert.Equal(0, Pref(MainKey + "_AllComplete"));
 		Assert.Equal(1, Achievement(5));
 		Assert.Equal(1, Achievement(6));
 		Assert.Equal(1, Achievement(29));
@@ -55,19 +54,17 @@ public class EndScreenTests : LevelTest
 		Tap(end.GetComponentInChildren<ContinueBtn>());
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 2));
 		Assert.Contains("Western-beginningCinematic.mp4", Handheld.PlayedMovies);
-		Assert.Equal(0, PlayerPrefsZALNOLIA.getInt("ReturnToMenu"));
-		Assert.Equal(2, PlayerPrefsZALNOLIA.getInt("LastLevelCompleted"));
-		Assert.Empty(Host.Errors);
+		Assert.Equal(0, Pref("ReturnToMenu"));
+		Assert.Equal(2, Pref("LastLevelCompleted"));
 	}
 
 	[Fact]
-	public void ContinueAfterAWorldsLastLevelMovesToTheNextWorld()
+	public void ContinueAfterLevel10MovesWorld()
 	{
 		Tap(Win(9).GetComponentInChildren<ContinueBtn>());
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 2));
 		Assert.Contains("Western-endCinematic.mp4", Handheld.PlayedMovies);
 		Assert.Equal(1, GameData.GetCurrentSelectedWorld());
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -77,8 +74,7 @@ public class EndScreenTests : LevelTest
 		Assert.Equal(3, Application.loadedLevel);
 		Host.Run(1);
 		Assert.Equal(3, Application.loadedLevel);
-		Assert.False(GameData.GetIsGameStopped());
+		Assert.False(Stopped);
 		Assert.True(GameObject.FindWithTag("Player"));
-		Assert.Empty(Host.Errors);
 	}
 }

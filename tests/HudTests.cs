@@ -15,15 +15,14 @@ public class HudTests : LevelTest
 	}
 
 	[Fact]
-	public void TheHealthBarsFollowThePlayerAndTheAimedSpawner()
+	public void HealthBarsFollowPlayerAndAimedSpawner()
 	{
 		StartLevel();
-		MainPlayer player = Player;
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 25 });
+		Hit(25);
 		Host.Frame();
 		Assert.Equal(150, Hud.healthBar.pixelInset.width, 1);
 
-		player.SetWeaponMode("shoot");
+		Player.SetWeaponMode("shoot");
 		Transform aim = GameObject.Find("GunAimRaycast").transform;
 		EnemySpawner spawner = Spawner(aim.position + aim.forward * 4);
 		spawner.CurHealth = 40;
@@ -35,24 +34,21 @@ public class HudTests : LevelTest
 		Object.Destroy(spawner.gameObject);
 		Host.Run(2.5f);
 		Assert.False(enemy.healthGUI.gameObject.activeSelf);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void ObjectiveMarkersStayOnScreenAtTheEdgesAndGoWithTheirTarget()
+	public void MarkersClampToTheEdgesAndGoWithTarget()
 	{
 		StartLevel();
 		new GameObject("Markers") { tag = "HUD Objective Markers" };
 		GameObject markerPrefab = Part("Marker", null);
-		Gui(markerPrefab, -10, -10, 20, 20);
 		var follow = markerPrefab.AddComponent<HUDSpawnerMarker>();
+		follow.GUITexturePath = Gui(markerPrefab, -10, -10, 20, 20);
 		follow.clampToScreen = true;
 		follow.clampBorderSize = 0.05f;
-		follow.GUITexturePath = markerPrefab.guiTexture;
 		Texture icon = follow.Icon = new Texture2D(), left = follow.IconLeft = new Texture2D();
 		EnemySpawner spawner = Spawner(new Vector3(-100, 0, 10), markerPrefab);
-		Host.Frame();
-		Host.Frame();
+		Host.Run(0.04f);
 		HUDSpawnerMarker marker = Object.FindObjectOfType<HUDSpawnerMarker>();
 		Assert.Equal(0.05f, marker.transform.position.x, 3);
 		Assert.Equal(left, marker.guiTexture.texture);
@@ -64,11 +60,10 @@ public class HudTests : LevelTest
 		Host.Frame();
 		Host.Frame();
 		Assert.False(marker);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void HintBoxesAndHintProgressShowTheHintKeysCollected()
+	public void HintBoxesAndProgressShowHintKeys()
 	{
 		StartLevel();
 		var textures = new Texture[] { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() };
@@ -82,24 +77,22 @@ public class HudTests : LevelTest
 			var box = prefab.AddComponent<HintBox>();
 			box.TrackRefName = "HintKey";
 			box.crateTextures = textures;
-			box.cratePath = Part("Crate", prefab);
-			box.cratePath.AddComponent<Renderer>();
+			box.cratePath = Part("Crate", prefab).AddComponent<Renderer>().gameObject;
 			boxes[i] = (HintBox)Object.Instantiate(box);
 		}
 		Host.Frame();
 		Assert.Equal(textures[0], progress.guiTexture.texture);
-		boxes[0].SendMessage("InflictDamage", new DamageInfo { DamageAmount = 200 });
-		boxes[1].SendMessage("InflictDamage", new DamageInfo { DamageAmount = 200 });
+		Hit(200, boxes[0]);
+		Hit(200, boxes[1]);
 		Host.Frame();
 		Host.Frame();
 		Assert.Equal(textures[2], progress.guiTexture.texture);
 		Assert.Equal(textures[2], boxes[2].cratePath.renderer.material.mainTexture);
 		Assert.False(boxes[0]);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void HudElementsLayThemselvesOutForTheScreenSize()
+	public void HudElementsLayOutForTheScreen()
 	{
 		Host.SetScreen(1024, 768);
 		GameObject btn = Part("LevelBtn", null);
@@ -120,18 +113,13 @@ public class HudTests : LevelTest
 		Object.Instantiate(label);
 
 		Rect r = GameObject.Find("LevelBtn(Clone)").guiTexture.pixelInset;
-		Assert.Equal(new[] { 937.3f, 724.7f, 66.7f, 33.3f }, new[] { r.x, r.y, r.width, r.height }, new Near());
+		Assert.Equal(new[] { 937.3f, 724.7f, 66.7f, 33.3f }, R(r.x, r.y, r.width, r.height));
 		r = GameObject.Find("Icon").guiTexture.pixelInset;
-		Assert.Equal(new[] { 20f, 10f, 26.7f }, new[] { r.x, r.y, r.width }, new Near());
+		Assert.Equal(new[] { 20f, 10f, 26.7f }, R(r.x, r.y, r.width));
 		GUIText t = GameObject.Find("Label(Clone)").guiText;
 		Assert.Equal(66, t.fontSize);
-		Assert.Equal(new[] { 102.4f, 153.6f }, new[] { t.pixelOffset.x, t.pixelOffset.y }, new Near());
-		Assert.Empty(Host.Errors);
+		Assert.Equal(new[] { 102.4f, 153.6f }, R(t.pixelOffset.x, t.pixelOffset.y));
 	}
 
-	class Near : System.Collections.Generic.IEqualityComparer<float>
-	{
-		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.1f; }
-		public int GetHashCode(float f) { return 0; }
-	}
+	static float[] R(params float[] v) { return System.Array.ConvertAll(v, f => (float)System.Math.Round(f, 1)); }
 }

@@ -5,7 +5,7 @@ using Xunit;
 public class LevelFlowTests : LevelTest
 {
 	[Fact]
-	public void LetsGoLoadsTheSelectedLevelThroughTheLoadingScreenAndStartsIt()
+	public void LoadingScreenLoadsAndStartsTheLevel()
 	{
 		Boot(75);
 		Application.LoadLevel("LoadingScreen");
@@ -20,28 +20,26 @@ public class LevelFlowTests : LevelTest
 		Assert.Equal("Cowboy(Clone)", player.MainModel.name);
 		Assert.Equal("Fists(Clone)", player.transform.GetComponentInChildren<Fists>().name);
 		Assert.Equal("SixShooter", player.GunWeapon.name);
-		Assert.Equal("Western_Intro", GameObject.FindWithTag("Music").audio.clip.name);
+		Assert.Equal("Western_Intro", Music);
 		Assert.DoesNotContain(FlurryAndroid.LoggedEvents, e => e.Contains("Level 1 Start"));
 		Host.Run(1.1f);
 		Assert.Equal("01:14", Hud.timer.text);
 		Assert.Contains(FlurryAndroid.LoggedEvents, e => e.Contains("World 1 Level 1 Start"));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void TheLoadingScreenGoesBackToTheMenuWhenAskedAndClearsTheAsk()
+	public void LoadingScreenReturnsToTheMenuWhenAsked()
 	{
 		Boot();
 		PlayerPrefsZALNOLIA.setInt("ReturnToMenu", 1);
 		Application.LoadLevel("LoadingScreen");
 		Host.Run(0.1f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Equal(0, PlayerPrefsZALNOLIA.getInt("ReturnToMenu"));
-		Assert.Empty(Host.Errors);
+		Assert.Equal(0, Pref("ReturnToMenu"));
 	}
 
 	[Fact]
-	public void GoalsCountWhatIsTrackedShowProgressAndBannersAndTheMainGoalWins()
+	public void GoalsCountShowProgressBannerAndWin()
 	{
 		StartLevel();
 		Assert.Equal(Boss, GameObject.FindWithTag("BossTrigger").GetComponent<BossTriggerProbe>().Boss);
@@ -56,19 +54,18 @@ public class LevelFlowTests : LevelTest
 		Blow("Barrel");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Banner"));
 		Assert.Equal((MainKey + "_GOAL1 DONE").ToUpper(), Object.FindObjectOfType<TitleBarPopup>().TextTopPath.guiText.text);
-		Assert.False(GameData.GetIsGameStopped());
+		Assert.False(Stopped);
 
 		Blow("Boss");
-		Assert.True(GameData.GetIsGameStopped());
+		Assert.True(Stopped);
 		Host.Frame();
 		Assert.True(Object.FindObjectOfType<EndScreenManager>());
-		Assert.Empty(Host.Errors);
 	}
 
 	bool Shows(string time) { return Host.RunUntil(() => Hud.timer.text == time, 1.5f); }
 
 	[Fact]
-	public void TheTimerCountsDownTurnsRedWarnsAndEndsInATimeUpGameOverOnce()
+	public void TimerWarnsAndEndsInOneTimeUpGameOver()
 	{
 		StartLevel(32);
 		var tutorial = new GameObject("Tutorial") { tag = "Tutorial" };
@@ -85,45 +82,43 @@ public class LevelFlowTests : LevelTest
 		Assert.True(Shows("00:10"));
 		Assert.True(Master.audio.isPlaying);
 
-		Assert.True(Host.RunUntil(() => GameData.GetIsGameStopped(), 11));
+		Assert.True(Host.RunUntil(() => Stopped, 11));
 		Assert.Equal("00:00", hud.timer.text);
 		Assert.True(hud.TimeUpTitle.activeSelf && hud.GameOverPopupObj.activeSelf);
-		Assert.Equal("GameOver", GameObject.FindWithTag("Music").audio.clip.name);
+		Assert.Equal("GameOver", Music);
 		Assert.False(tutorial.activeSelf);
 		Host.Run(2.5f);
 		Assert.Equal("00:00", hud.timer.text);
-		Assert.Equal(new Vector3(0, 0, 3), hud.GameOverPopupObj.GetComponent<GameOverPopup>().RetryBtn.transform.position);
+		Assert.Equal(new Vector3(0, 0, 3), Popup.RetryBtn.transform.position);
 		Master.ShowDeathGameOver();
 		Assert.False(hud.DeathTitle.activeSelf);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void ThePlayersDeathGivesTheDeathGameOverOnce()
+	public void DeathGivesOneDeathGameOver()
 	{
 		StartLevel();
 		PlayerHUD hud = Hud;
-		Player.gameObject.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 500 });
+		Hit(500);
 		Host.Frame();
-		Assert.True(GameData.GetIsGameStopped());
+		Assert.True(Stopped);
 		Assert.True(hud.DeathTitle.activeSelf && hud.GameOverPopupObj.activeSelf);
-		Assert.Equal("GameOver", GameObject.FindWithTag("Music").audio.clip.name);
+		Assert.Equal("GameOver", Music);
 		Master.ShowTimeUpGameOver();
 		Assert.False(hud.TimeUpTitle.activeSelf);
-		Assert.Empty(Host.Errors);
 	}
 
 	ReviveBtn Die(int coins, int revivesUsed)
 	{
 		GameData.SetCurrentPlayerOverallCoins(coins);
 		PlayerPrefsZALNOLIA.setInt("RevivesUsed", revivesUsed);
-		Player.gameObject.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 500 });
+		Hit(500);
 		Host.Run(2.2f);
-		return Hud.GameOverPopupObj.GetComponent<GameOverPopup>().reviveBtn.GetComponent<ReviveBtn>();
+		return Popup.reviveBtn.GetComponent<ReviveBtn>();
 	}
 
 	[Fact]
-	public void ReviveTakesItsPriceRevivesThePlayerAndAddsAMinute()
+	public void ReviveTakesItsPriceAndAddsAMinute()
 	{
 		StartLevel(100);
 		PlayerHUD hud = Hud;
@@ -134,50 +129,48 @@ public class LevelFlowTests : LevelTest
 		Tap(revive);
 
 		Assert.Equal(800, GameData.GetCurrentPlayerOverallCoins());
-		Assert.False(hud.GameOverPopupObj.activeSelf || hud.DeathTitle.activeSelf || GameData.GetIsGameStopped());
+		Assert.False(hud.GameOverPopupObj.activeSelf || hud.DeathTitle.activeSelf || Stopped);
 		Assert.False(Player.isDead);
 		Assert.Equal(100, Player.CurHealth);
-		Assert.Equal("Western_Intro", GameObject.FindWithTag("Music").audio.clip.name);
-		Assert.Equal(1, PlayerPrefsZALNOLIA.getInt("RevivesUsed"));
+		Assert.Equal("Western_Intro", Music);
+		Assert.Equal(1, Pref("RevivesUsed"));
 		Assert.True(Shows("02:39"));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void TooFewCoinsOfferCoinsAndTheRevivePopupStaysHiddenAfterFiveRevives()
+	public void ReviveWithTooFewCoinsOffersCoins()
 	{
 		StartLevel();
 		ReviveBtn revive = Die(100, 5);
-		Assert.False(Hud.GameOverPopupObj.GetComponent<GameOverPopup>().reviveBtnPopup.activeSelf);
+		Assert.False(Popup.reviveBtnPopup.activeSelf);
 		Tap(revive);
 
 		Assert.True(NativeDialogs.Instance.IsMessageBoxOpen);
 		Assert.Contains("100 more coins", NativeDialogs.Instance.MessageBoxMessage);
 		Assert.Equal(100, GameData.GetCurrentPlayerOverallCoins());
-		Assert.True(GameData.GetIsGameStopped());
-		Assert.Equal(5, PlayerPrefsZALNOLIA.getInt("RevivesUsed"));
-		Assert.Empty(Host.Errors);
+		Assert.True(Stopped);
+		Assert.Equal(5, Pref("RevivesUsed"));
 	}
 
 	[Fact]
-	public void RetryReloadsTheLevelWithItsGoalsSetUpOnce()
+	public void RetryReloadsTheLevelWithGoalsOnce()
 	{
 		StartLevel();
 		Blow("Barrel");
-		Tap(Die(0, 0).transform.parent.GetComponent<GameOverPopup>().RetryBtn.GetComponent<RetryBtn>());
+		Die(0, 0);
+		Tap(Popup.RetryBtn.GetComponent<RetryBtn>());
 		Assert.Equal(3, Application.loadedLevel);
 		Host.Run(0.6f);
-		Assert.False(GameData.GetIsGameStopped());
+		Assert.False(Stopped);
 		Assert.Single(GoalTracker.GetCurActiveMainGoals());
 		Assert.Equal(2, GoalTracker.GetCurActiveSideGoals().Length);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.GetComponent<Goal>()));
 		Assert.Equal(0, GoalTracker.GetCurActiveSideGoals()[0].AmountCollected);
 		Assert.Single(GameObject.FindGameObjectsWithTag("HUD"));
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void PauseWaitsThreeSecondsShowsTheSideGoalsAndResumeOrQuitLeaveIt()
+	public void PauseResumeAndQuit()
 	{
 		StartLevel();
 		PauseBtn pause = Hud.GetComponentInChildren<PauseBtn>();
@@ -200,23 +193,22 @@ public class LevelFlowTests : LevelTest
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.False(menu.activeSelf);
 		Assert.Equal(1, Time.timeScale);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void AfterAGameOverPauseIsRefusedAndQuitGoesToTheMenu()
+	public void GameOverRefusesPauseAndQuits()
 	{
 		StartLevel();
 		Host.Run(3);
-		GameObject quit = Die(0, 0).transform.parent.GetComponent<GameOverPopup>().QuitBtn;
+		Die(0, 0);
+		GameObject quit = Popup.QuitBtn;
 		PauseBtn pause = Hud.GetComponentInChildren<PauseBtn>();
 		Tap(pause);
 		Assert.False(pause.PauseMenu.activeSelf);
 		Tap(quit.GetComponent<QuitBtn2>());
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.False(GameData.GetIsGameStopped());
+		Assert.False(Stopped);
 		Assert.Null(GoalTracker.GetCurActiveMainGoals());
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -230,14 +222,14 @@ public class LevelFlowTests : LevelTest
 		btn.guiTexture.enabled = true;
 		Tap(btn);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
-	public void InLevelCoinDialogsSlideInOverTheGameOverButtonsOneTweenAtATime()
+	public void CoinDialogsSlideOneAtATime()
 	{
 		StartLevel();
-		GameObject retry = Die(0, 0).transform.parent.GetComponent<GameOverPopup>().RetryBtn;
+		Die(0, 0);
+		GameObject retry = Popup.RetryBtn;
 		var buy = new GameObject("BuyCoins").AddComponent<BuyCoinsBtn>();
 		Gui(buy.gameObject, 900, 500);
 		Master.ShowNeedCoinsDiag();
@@ -258,6 +250,5 @@ public class LevelFlowTests : LevelTest
 		Host.Run(1.1f);
 		Assert.False(diag);
 		Assert.Equal(new Vector3(0, 0, 3), retry.transform.position);
-		Assert.Empty(Host.Errors);
 	}
 }

@@ -1,28 +1,34 @@
 using UnityEngine;
 
-/// <summary>Stands in for the boss trigger's receiver (issue 8) to see the main goal's hand-off land.</summary>
+// Stands in for the boss trigger's receiver (issue 8).
 public class BossTriggerProbe : MonoBehaviour
 {
 	public GameObject Boss;
 	public void SetupTrigger(GameObject boss) { Boss = boss; }
 }
 
-/// <summary>
-/// A booted game with the GameMaster's player and HUD prefabs, the level's assets, goals under Goals/,
-/// the "LoadingScreen" scene and the first Western level (scene 3) with its "Player Start".
-/// </summary>
+// A booted game with the GameMaster's player and HUD prefabs, the assets, goals under Goals/, the "LoadingScreen"
+// scene and the Western levels (scenes 3..12) with their "Player Start".
 public abstract class LevelTest : GameTest
 {
 	protected const string MainKey = "Goal_Main_Western_level1";
 	protected GameMaster Master;
-	protected GameObject Boss, Collectable;
+	protected GameObject Boss;
 
-	// GameTest's re-run of the static initializers leaves fields whose initializer is their default value as they were.
+	// GameTest's re-run of the static initializers changes nothing on this runtime, so the level's statics are reset here.
 	protected LevelTest()
 	{
+		GoalTracker.Reset();
 		GameData.Reset();
+		GameData.SetGodMode(false);
 		GameData.SetCurrentSelectedWorld(0);
 		GameData.SetCurrentSelectedLevel(0);
+	}
+
+	public override void Dispose()
+	{
+		base.Dispose();
+		Xunit.Assert.Empty(Host.Errors);
 	}
 
 	protected static GameObject Part(string name, GameObject parent, string tag = "Untagged", bool active = true)
@@ -49,7 +55,18 @@ public abstract class LevelTest : GameTest
 		return go.AddComponent<T>();
 	}
 
-	protected static GUIText Text(GameObject parent, string name) { return Part(name, parent).AddComponent<GUIText>(); }
+	static readonly string[] Goals = { "Goal1Amount", "Goal1Total", "Goal2Amount", "Goal2Total" };
+
+	// Gives each named field of the script a child of its own, or the child's component of the field's type.
+	static void Fill(Component script, params string[] fields)
+	{
+		foreach (string name in fields) {
+			var field = script.GetType().GetField(name);
+			GameObject go = Part(name, script.gameObject);
+			if (field.FieldType == typeof(TextMesh)) go.AddComponent<Renderer>();
+			field.SetValue(script, field.FieldType == typeof(GameObject) ? go : (object)go.AddComponent(field.FieldType));
+		}
+	}
 
 	static GameObject Asset(string path, GameObject go) { Host.Resource(path, go); return go; }
 
@@ -64,7 +81,6 @@ public abstract class LevelTest : GameTest
 		return goal;
 	}
 
-	/// <summary>Registers the assets, boots to the menu and gives the GameMaster its level prefabs.</summary>
 	protected GameMaster Boot(int seconds = 300)
 	{
 		GameObject skin = Asset("Prefabs/Skins/Cowboy", Part("Cowboy", null));
@@ -74,28 +90,20 @@ public abstract class LevelTest : GameTest
 		Asset("Prefabs/Weapons/Projectile/SixShooter", Part("SixShooter", null)).AddComponent<SixShooter>();
 		foreach (string clip in new[] { "Western_Intro", "Western_Loop", "GameOver" })
 			Host.Resource("Audio/Music/" + clip, new AudioClip { name = clip, length = 100 });
-		GameObject text = Asset("Prefabs/GUI/GoalProgressText", Part("GoalProgressText", null));
-		var progress = text.AddComponent<GoalProgressText>();
-		progress.topText = Part("Top", text).AddComponent<TextMesh>();
-		progress.bottomText = Part("Bottom", text).AddComponent<TextMesh>();
-		progress.topText.gameObject.AddComponent<Renderer>();
-		progress.bottomText.gameObject.AddComponent<Renderer>();
-		GameObject title = Asset("Prefabs/GUI/TitleBarPopup", Part("TitleBarPopup", null, "Banner"));
-		title.AddComponent<TitleBarPopup>().TextTopPath = Part("Top", title);
-		title.AddComponent<GUIText>();
-		GameObject ach = Asset("Prefabs/GUI/AchievementPopup", Part("AchievementPopup", null));
-		var bar = ach.AddComponent<AchievementBarPopup>();
-		bar.TextTopPath = Part("Top", ach);
-		bar.TextBottomPath = Part("Bottom", ach);
-		foreach (GameObject t in new[] { title.transform.GetChild(0).gameObject, bar.TextTopPath, bar.TextBottomPath }) t.AddComponent<HUDElementText>();
+		var progress = Asset("Prefabs/GUI/GoalProgressText", Part("GoalProgressText", null)).AddComponent<GoalProgressText>();
+		Fill(progress, "topText", "bottomText");
+		var title = Asset("Prefabs/GUI/TitleBarPopup", Part("TitleBarPopup", null, "Banner")).AddComponent<TitleBarPopup>();
+		var bar = Asset("Prefabs/GUI/AchievementPopup", Part("AchievementPopup", null)).AddComponent<AchievementBarPopup>();
+		Fill(title, "TextTopPath");
+		Fill(bar, "TextTopPath", "TextBottomPath");
+		foreach (GameObject t in new[] { title.TextTopPath, bar.TextTopPath, bar.TextBottomPath }) t.AddComponent<HUDElementText>();
 		Btn<CancelNeedCoinsDiag>(Asset("Prefabs/GUI/NeedCoinsDiag", Part("NeedCoinsDiag", null)), "Cancel", 500, 400);
 		Btn<CancelBuyCoinDiag>(Asset("Prefabs/GUI/BuyCoinDiag", Part("BuyCoinDiag", null)), "Cancel", 500, 400);
 
 		Boss = Part("Boss", null);
 		Goal<Goal_MainGameGoal>(MainKey, "Boss", 1, 100).BossObject = Boss;
 		Goal<GoalDestroyObject>(MainKey + "_Goal1", "Barrel", 2, 50);
-		Collectable = Part("Coin", null, "Powerup");
-		Goal<GoalCollectableObject>(MainKey + "_Goal2", "Collected", 2, 25).CollectableObject = Collectable;
+		Goal<GoalCollectableObject>(MainKey + "_Goal2", "Collected", 2, 25).CollectableObject = Part("Coin", null, "Powerup");
 
 		Master = BootToMenu();
 		Master.MainPlayerObject = PlayerPrefab();
@@ -108,20 +116,18 @@ public abstract class LevelTest : GameTest
 		return Master;
 	}
 
-	/// <summary>Leaves the briefing as "Let's go" does and runs until the level's goals have started.</summary>
+	// Leaves the briefing as "Let's go" does; runs until the goals have started.
 	protected GameMaster StartLevel(int seconds = 300, int level = 0)
 	{
 		Boot(seconds);
 		GameData.SetCurrentSelectedLevel(level);
 		Application.LoadLevel("LoadingScreen");
-		Assert(Host.RunUntil(() => Application.loadedLevel == 3 + level, 2));
+		Xunit.Assert.True(Host.RunUntil(() => Application.loadedLevel == 3 + level, 2));
 		Host.Run(0.6f);
 		return Master;
 	}
 
-	static void Assert(bool ok) { Xunit.Assert.True(ok); }
-
-	protected static void BuildLoadingScreen()
+	static void BuildLoadingScreen()
 	{
 		var screen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
 		screen.bgObject = new GameObject("BG");
@@ -138,14 +144,9 @@ public abstract class LevelTest : GameTest
 		new GameObject("BossTrigger") { tag = "BossTrigger" }.AddComponent<BossTriggerProbe>();
 		var placement = new GameObject("Placement") { tag = "Object Placement Handler" };
 		placement.AddComponent<ObjectPlacementHandler>();
-		for (int i = 0; i < 3; i++) {
-			var spot = new GameObject("Spot" + i);
-			spot.transform.parent = placement.transform;
-			spot.transform.position = new Vector3(i * 5, 10, 0);
-			spot.AddComponent<ObjectPlacementPosition>();
-		}
-		var cam = new GameObject("Camera") { tag = "MainCamera" };
-		cam.AddComponent<Camera>();
+		for (int i = 0; i < 3; i++)
+			new GameObject("Spot" + i).AddComponent<ObjectPlacementPosition>().transform.parent = placement.transform;
+		new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 	}
 
 	static GameObject PlayerPrefab()
@@ -160,31 +161,26 @@ public abstract class LevelTest : GameTest
 	{
 		GameObject root = Part("PlayerHUD", null, "HUD");
 		var hud = root.AddComponent<PlayerHUD>();
-		hud.timer = Text(root, "Timer");
+		Fill(hud, "timer", "EnemyHealth", "LeftSticks", "RightSticks", "WeaponToggle", "TimeUpTitle", "DeathTitle");
+		hud.TimeUpTitle.SetActive(false);
+		hud.DeathTitle.SetActive(false);
 		hud.healthBar = Gui(Part("HealthBar", root), 0, 750, 200, 20);
-		hud.EnemyHealth = Part("EnemyHealth", root);
 		var enemy = hud.EnemyHealth.AddComponent<HUDEnemyHealth>();
 		enemy.healthGUI = Gui(Part("EnemyHealthGUI", hud.EnemyHealth), 0, 700, 200, 20);
 		enemy.healthBar = Gui(Part("EnemyHealthBar", hud.EnemyHealth), 0, 700, 100, 20);
-		hud.LeftSticks = Part("LeftSticks", root);
-		hud.RightSticks = Part("RightSticks", root);
-		hud.WeaponToggle = Part("WeaponToggle", root);
 		var controls = root.AddComponent<PlayerInputControls>();
 		controls.JoyPadLeft = Gui(Part("JoyLeft", hud.LeftSticks), 100, 100, 50, 50);
 		controls.JoyPadBGLeft = Gui(Part("JoyBGLeft", hud.LeftSticks), 75, 75);
 		controls.JoyPadRight = Gui(Part("JoyRight", hud.RightSticks), 1100, 100, 50, 50);
 		controls.JoyPadBGRight = Gui(Part("JoyBGRight", hud.RightSticks), 1075, 75);
-		hud.TimeUpTitle = Part("TimeUp", root, active: false);
-		hud.DeathTitle = Part("Death", root, active: false);
 		hud.GameOverPopupObj = Part("GameOverPopup", root, active: false);
 		var popup = hud.GameOverPopupObj.AddComponent<GameOverPopup>();
 		GameObject overlay = Part("LoadingOverlay", null);
 		Gui(overlay, 0, 0, 1280, 800);
 		var retry = Btn<RetryBtn>(hud.GameOverPopupObj, "Retry", 600, 100);
-		retry.LoadingScreen = overlay;
-		popup.RetryBtn = retry.gameObject;
 		var quit = Btn<QuitBtn2>(hud.GameOverPopupObj, "Quit", 200, 100);
-		quit.LoadingScreen = overlay;
+		retry.LoadingScreen = quit.LoadingScreen = overlay;
+		popup.RetryBtn = retry.gameObject;
 		popup.QuitBtn = quit.gameObject;
 		popup.reviveBtn = Btn<ReviveBtn>(hud.GameOverPopupObj, "Revive", 400, 300).gameObject;
 		popup.reviveBtnPopup = Part("RevivePopup", hud.GameOverPopupObj);
@@ -193,8 +189,7 @@ public abstract class LevelTest : GameTest
 		GameObject menu = Part("PauseMenu", root, "PauseMenu");
 		var pause = menu.AddComponent<PauseMenu>();
 		pause.Main = Gui(menu, 0, 0, 10, 10);
-		pause.Goal1Amount = Text(menu, "G1A"); pause.Goal1Total = Text(menu, "G1T");
-		pause.Goal2Amount = Text(menu, "G2A"); pause.Goal2Total = Text(menu, "G2T");
+		Fill(pause, Goals);
 		Btn<ResumeBtn>(menu, "Resume", 100, 500).PauseMenu = menu;
 		Btn<QuitBtn>(menu, "PauseQuit", 300, 500).LoadingScreen = overlay;
 		Btn<PauseBtn>(root, "PauseBtn", 1100, 700).PauseMenu = menu;
@@ -207,30 +202,27 @@ public abstract class LevelTest : GameTest
 		GameObject root = Part("EndScreen", null);
 		var end = root.AddComponent<EndScreenManager>();
 		end.mainBG = Gui(root, 0, 0, 10, 10);
-		end.TopStar = Part("TopStar", root); end.LeftStar = Part("LeftStar", root);
-		end.RightStar = Part("RightStar", root); end.CenterStar = Part("CenterStar", root);
-		end.LeftCheck = Part("LeftCheck", root); end.LeftCross = Part("LeftCross", root);
-		end.RightCheck = Part("RightCheck", root); end.RightCross = Part("RightCross", root);
-		end.Goal1Amount = Text(root, "G1A"); end.Goal1Total = Text(root, "G1T");
-		end.Goal2Amount = Text(root, "G2A"); end.Goal2Total = Text(root, "G2T");
-		end.CoinText = Text(root, "Coins");
-		end.FadeOutObj = Part("Fade", root);
-		Gui(end.FadeOutObj, 0, 0, 1, 1);
+		Fill(end, "TopStar", "LeftStar", "RightStar", "CenterStar", "LeftCheck", "LeftCross", "RightCheck", "RightCross", "FadeOutObj", "CoinText");
+		Fill(end, Goals);
 		Btn<ContinueBtn>(root, "Continue", 900, 100).Manager = root;
 		Btn<ReplayBtn>(root, "Replay", 700, 100).Manager = root;
 		return root;
 	}
 
+	protected static string Music { get { return GameObject.FindWithTag("Music").audio.clip.name; } }
+	protected static GameOverPopup Popup { get { return Hud.GameOverPopupObj.GetComponent<GameOverPopup>(); } }
+	protected static bool Stopped { get { return GameData.GetIsGameStopped(); } }
+	protected static int Pref(string key) { return PlayerPrefsZALNOLIA.getInt(key); }
+	protected static void Hit(float damage, Component target = null) { (target ?? Player).SendMessage("InflictDamage", new DamageInfo { DamageAmount = damage }); }
 	protected static PlayerHUD Hud { get { return GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>(); } }
 	protected static MainPlayer Player { get { return GameObject.FindWithTag("Player").GetComponent<MainPlayer>(); } }
 
-	/// <summary>A barrel that blows up (and is tracked under its name) when shot.</summary>
 	protected static void Blow(string trackName)
 	{
 		var barrel = new GameObject(trackName).AddComponent<Explosive>();
 		barrel.transform.position = new Vector3(500, 500, 500);
 		barrel.TrackRefName = trackName;
-		barrel.gameObject.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 200 });
+		Hit(200, barrel);
 		Host.Frame();
 	}
 }

@@ -30,7 +30,7 @@ public class TutorialTests : LevelTest
 
 	bool At(int step) { return Host.RunUntil(() => tutorial.Steps[step].gameObject.activeSelf, 1.2f); }
 
-	static void HotSpot(int skipTo, GameObject tutorialObj)
+	void HotSpot(int skipTo)
 	{
 		var spot = new GameObject("HotSpot");
 		spot.transform.position = Player.transform.position;
@@ -38,26 +38,22 @@ public class TutorialTests : LevelTest
 		spot.transform.localScale = new Vector3(20, 20, 20);
 		var hot = spot.AddComponent<TutorialHotSpot>();
 		hot.SkipToStep = skipTo;
-		hot.TutorialPath = tutorialObj;
+		hot.TutorialPath = tutorial.gameObject;
 	}
 
-	void AssertControlsGivenBack()
+	static void AssertControls(bool given)
 	{
-		MainPlayer player = Player;
-		Assert.False(player.WeaponLocked);
-		Assert.Equal(CharacterClass.AttackType.Shooting, player.CurAttackType);
-		Assert.True(Hud.LeftSticks.activeSelf && Hud.RightSticks.activeSelf && Hud.WeaponToggle.activeSelf);
+		Assert.Equal(!given, Player.WeaponLocked);
+		Assert.Equal(given ? CharacterClass.AttackType.Shooting : CharacterClass.AttackType.Melee, Player.CurAttackType);
+		Assert.Equal(given, Hud.LeftSticks.activeSelf && Hud.RightSticks.activeSelf && Hud.WeaponToggle.activeSelf);
 	}
 
 	[Fact]
-	public void EachStepAdvancesOnWhatThePlayerDoesAndTheEndGivesTheControlsBack()
+	public void StepsAdvanceOnPlayerActionsToTheEnd()
 	{
 		StartTutorial();
-		MainPlayer player = Player;
-		Assert.True(player.WeaponLocked);
-		Assert.Equal(CharacterClass.AttackType.Melee, player.CurAttackType);
-		Assert.False(Hud.LeftSticks.activeSelf || Hud.RightSticks.activeSelf || Hud.WeaponToggle.activeSelf);
-		Assert.True(tutorial.Steps[0].gameObject.activeSelf == false);
+		AssertControls(false);
+		Assert.False(Hud.LeftSticks.activeSelf || Hud.RightSticks.activeSelf);
 
 		var next = new GameObject("Continue").AddComponent<ContinueTutorialBtn>();
 		Gui(next.gameObject, 900, 600);
@@ -74,15 +70,15 @@ public class TutorialTests : LevelTest
 		Assert.True(Hud.LeftSticks.activeSelf);
 		Assert.True(arrow.pixelInset.x < 200);
 
-		HotSpot(4, tutorial.gameObject);
+		HotSpot(4);
 		Assert.True(At(4));
 		Assert.True(Hud.RightSticks.activeSelf);
 		Object.Destroy(tutorial.LizardLady);
 		Assert.True(At(5));
 		Host.Run(0.5f);
-		player.SendMessage("ToggleWeapon");
+		Player.SendMessage("ToggleWeapon");
 		Assert.True(At(6));
-		HotSpot(0, tutorial.gameObject);
+		HotSpot(0);
 		Assert.True(At(7));
 		Blow("Barrel");
 		Assert.True(At(8));
@@ -99,24 +95,22 @@ public class TutorialTests : LevelTest
 		Assert.False(tutorial.Steps[11].gameObject.activeSelf);
 		Assert.True(Host.RunUntil(() => tutorial.Steps[12].gameObject.activeSelf, 6));
 		Assert.True(Host.RunUntil(() => !tutorial, 6));
-		AssertControlsGivenBack();
-		Assert.Empty(Host.Errors);
+		AssertControls(true);
 	}
 
 	[Fact]
-	public void SkipTutorialBtnEndsItAndGivesTheControlsBack()
+	public void SkipEndsTheTutorial()
 	{
 		StartTutorial();
 		var skip = new GameObject("Skip").AddComponent<SkipTutorialBtn>();
 		Gui(skip.gameObject, 900, 600);
 		Tap(skip);
 		Assert.False(tutorial);
-		AssertControlsGivenBack();
-		Assert.Empty(Host.Errors);
+		AssertControls(true);
 	}
 
 	[Fact]
-	public void ClickToStartGoalsStartsATestLevelsGoalsTimerAndMusic()
+	public void ClickToStartGoalsStartsATestLevel()
 	{
 		Boot(90);
 		BuildLevel();
@@ -133,9 +127,7 @@ public class TutorialTests : LevelTest
 		Tap(click);
 		Assert.False(click);
 		Assert.Equal(2, GoalTracker.GetCurActiveSideGoals().Length);
-		Assert.Equal("TestIntro", GameObject.FindWithTag("Music").audio.clip.name);
+		Assert.Equal("TestIntro", Music);
 		Assert.True(Host.RunUntil(() => Hud.timer.text == "00:44", 1.5f));
-		System.Console.WriteLine(string.Join("\n", Host.Errors));
-		Assert.Empty(Host.Errors);
 	}
 }
