@@ -30,9 +30,6 @@ public static class BossScene
 	/// <summary>The planet, the main camera, the HUD's objective markers and the player (its own set-up is left out).</summary>
 	public static MainPlayer Level()
 	{
-		// GameTest's type-initializer call leaves these as the last test left them.
-		GameData.Reset();
-		GoalTracker.Reset();
 		GameObject planet = new GameObject("Planet");
 		planet.tag = "Planet";
 		planet.AddComponent<FauxGravityAttractor>();

@@ -281,8 +281,11 @@ public class FrontEndTests : GameTest
 		StartLevelLetsGoBtn go = page.GetComponentInChildren<StartLevelLetsGoBtn>();
 		Assert.True(go.LeftStar.activeSelf && !go.TopStar.activeSelf && !go.RightStar.activeSelf);
 
+		Assert.Empty(Host.Errors);
 		Tap(go);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "LoadingScreen", 1));
+		// The loading screen goes on into the level, which this menu scene does not hold (LevelFlowTests runs it).
+		Host.Errors.Clear();
 	}
 
 	[Fact]

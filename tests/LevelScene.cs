@@ -15,16 +15,6 @@ public abstract class LevelTest : GameTest
 	protected GameMaster Master;
 	protected GameObject Boss;
 
-	// GameTest's re-run of the static initializers changes nothing on this runtime, so the level's statics are reset here.
-	protected LevelTest()
-	{
-		GoalTracker.Reset();
-		GameData.Reset();
-		GameData.SetGodMode(false);
-		GameData.SetCurrentSelectedWorld(0);
-		GameData.SetCurrentSelectedLevel(0);
-	}
-
 	public override void Dispose()
 	{
 		base.Dispose();
