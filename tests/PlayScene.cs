@@ -28,7 +28,36 @@ public static class PlayScene
 		go.AddComponent<AudioSource>();
 		go.AddComponent<T>();
 		if (go.GetComponent<HitEffect>()) go.GetComponent<HitEffect>().SoundEffect = new[] { new AudioClip() };
+		if (go.GetComponent<AutoDestroy>()) go.GetComponent<AutoDestroy>().time = 1;
 		return go;
+	}
+
+	static GameObject Text(GameObject parent)
+	{
+		GameObject go = Child(parent, "Text");
+		go.AddComponent<GUIText>();
+		go.AddComponent<HUDElementText>();
+		return go;
+	}
+
+	/// <summary>The banners and the goal progress text the game loads from Resources.</summary>
+	public static void Popups()
+	{
+		GameObject popup = Host.Prefab("AchievementPopup");
+		AchievementBarPopup a = popup.AddComponent<AchievementBarPopup>();
+		a.TextTopPath = Text(popup);
+		a.TextBottomPath = Text(popup);
+		Host.Resource("Prefabs/GUI/AchievementPopup", popup);
+		GameObject banner = Host.Prefab("TitleBarPopup");
+		banner.AddComponent<TitleBarPopup>().TextTopPath = Text(banner);
+		Host.Resource("Prefabs/GUI/TitleBarPopup", banner);
+		GameObject progress = Host.Prefab("GoalProgressText");
+		GoalProgressText t = progress.AddComponent<GoalProgressText>();
+		t.topText = Child(progress, "Top").AddComponent<TextMesh>();
+		t.bottomText = Child(progress, "Bottom").AddComponent<TextMesh>();
+		t.topText.gameObject.AddComponent<Renderer>();
+		t.bottomText.gameObject.AddComponent<Renderer>();
+		Host.Resource("Prefabs/GUI/GoalProgressText", progress);
 	}
 
 	/// <summary>The level: the planet, its ground, the player start and the main camera.</summary>

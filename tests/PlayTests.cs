@@ -8,6 +8,8 @@ public class PlayTests : GameTest
 	{
 		melee = melee ?? PlayScene.Weapon<Fists>("Fists", 10, 5);
 		gun = gun ?? PlayScene.Gun<SixShooter>("SixShooter", 15);
+		GameData.Reset();
+		PlayScene.Popups();
 		PlayerPrefs.SetString("EquippedMelee", melee.name);
 		PlayerPrefs.SetString("EquippedProjectile", gun.name);
 		Host.Resource("Prefabs/Skins/Cowboy", PlayScene.Skin("Cowboy"));
@@ -74,6 +76,166 @@ public class PlayTests : GameTest
 		Assert.True(Vector3.Dot(clown.rigidbody.velocity, Vector3.forward) > 0);
 		Assert.Equal(clown.transform, GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>().EnemyHealth.GetComponent<HUDEnemyHealth>().target);
 		Assert.Equal(100, far.CurHealth);
+		NoErrors();
+	}
+
+	/// <summary>A box with an Explosive on it, which keeps the damage it is sent.</summary>
+	static Explosive Box(string tag, Vector3 at)
+	{
+		GameObject go = new GameObject(tag) { tag = tag };
+		go.transform.position = at;
+		go.AddComponent<BoxCollider>();
+		return go.AddComponent<Explosive>();
+	}
+
+	static T Still<T>(T missile, Vector3 at) where T : Missile
+	{
+		missile.Speed = 0;
+		return ((GameObject)Object.Instantiate(missile.gameObject, at, Quaternion.identity)).GetComponent<T>();
+	}
+
+	static int Achieved(string name) { return AchievementTracker.LoadAchievementProgress(AchievementTracker.GetAchievement(name).AchievementID_Android); }
+
+	[Fact]
+	public void ASwingSkipsSceneryPickupsAndTriggersTakesOneBossTargetAndCountsMissilesKnockedDown()
+	{
+		MainPlayer player = StartLevel();
+		Explosive[] boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, PlayScene.On(2, 0)));
+		Still(PlayScene.Missile<PieMissile>("Pie"), PlayScene.On(0, 2.5f));
+		Still(PlayScene.Missile<HypnoBomb>("Hypno"), PlayScene.On(0, 2.5f));
+		Still(PlayScene.Missile<ThrowingKnife>("Knife"), PlayScene.On(0, 2.5f));
+		Host.Frame();
+
+		player.MainModel.SendMessage("TriggerAttack");
+
+		Assert.Equal(new float[] { 100, 100, 100, 100, 100, 90, 100, 90 }, System.Array.ConvertAll(boxes, b => b.CurHealth));
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { Achieved("Splatter Up"), Achieved("Hypnotize This"), Achieved("Artful Dodger") });
+		NoErrors();
+	}
+
+	[Fact]
+	public void ALauncherGunShootsAMissileThatHitsTheEnemyWithTheGunsDamageAndName()
+	{
+		MainPlayer player = StartLevel();
+		StrongMan target = Spawn(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)), 2.5f, 16);
+		target.GetComponent<CapsuleCollider>().height = 10;
+		player.SetWeaponMode("shoot");
+		PressAttack();
+		Host.Run(0.6f);
+		Assert.True(player.MainModel.animation.IsPlaying("shoot"));
+
+		player.MainModel.SendMessage("TriggerWeaponEffect");
+		player.MainModel.SendMessage("TriggerAttack");
+		GameObject bullet = GameObject.Find("Bullet(Clone)");
+		Assert.NotNull(GameObject.Find("Flash(Clone)"));
+		Assert.True(Host.RunUntil(() => !bullet, 0.5f));
+
+		Assert.Equal(85, target.CurHealth);
+		Assert.Equal("SixShooterDeath", target.MainModel.animation["death"].clip.name);
+		Assert.Equal(target.transform, GameObject.Find("BulletHit(Clone)").transform.parent);
+		NoErrors();
+	}
+
+	[Fact]
+	public void MissilesPassPickupsAndTriggersEndOnTheirLifeSpanAndEachKindDoesItsPart()
+	{
+		MainPlayer player = StartLevel();
+		Box("Powerup", PlayScene.On(10, 0));
+		Box("Trigger", PlayScene.On(10, 0));
+		Bullet passing = Still(PlayScene.Missile<Bullet>("Bullet"), PlayScene.On(10, 0));
+		Explosive barrelHit = Box("Explosive", PlayScene.On(-10, 0));
+		Still(PlayScene.Missile<ThrownBarrelBoss>("Barrel"), PlayScene.On(-10, 0));
+		Explosive pieHit = Box("Enemy", PlayScene.On(0, 3.5f)), pieNear = Box("Explosive", PlayScene.On(0, 6));
+		Still(PlayScene.Missile<PieMissilePlayer>("Pie"), PlayScene.On(0, 3));
+		Explosive burnt = Box("Enemy", PlayScene.On(0, -10));
+		Still(PlayScene.Missile<Flame>("Flame"), PlayScene.On(0, -10));
+		Host.Run(0.1f);
+
+		Assert.True(passing);
+		Assert.Equal(new float[] { 80, 99, 99, 100 }, new[] { barrelHit.CurHealth, pieHit.CurHealth, pieNear.CurHealth, player.CurHealth });
+		Assert.Equal(burnt.transform.position, burnt.transform.GetChild(0).position);
+		Host.Run(1);
+		Assert.False(passing);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheWeaponButtonSwapsTheWeaponUnderWeaponPOSRegistersItsClipAndShowsItsIcon()
+	{
+		MainPlayer player = StartLevel();
+		Transform pos = Helpers.FindTransform(player.MainModel.transform, "WeaponPOS");
+		WeaponSwitchBtn btn = GameObject.FindWithTag("Weapon Switch Btn").GetComponent<WeaponSwitchBtn>();
+		Assert.Equal("Cowboy(Clone)", player.MainModel.name);
+		Assert.Equal("Fists(Clone)", pos.GetChild(0).name);
+
+		Tap(btn);
+		Assert.Equal(CharacterClass.AttackType.Shooting, player.CurAttackType);
+		Assert.Equal("SixShooter(Clone)", Assert.Single(pos).ToString().Replace(" (Transform)", ""));
+		Assert.Equal("SixShooter", player.MainModel.animation["shoot"].clip.name);
+		Assert.Equal("SixShooter", btn.IconPath.guiTexture.texture.name);
+
+		Tap(btn);
+		Assert.Equal("Fists(Clone)", Assert.Single(pos).ToString().Replace(" (Transform)", ""));
+		Assert.Equal("Fists", player.MainModel.animation["melee"].clip.name);
+		Assert.Equal("Fists", btn.IconPath.guiTexture.texture.name);
+
+		player.WeaponLocked = true;
+		Tap(btn);
+		player.WeaponLocked = false;
+		player.isAttacking = true;
+		player.ToggleWeapon();
+		Assert.Equal(CharacterClass.AttackType.Melee, player.CurAttackType);
+		NoErrors();
+	}
+
+	[Fact]
+	public void DamageLowersHealthToDeathAndTheDeathGameOverAndAReviveClearsWhatIsAround()
+	{
+		MainPlayer player = StartLevel();
+		PlayerHUD hud = GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>();
+		Explosive near = Box("Explosive", PlayScene.On(0, 8)), far = Box("Explosive", PlayScene.On(0, -14));
+		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 60 });
+		Host.Frame();
+		Assert.Equal(40, player.CurHealth);
+		Assert.Equal(80, hud.healthBar.pixelInset.width, 1);
+		Assert.True(GameData.GetPlayerDamagedOnce());
+
+		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 60 });
+		Host.Frame();
+		Assert.True(player.isDead && GameData.GetIsGameStopped() && hud.DeathTitle.activeSelf && hud.GameOverPopupObj.activeSelf);
+		Assert.Equal(0, player.CurHealth);
+
+		Assert.True(GameObject.FindWithTag("Game Master").GetComponent<GameMaster>().RevivePlayer(0, 0));
+		Host.Frame();
+		Assert.False(player.isDead);
+		Assert.Equal(100, player.CurHealth);
+		Assert.NotNull(GameObject.Find("ReviveEffect(Clone)"));
+		Assert.False(near);
+		Assert.Equal(100, far.CurHealth);
+		NoErrors();
+	}
+
+	[Fact]
+	public void NoDamageInGodModeOrWhileStoppedAndHealingCapsAndGivesMobileMedicFromTenPercent()
+	{
+		MainPlayer player = StartLevel();
+		GameData.SetGodMode(true);
+		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 50 });
+		GameData.SetGodMode(false);
+		GameData.SetIsGameStopped(true);
+		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 50 });
+		GameData.SetIsGameStopped(false);
+		Assert.Equal(100, player.CurHealth);
+		Assert.False(GameData.GetPlayerDamagedOnce());
+
+		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 80 });
+		player.SendMessage("Heal", 50f);
+		Assert.Equal(70, player.CurHealth);
+		Assert.Equal(0, Achieved("Mobile Medic"));
+		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 60 });
+		player.SendMessage("Heal", 90f);
+		Assert.Equal(100, player.CurHealth);
+		Assert.Equal(1, Achieved("Mobile Medic"));
 		NoErrors();
 	}
 }
