@@ -81,6 +81,7 @@ public static class PlayScene
 		GameObject skin = Host.Prefab(name);
 		skin.AddComponent<Animation>();
 		skin.AddComponent<AnimationEventsPass>();
+		skin.AddComponent<Renderer>();
 		Child(skin, "WeaponPOS");
 		return skin;
 	}
@@ -165,7 +166,23 @@ public static class PlayScene
 		else ai.MeleeWeapon = weapon.gameObject;
 		ai.DeathSound = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
 		ai.DropablePowerUps = new[] { Pickup("Coin", 5) };
+		ai.DeathEffect = Host.Prefab("Poof");
+		ai.DeathEffect.AddComponent<DeathEffect>();
 		return ai;
+	}
+
+	/// <summary>A live path of waypoints.</summary>
+	public static WaypointHandler Path(params Vector3[] points)
+	{
+		WaypointHandler path = new GameObject("Path").AddComponent<WaypointHandler>();
+		foreach (Vector3 p in points)
+		{
+			GameObject wp = new GameObject("Waypoint");
+			wp.AddComponent<Waypoint>();
+			wp.transform.position = p;
+			wp.transform.parent = path.transform;
+		}
+		return path;
 	}
 
 	/// <summary>The in-level HUD: timer, health bars, the touch sticks, the weapon button and the game-over popup.</summary>

@@ -238,4 +238,97 @@ public class PlayTests : GameTest
 		Assert.Equal(1, Achieved("Mobile Medic"));
 		NoErrors();
 	}
+
+	static StrongMan Brawler(float x, float z) { return Spawn(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)), x, z); }
+
+	[Fact]
+	public void EnemiesShootInSightRunAtThePlayerFightInReachGoWhenFarAndIdleWhileStopped()
+	{
+		StartLevel();
+		Clown shooter = Spawn(PlayScene.Enemy<Clown>("Clown", PlayScene.Gun<PieThrower>("Pies", 5)), 0, 15);
+		StrongMan runner = Brawler(20, 0), fighter = Brawler(-3, 0), gone = Brawler(0, 0), kept = Brawler(0, 0);
+		runner.WayPointHandlerObject = PlayScene.Path(PlayScene.On(25, 5), PlayScene.On(25, -5));
+		gone.transform.position = kept.transform.position = new Vector3(0, -PlayScene.R - 2, 0);
+		kept.DontDestroyWhenNotSeen = true;
+		float start = Vector3.Distance(runner.transform.position, PlayScene.Top);
+		Host.Run(1.5f);
+
+		Assert.True(shooter.isAttacking && fighter.isAttacking);
+		Assert.Equal(0, shooter.GetMovementY());
+		Assert.Equal(runner.runSpeed, runner.GetMovementY());
+		Assert.True(Vector3.Distance(runner.transform.position, PlayScene.Top) < start - 1);
+		Assert.False(gone);
+		Assert.True(kept);
+
+		GameData.SetIsGameStopped(true);
+		Host.Run(0.1f);
+		Assert.False(shooter.isAttacking || fighter.isAttacking);
+		Assert.Equal(0, runner.GetMovementY());
+		Assert.True(runner.MainModel.animation.IsPlaying("idle"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void AWallBlocksAGunnersSightAndAnEnemyOutOfRangeWalksItsPathWithPauses()
+	{
+		StartLevel();
+		Clown shooter = Spawn(PlayScene.Enemy<Clown>("Clown", PlayScene.Gun<PieThrower>("Pies", 5)), 0, 15);
+		Box("Wall", PlayScene.On(0, 8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
+		StrongMan walker = Brawler(0, -80);
+		walker.WayPointHandlerObject = PlayScene.Path(PlayScene.On(40, -80), PlayScene.On(-40, -80));
+		shooter.WayPointHandlerObject = PlayScene.Path(PlayScene.On(0, 30), PlayScene.On(0, 40));
+		Host.Run(1);
+		Assert.False(shooter.isAttacking);
+		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
+		Host.Run(3.5f);
+		Assert.Equal(0, walker.GetMovementY());
+		Host.Run(2);
+		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
+		NoErrors();
+	}
+
+	[Fact]
+	public void AKilledCarnyIsTrackedByNameWeaponAndCarneyAndTakenApartInTurn()
+	{
+		StartLevel();
+		StrongMan e = Brawler(0, 10);
+		Host.Frame();
+		e.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 100, WeaponRefName = "Axe" });
+		Assert.True(e.MainModel.animation.IsPlaying("death") && e.audio.isPlaying);
+		foreach (string name in new[] { "StrongMan", "Axe_StrongMan", "Carney", "Axe_Carney" })
+			Assert.Equal(1, GoalTracker.GetTrackedObject(name).amount);
+		Host.Run(0.55f);
+		Assert.False(e.collider.enabled);
+		Assert.True(e.MainModel.renderer.enabled);
+		Host.Run(0.2f);
+		Assert.False(e.MainModel.renderer.enabled);
+		Assert.NotNull(GameObject.Find("Poof(Clone)"));
+		Host.Run(0.8f);
+		Assert.False(e);
+		NoErrors();
+	}
+
+	[Fact]
+	public void NativesSoundEveryFiveSecondsAndKillsCountAsNativeWithADropAboutOneInThree()
+	{
+		StartLevel();
+		Miner prefab = PlayScene.Enemy<Miner>("Miner", PlayScene.Weapon<Fists>("Fists", 5, 5));
+		prefab.RandomSounds = new[] { new AudioClip { length = 1 } };
+		Miner[] miners = new Miner[9];
+		for (int i = 0; i < miners.Length; i++) miners[i] = Spawn(prefab, i * 3 - 12, 20);
+		Host.Frame();
+		Assert.True(miners[0].audio.isPlaying);
+		Host.Run(1.5f);
+		Assert.False(miners[0].audio.isPlaying);
+		Host.Run(4);
+		Assert.True(miners[0].audio.isPlaying);
+
+		foreach (Miner m in miners) m.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 100 });
+		Assert.Equal(9, GoalTracker.GetTrackedObject("Native").amount);
+		Assert.Equal(9, GoalTracker.GetTrackedObject("null_Native").amount);
+		Host.Frame();
+		int drops = GameObject.FindGameObjectsWithTag("Powerup").Length;
+		Assert.InRange(drops, 1, 6);
+		NoErrors();
+	}
 }
