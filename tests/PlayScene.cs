@@ -185,6 +185,29 @@ public static class PlayScene
 		return path;
 	}
 
+	/// <summary>A spawner tent prefab, off until its trigger, spawning the given enemy.</summary>
+	public static EnemySpawner Tent(GameObject enemy)
+	{
+		GameObject go = Host.Prefab("Tent");
+		go.tag = "Spawner";
+		go.AddComponent<BoxCollider>();
+		EnemySpawner s = go.AddComponent<EnemySpawner>();
+		s.SpawnerEnabled = false;
+		s.spawnRate = 0.6f;
+		s.SpawnLocationRef = Child(go, "Door");
+		s.SpawnEffect = Host.Prefab("Smoke");
+		s.TentModelPath = Child(go, "Model");
+		s.TentModelPath.AddComponent<Renderer>();
+		s.DamagedTexturesFull = new Material { name = "Full" };
+		s.DamagedTexturesMid = new Material { name = "Mid" };
+		s.DamagedTexturesLow = new Material { name = "Low" };
+		s.SpawnerHUDMarker = Host.Prefab("Marker");
+		s.SpawnerHUDMarker.AddComponent<HUDSpawnerMarker>();
+		s.CommonSpawnable = s.RareSpawnable = new[] { enemy };
+		s.EnemyDrop = enemy;
+		return s;
+	}
+
 	/// <summary>The in-level HUD: timer, health bars, the touch sticks, the weapon button and the game-over popup.</summary>
 	public static GameObject Hud()
 	{

@@ -331,4 +331,165 @@ public class PlayTests : GameTest
 		Assert.InRange(drops, 1, 6);
 		NoErrors();
 	}
+
+	[Fact]
+	public void TheTriggerStartsTheTentsPlacedByTheHandlerWhichSpawnUpToTenAndDropTheirEnemyOrTheDoorsItem()
+	{
+		StartLevel();
+		SpawnerPlacementHandler handler = new GameObject("Section").AddComponent<SpawnerPlacementHandler>();
+		handler.Spawner = PlayScene.Tent(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)).gameObject).gameObject;
+		handler.NumberOfSpawners = 4;
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject spot = new GameObject("Spot");
+			spot.transform.position = PlayScene.On(i * 8 - 16, 25);
+			spot.transform.parent = handler.transform;
+			spot.AddComponent<SpawnerPlacementPosition>().Waypoints = PlayScene.Path(spot.transform.position);
+		}
+		SpawnerTrigger trigger = new GameObject("Trigger").AddComponent<SpawnerTrigger>();
+		trigger.SectionToEnable = handler;
+		trigger.transform.position = PlayScene.On(0, -30);
+		BossDoors doors = new GameObject("Doors").AddComponent<BossDoors>();
+		doors.CollectableDeviceForSpawners = PlayScene.Pickup("HintKey", 0);
+		Host.Run(1.1f);
+		EnemySpawner[] tents = System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("Spawner"), t => t.GetComponent<EnemySpawner>());
+		Assert.Equal(4, tents.Length);
+		Assert.All(tents, t => Assert.Equal(t.transform.position, t.WaypointHandler.transform.GetChild(0).position));
+		Assert.Equal(4, GameObject.FindWithTag("HUD Objective Markers").transform.childCount);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
+
+		trigger.transform.position = PlayScene.Top;
+		Host.Run(0.6f);
+		Assert.False(trigger);
+		Assert.All(tents, t => Assert.Equal(t.WaypointHandler, ((GameObject)t.SpawnedEnemyArray[0]).GetComponent<AIController>().WayPointHandlerObject));
+		Host.Run(6.5f);
+		Assert.All(tents, t => Assert.Equal(10, t.SpawnedEnemyArray.length));
+
+		EnemySpawner tent = tents[0];
+		tent.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 30 });
+		Assert.Equal("Mid", tent.TentModelPath.renderer.material.name);
+		tent.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 50 });
+		Assert.Equal("Low", tent.TentModelPath.renderer.material.name);
+		foreach (EnemySpawner t in tents) t.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 100 });
+		Host.Frame();
+		Assert.Equal(4, GoalTracker.GetTrackedObject("Spawner").amount);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Powerup").Length);
+		Assert.Equal(41, GameObject.FindGameObjectsWithTag("Enemy").Length);
+		Assert.All(tents, t => Assert.False(t));
+		NoErrors();
+	}
+
+	static T Hazard<T>(Vector3 at) where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.transform.position = at;
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		T t = go.AddComponent<T>();
+		if (t is SpikeBall) (t as SpikeBall).explosionEffect = Host.Prefab("Boom");
+		if (t is LightningBolt) (t as LightningBolt).explosionEffect = Host.Prefab("Boom");
+		if (t is Arrows) (t as Arrows).explosionEffect = Host.Prefab("Boom");
+		return t;
+	}
+
+	[Fact]
+	public void HazardsHurtAndBurnGoOffOnTheirTimersTheTowerFallsWithItsTargetsAndTheSecretIsKept()
+	{
+		MainPlayer player = StartLevel();
+		Explosive burning = Box("Enemy", PlayScene.On(0, -20));
+		GameObject fire = new GameObject("Fire");
+		fire.AddComponent<BurnEffect>();
+		ParticleEmitter flames = new GameObject("Flames").AddComponent<ParticleEmitter>();
+		flames.transform.parent = fire.transform;
+		fire.transform.parent = burning.transform;
+		Hazard<Spike>(PlayScene.Top);
+		Hazard<SecretTrigger>(PlayScene.Top);
+		Component[] timed = { Hazard<SpikeBall>(PlayScene.On(20, 0)), Hazard<LightningBolt>(PlayScene.On(-20, 0)), Hazard<Arrows>(PlayScene.On(20, 20)) };
+		PowerTower tower = new GameObject("Tower").AddComponent<PowerTower>();
+		tower.TargetArray = new[] { new GameObject("T1"), new GameObject("T2") };
+		tower.ExlopsionEffect = Host.Prefab("TowerBoom");
+		Host.Frame();
+		Assert.Equal(90, player.CurHealth);
+		Assert.Equal(1, PlayerPrefsZALNOLIA.getInt("SecretTripped"));
+		tower.TargetArray[0].SetActive(false);
+		Host.Run(1.6f);
+		Assert.All(timed, t => Assert.False(t));
+		Assert.True(tower);
+		tower.TargetArray[1].SetActive(false);
+		Host.Frame();
+		Assert.False(tower);
+		Assert.NotNull(GameObject.Find("TowerBoom(Clone)"));
+		Host.Run(1.7f);
+		Assert.Equal(97, burning.CurHealth);
+		Assert.False(flames.emit);
+		Host.Run(1);
+		Assert.Equal(96, burning.CurHealth);
+		Assert.False(fire);
+
+		GameObject coin = new GameObject("Coin");
+		Hazard<SecretTrigger>(PlayScene.On(0, 40)).coinsArray = new[] { coin };
+		Host.Frame();
+		Assert.False(coin.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AHypnoBombKnocksThePlayerOutForFiveSecondsThenGivesEverythingBack()
+	{
+		MainPlayer player = StartLevel();
+		HypnoBomb bomb = PlayScene.Missile<HypnoBomb>("Hypno");
+		KnockOut ko = Host.Prefab("KnockOut").AddComponent<KnockOut>();
+		ko.knockoutEffect = Host.Prefab("Stars");
+		ko.KnockOutWalk = PlayScene.Clip("koWalk");
+		ko.KnockOutLeft = PlayScene.Clip("koLeft");
+		ko.KnockOutRight = PlayScene.Clip("koRight");
+		bomb.KnockOutObj = ko.gameObject;
+		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300), T(5, TouchPhase.Began, 1164, 114));
+		Host.SetTouches(T(0, TouchPhase.Moved, 300, 400), T(5, TouchPhase.Stationary, 1164, 114));
+		Host.Run(0.6f);
+		Still(bomb, player.transform.position);
+		Host.Run(1);
+		Animation model = player.MainModel.animation;
+		Assert.True(player.GetKnockedOut());
+		Assert.False(player.isAttacking);
+		Assert.Equal("koWalk", model["walk"].clip.name);
+		Assert.Equal("koRight", model["strafeRight"].clip.name);
+		Assert.True(player.rigidbody.velocity.magnitude < 3);
+		Host.Run(4.5f);
+		Assert.False(player.GetKnockedOut());
+		Assert.Null(model["walk"].clip);
+		Assert.True(player.rigidbody.velocity.magnitude > 5);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TouchedPickupsGiveTheirCoinsAndCountForGoalsHintsAndTheHintBox()
+	{
+		MainPlayer player = StartLevel();
+		Texture[] icons = { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() };
+		HintProgress hints = new GameObject("Hints").AddComponent<HintProgress>();
+		hints.gameObject.AddComponent<GUITexture>();
+		hints.Icons = icons;
+		HintBox box = Hazard<HintBox>(PlayScene.On(0, 30));
+		box.TrackRefName = "HintKey";
+		box.crateTextures = icons;
+		(box.cratePath = new GameObject("Crate")).AddComponent<Renderer>();
+		GameObject goal = Host.Prefab("Goal");
+		Goal g = goal.AddComponent<GoalCollectableObject>();
+		g.GoalRefName = g.TrackedObjectsRefName = "HintKey";
+		g.AmountNeeded = 2;
+		GoalTracker.SetupSideGoals(new[] { goal });
+		int coins = GameData.GetCurrentPlayerOverallCoins();
+		GameObject[] picked = { PlayScene.Pickup("HintKey", 0), PlayScene.Pickup("HintKey", 0), PlayScene.Pickup("Coin", 5) };
+		picked = System.Array.ConvertAll(picked, p => (GameObject)Object.Instantiate(p, PlayScene.Top, Quaternion.identity));
+		Host.Frame();
+		Host.Frame();
+
+		Assert.All(picked, p => Assert.False(p));
+		Assert.Equal(coins + 5, PlayerPrefs.GetInt("PlayerCoins"));
+		Assert.Equal(2, GoalTracker.GetTrackedObject("HintKey").amount);
+		Assert.True(GoalTracker.GetCurActiveSideGoals()[0].isComplete);
+		Assert.Same(icons[2], hints.guiTexture.texture);
+		Assert.Same(icons[2], box.cratePath.renderer.material.mainTexture);
+		NoErrors();
+	}
 }

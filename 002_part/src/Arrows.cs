@@ -15,6 +15,7 @@ public class Arrows : Spike
 
 	new void Start ()
     {
+        StartCoroutine(BlowUp());
 	}
 
     //should make the thing wait for a set duration before blowing up
