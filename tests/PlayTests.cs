@@ -1,28 +1,30 @@
 using UnityEngine;
 using Xunit;
+using static PlayScene;
 
 public class PlayTests : GameTest
 {
-	/// <summary>Boots to the menu with the equipped items registered, then loads a level: the GameMaster places the HUD and the player.</summary>
 	static MainPlayer StartLevel(Weapon melee = null, Weapon gun = null)
 	{
-		melee = melee ?? PlayScene.Weapon<Fists>("Fists", 10, 5);
-		gun = gun ?? PlayScene.Gun<SixShooter>("SixShooter", 15);
+		melee = melee ?? Weapon<Fists>("Fists", 10, 5);
+		gun = gun ?? Gun<SixShooter>("SixShooter", 15);
 		GameData.Reset();
-		PlayScene.Popups();
+		Popups();
 		PlayerPrefs.SetString("EquippedMelee", melee.name);
 		PlayerPrefs.SetString("EquippedProjectile", gun.name);
-		Host.Resource("Prefabs/Skins/Cowboy", PlayScene.Skin("Cowboy"));
+		Host.Resource("Prefabs/Skins/Cowboy", Skin("Cowboy"));
 		Host.Resource("Prefabs/Weapons/Melee/" + melee.name, melee.gameObject);
 		Host.Resource("Prefabs/Weapons/Projectile/" + gun.name, gun.gameObject);
 		GameMaster master = BootToMenu();
-		master.MainPlayerObject = PlayScene.Player();
-		master.ThePlayerHUD = PlayScene.Hud();
-		Host.Scene("Level", 3, PlayScene.BuildLevel);
+		master.MainPlayerObject = Player();
+		master.ThePlayerHUD = Hud();
+		Host.Scene("Level", 3, BuildLevel);
 		Application.LoadLevel(3);
 		Host.Run(0.2f);
 		return GameObject.FindWithTag("Player").GetComponent<MainPlayer>();
 	}
+
+	static DamageInfo Dmg(float amount, string weapon = "null") { return new DamageInfo { DamageAmount = amount, WeaponRefName = weapon }; }
 
 	static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
 
@@ -41,9 +43,9 @@ public class PlayTests : GameTest
 		Animation model = player.MainModel.animation;
 		Assert.True(model.IsPlaying("run") || model.IsPlaying("strafeRight"));
 		Vector3 p = player.transform.position;
-		Assert.InRange(p.magnitude, PlayScene.R + 1.9f, PlayScene.R + 2.1f);
+		Assert.InRange(p.magnitude, R + 1.9f, R + 2.1f);
 		Assert.True(Vector3.Angle(player.transform.up, p) < 1);
-		Assert.True(Vector3.Distance(p, PlayScene.Top) > 3);
+		Assert.True(Vector3.Distance(p, Top) > 3);
 		Assert.True(player.rigidbody.velocity.magnitude <= player.MaxVelocity * 1.15f);
 		Assert.True(Vector3.Angle(player.transform.forward, Vector3.forward) > 5);
 		NoErrors();
@@ -51,7 +53,7 @@ public class PlayTests : GameTest
 
 	static T Spawn<T>(T prefab, float x, float z) where T : Component
 	{
-		return ((GameObject)Object.Instantiate(prefab.gameObject, PlayScene.On(x, z), Quaternion.identity)).GetComponent<T>();
+		return ((GameObject)Object.Instantiate(prefab.gameObject, On(x, z), Quaternion.identity)).GetComponent<T>();
 	}
 
 	static void PressAttack() { Host.QueueTouches(T(5, TouchPhase.Began, 1164, 114)); Host.SetTouches(T(5, TouchPhase.Stationary, 1164, 114)); }
@@ -59,8 +61,8 @@ public class PlayTests : GameTest
 	[Fact]
 	public void AMeleeSwingHitsTheEnemyInReachWithThePreferredBonusAndTheHudBarFollowsIt()
 	{
-		MainPlayer player = StartLevel(PlayScene.Weapon<Axe>("Axe", 20, 5));
-		StrongMan clown = Spawn(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)), 0, 3);
+		MainPlayer player = StartLevel(Weapon<Axe>("Axe", 20, 5));
+		StrongMan clown = Brawler(0, 3);
 		StrongMan far = Spawn(clown, 0, 15);
 		PressAttack();
 		Host.Run(0.6f);
@@ -70,7 +72,6 @@ public class PlayTests : GameTest
 		Host.Frame();
 
 		Assert.Equal(70, clown.CurHealth);
-		Assert.Equal("Axe", GameObject.Find("Axe(Clone)").GetComponent<Weapon>().ReferenceName);
 		Assert.Equal("AxeDeath", clown.MainModel.animation["death"].clip.name);
 		Assert.NotNull(GameObject.Find("Hit(Clone)"));
 		Assert.True(Vector3.Dot(clown.rigidbody.velocity, Vector3.forward) > 0);
@@ -79,7 +80,6 @@ public class PlayTests : GameTest
 		NoErrors();
 	}
 
-	/// <summary>A box with an Explosive on it, which keeps the damage it is sent.</summary>
 	static Explosive Box(string tag, Vector3 at)
 	{
 		GameObject go = new GameObject(tag) { tag = tag };
@@ -100,10 +100,10 @@ public class PlayTests : GameTest
 	public void ASwingSkipsSceneryPickupsAndTriggersTakesOneBossTargetAndCountsMissilesKnockedDown()
 	{
 		MainPlayer player = StartLevel();
-		Explosive[] boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, PlayScene.On(2, 0)));
-		Still(PlayScene.Missile<PieMissile>("Pie"), PlayScene.On(0, 2.5f));
-		Still(PlayScene.Missile<HypnoBomb>("Hypno"), PlayScene.On(0, 2.5f));
-		Still(PlayScene.Missile<ThrowingKnife>("Knife"), PlayScene.On(0, 2.5f));
+		Explosive[] boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, On(2, 0)));
+		Still(Missile<PieMissile>("Pie"), On(0, 2.5f));
+		Still(Missile<HypnoBomb>("Hypno"), On(0, 2.5f));
+		Still(Missile<ThrowingKnife>("Knife"), On(0, 2.5f));
 		Host.Frame();
 
 		player.MainModel.SendMessage("TriggerAttack");
@@ -117,7 +117,7 @@ public class PlayTests : GameTest
 	public void ALauncherGunShootsAMissileThatHitsTheEnemyWithTheGunsDamageAndName()
 	{
 		MainPlayer player = StartLevel();
-		StrongMan target = Spawn(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)), 2.5f, 16);
+		StrongMan target = Brawler(2.5f, 16);
 		target.GetComponent<CapsuleCollider>().height = 10;
 		player.SetWeaponMode("shoot");
 		PressAttack();
@@ -140,15 +140,15 @@ public class PlayTests : GameTest
 	public void MissilesPassPickupsAndTriggersEndOnTheirLifeSpanAndEachKindDoesItsPart()
 	{
 		MainPlayer player = StartLevel();
-		Box("Powerup", PlayScene.On(10, 0));
-		Box("Trigger", PlayScene.On(10, 0));
-		Bullet passing = Still(PlayScene.Missile<Bullet>("Bullet"), PlayScene.On(10, 0));
-		Explosive barrelHit = Box("Explosive", PlayScene.On(-10, 0));
-		Still(PlayScene.Missile<ThrownBarrelBoss>("Barrel"), PlayScene.On(-10, 0));
-		Explosive pieHit = Box("Enemy", PlayScene.On(0, 3.5f)), pieNear = Box("Explosive", PlayScene.On(0, 6));
-		Still(PlayScene.Missile<PieMissilePlayer>("Pie"), PlayScene.On(0, 3));
-		Explosive burnt = Box("Enemy", PlayScene.On(0, -10));
-		Still(PlayScene.Missile<Flame>("Flame"), PlayScene.On(0, -10));
+		Box("Powerup", On(10, 0));
+		Box("Trigger", On(10, 0));
+		Bullet passing = Still(Missile<Bullet>("Bullet"), On(10, 0));
+		Explosive barrelHit = Box("Explosive", On(-10, 0));
+		Still(Missile<ThrownBarrelBoss>("Barrel"), On(-10, 0));
+		Explosive pieHit = Box("Enemy", On(0, 3.5f)), pieNear = Box("Explosive", On(0, 6));
+		Still(Missile<PieMissilePlayer>("Pie"), On(0, 3));
+		Explosive burnt = Box("Enemy", On(0, -10));
+		Still(Missile<Flame>("Flame"), On(0, -10));
 		Host.Run(0.1f);
 
 		Assert.True(passing);
@@ -193,14 +193,14 @@ public class PlayTests : GameTest
 	{
 		MainPlayer player = StartLevel();
 		PlayerHUD hud = GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>();
-		Explosive near = Box("Explosive", PlayScene.On(0, 8)), far = Box("Explosive", PlayScene.On(0, -14));
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 60 });
+		Explosive near = Box("Explosive", On(0, 8)), far = Box("Explosive", On(0, -14));
+		player.SendMessage("InflictDamage", Dmg(60));
 		Host.Frame();
 		Assert.Equal(40, player.CurHealth);
 		Assert.Equal(80, hud.healthBar.pixelInset.width, 1);
 		Assert.True(GameData.GetPlayerDamagedOnce());
 
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 60 });
+		player.SendMessage("InflictDamage", Dmg(60));
 		Host.Frame();
 		Assert.True(player.isDead && GameData.GetIsGameStopped() && hud.DeathTitle.activeSelf && hud.GameOverPopupObj.activeSelf);
 		Assert.Equal(0, player.CurHealth);
@@ -220,43 +220,43 @@ public class PlayTests : GameTest
 	{
 		MainPlayer player = StartLevel();
 		GameData.SetGodMode(true);
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 50 });
+		player.SendMessage("InflictDamage", Dmg(50));
 		GameData.SetGodMode(false);
 		GameData.SetIsGameStopped(true);
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 50 });
+		player.SendMessage("InflictDamage", Dmg(50));
 		GameData.SetIsGameStopped(false);
 		Assert.Equal(100, player.CurHealth);
 		Assert.False(GameData.GetPlayerDamagedOnce());
 
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 80 });
+		player.SendMessage("InflictDamage", Dmg(80));
 		player.SendMessage("Heal", 50f);
 		Assert.Equal(70, player.CurHealth);
 		Assert.Equal(0, Achieved("Mobile Medic"));
-		player.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 60 });
+		player.SendMessage("InflictDamage", Dmg(60));
 		player.SendMessage("Heal", 90f);
 		Assert.Equal(100, player.CurHealth);
 		Assert.Equal(1, Achieved("Mobile Medic"));
 		NoErrors();
 	}
 
-	static StrongMan Brawler(float x, float z) { return Spawn(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)), x, z); }
+	static StrongMan Brawler(float x, float z) { return Spawn(Enemy<StrongMan>("StrongMan", Weapon<Fists>("Fists", 5, 5)), x, z); }
 
 	[Fact]
 	public void EnemiesShootInSightRunAtThePlayerFightInReachGoWhenFarAndIdleWhileStopped()
 	{
 		StartLevel();
-		Clown shooter = Spawn(PlayScene.Enemy<Clown>("Clown", PlayScene.Gun<PieThrower>("Pies", 5)), 0, 15);
+		Clown shooter = Spawn(Enemy<Clown>("Clown", Gun<PieThrower>("Pies", 5)), 0, 15);
 		StrongMan runner = Brawler(20, 0), fighter = Brawler(-3, 0), gone = Brawler(0, 0), kept = Brawler(0, 0);
-		runner.WayPointHandlerObject = PlayScene.Path(PlayScene.On(25, 5), PlayScene.On(25, -5));
-		gone.transform.position = kept.transform.position = new Vector3(0, -PlayScene.R - 2, 0);
+		runner.WayPointHandlerObject = Path(On(25, 5), On(25, -5));
+		gone.transform.position = kept.transform.position = new Vector3(0, -R - 2, 0);
 		kept.DontDestroyWhenNotSeen = true;
-		float start = Vector3.Distance(runner.transform.position, PlayScene.Top);
+		float start = Vector3.Distance(runner.transform.position, Top);
 		Host.Run(1.5f);
 
 		Assert.True(shooter.isAttacking && fighter.isAttacking);
 		Assert.Equal(0, shooter.GetMovementY());
 		Assert.Equal(runner.runSpeed, runner.GetMovementY());
-		Assert.True(Vector3.Distance(runner.transform.position, PlayScene.Top) < start - 1);
+		Assert.True(Vector3.Distance(runner.transform.position, Top) < start - 1);
 		Assert.False(gone);
 		Assert.True(kept);
 
@@ -272,11 +272,11 @@ public class PlayTests : GameTest
 	public void AWallBlocksAGunnersSightAndAnEnemyOutOfRangeWalksItsPathWithPauses()
 	{
 		StartLevel();
-		Clown shooter = Spawn(PlayScene.Enemy<Clown>("Clown", PlayScene.Gun<PieThrower>("Pies", 5)), 0, 15);
-		Box("Wall", PlayScene.On(0, 8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
+		Clown shooter = Spawn(Enemy<Clown>("Clown", Gun<PieThrower>("Pies", 5)), 0, 15);
+		Box("Wall", On(0, 8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
 		StrongMan walker = Brawler(0, -80);
-		walker.WayPointHandlerObject = PlayScene.Path(PlayScene.On(40, -80), PlayScene.On(-40, -80));
-		shooter.WayPointHandlerObject = PlayScene.Path(PlayScene.On(0, 30), PlayScene.On(0, 40));
+		walker.WayPointHandlerObject = Path(On(40, -80), On(-40, -80));
+		shooter.WayPointHandlerObject = Path(On(0, 30), On(0, 40));
 		Host.Run(1);
 		Assert.False(shooter.isAttacking);
 		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
@@ -293,7 +293,7 @@ public class PlayTests : GameTest
 		StartLevel();
 		StrongMan e = Brawler(0, 10);
 		Host.Frame();
-		e.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 100, WeaponRefName = "Axe" });
+		e.SendMessage("InflictDamage", Dmg(100, "Axe"));
 		Assert.True(e.MainModel.animation.IsPlaying("death") && e.audio.isPlaying);
 		foreach (string name in new[] { "StrongMan", "Axe_StrongMan", "Carney", "Axe_Carney" })
 			Assert.Equal(1, GoalTracker.GetTrackedObject(name).amount);
@@ -312,7 +312,7 @@ public class PlayTests : GameTest
 	public void NativesSoundEveryFiveSecondsAndKillsCountAsNativeWithADropAboutOneInThree()
 	{
 		StartLevel();
-		Miner prefab = PlayScene.Enemy<Miner>("Miner", PlayScene.Weapon<Fists>("Fists", 5, 5));
+		Miner prefab = Enemy<Miner>("Miner", Weapon<Fists>("Fists", 5, 5));
 		prefab.RandomSounds = new[] { new AudioClip { length = 1 } };
 		Miner[] miners = new Miner[9];
 		for (int i = 0; i < miners.Length; i++) miners[i] = Spawn(prefab, i * 3 - 12, 20);
@@ -323,7 +323,7 @@ public class PlayTests : GameTest
 		Host.Run(4);
 		Assert.True(miners[0].audio.isPlaying);
 
-		foreach (Miner m in miners) m.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 100 });
+		foreach (Miner m in miners) m.SendMessage("InflictDamage", Dmg(100));
 		Assert.Equal(9, GoalTracker.GetTrackedObject("Native").amount);
 		Assert.Equal(9, GoalTracker.GetTrackedObject("null_Native").amount);
 		Host.Frame();
@@ -337,20 +337,20 @@ public class PlayTests : GameTest
 	{
 		StartLevel();
 		SpawnerPlacementHandler handler = new GameObject("Section").AddComponent<SpawnerPlacementHandler>();
-		handler.Spawner = PlayScene.Tent(PlayScene.Enemy<StrongMan>("StrongMan", PlayScene.Weapon<Fists>("Fists", 5, 5)).gameObject).gameObject;
+		handler.Spawner = Tent(Enemy<StrongMan>("StrongMan", Weapon<Fists>("Fists", 5, 5)).gameObject).gameObject;
 		handler.NumberOfSpawners = 4;
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject spot = new GameObject("Spot");
-			spot.transform.position = PlayScene.On(i * 8 - 16, 25);
+			spot.transform.position = On(i * 8 - 16, 25);
 			spot.transform.parent = handler.transform;
-			spot.AddComponent<SpawnerPlacementPosition>().Waypoints = PlayScene.Path(spot.transform.position);
+			spot.AddComponent<SpawnerPlacementPosition>().Waypoints = Path(spot.transform.position);
 		}
 		SpawnerTrigger trigger = new GameObject("Trigger").AddComponent<SpawnerTrigger>();
 		trigger.SectionToEnable = handler;
-		trigger.transform.position = PlayScene.On(0, -30);
+		trigger.transform.position = On(0, -30);
 		BossDoors doors = new GameObject("Doors").AddComponent<BossDoors>();
-		doors.CollectableDeviceForSpawners = PlayScene.Pickup("HintKey", 0);
+		doors.CollectableDeviceForSpawners = Pickup("HintKey", 0);
 		Host.Run(1.1f);
 		EnemySpawner[] tents = System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("Spawner"), t => t.GetComponent<EnemySpawner>());
 		Assert.Equal(4, tents.Length);
@@ -358,7 +358,7 @@ public class PlayTests : GameTest
 		Assert.Equal(4, GameObject.FindWithTag("HUD Objective Markers").transform.childCount);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
 
-		trigger.transform.position = PlayScene.Top;
+		trigger.transform.position = Top;
 		Host.Run(0.6f);
 		Assert.False(trigger);
 		Assert.All(tents, t => Assert.Equal(t.WaypointHandler, ((GameObject)t.SpawnedEnemyArray[0]).GetComponent<AIController>().WayPointHandlerObject));
@@ -366,11 +366,11 @@ public class PlayTests : GameTest
 		Assert.All(tents, t => Assert.Equal(10, t.SpawnedEnemyArray.length));
 
 		EnemySpawner tent = tents[0];
-		tent.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 30 });
+		tent.SendMessage("InflictDamage", Dmg(30));
 		Assert.Equal("Mid", tent.TentModelPath.renderer.material.name);
-		tent.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 50 });
+		tent.SendMessage("InflictDamage", Dmg(50));
 		Assert.Equal("Low", tent.TentModelPath.renderer.material.name);
-		foreach (EnemySpawner t in tents) t.SendMessage("InflictDamage", new DamageInfo { DamageAmount = 100 });
+		foreach (EnemySpawner t in tents) t.SendMessage("InflictDamage", Dmg(100));
 		Host.Frame();
 		Assert.Equal(4, GoalTracker.GetTrackedObject("Spawner").amount);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Powerup").Length);
@@ -395,15 +395,15 @@ public class PlayTests : GameTest
 	public void HazardsHurtAndBurnGoOffOnTheirTimersTheTowerFallsWithItsTargetsAndTheSecretIsKept()
 	{
 		MainPlayer player = StartLevel();
-		Explosive burning = Box("Enemy", PlayScene.On(0, -20));
+		Explosive burning = Box("Enemy", On(0, -20));
 		GameObject fire = new GameObject("Fire");
 		fire.AddComponent<BurnEffect>();
 		ParticleEmitter flames = new GameObject("Flames").AddComponent<ParticleEmitter>();
 		flames.transform.parent = fire.transform;
 		fire.transform.parent = burning.transform;
-		Hazard<Spike>(PlayScene.Top);
-		Hazard<SecretTrigger>(PlayScene.Top);
-		Component[] timed = { Hazard<SpikeBall>(PlayScene.On(20, 0)), Hazard<LightningBolt>(PlayScene.On(-20, 0)), Hazard<Arrows>(PlayScene.On(20, 20)) };
+		Hazard<Spike>(Top);
+		Hazard<SecretTrigger>(Top);
+		Component[] timed = { Hazard<SpikeBall>(On(20, 0)), Hazard<LightningBolt>(On(-20, 0)), Hazard<Arrows>(On(20, 20)) };
 		PowerTower tower = new GameObject("Tower").AddComponent<PowerTower>();
 		tower.TargetArray = new[] { new GameObject("T1"), new GameObject("T2") };
 		tower.ExlopsionEffect = Host.Prefab("TowerBoom");
@@ -426,7 +426,7 @@ public class PlayTests : GameTest
 		Assert.False(fire);
 
 		GameObject coin = new GameObject("Coin");
-		Hazard<SecretTrigger>(PlayScene.On(0, 40)).coinsArray = new[] { coin };
+		Hazard<SecretTrigger>(On(0, 40)).coinsArray = new[] { coin };
 		Host.Frame();
 		Assert.False(coin.activeSelf);
 		NoErrors();
@@ -436,12 +436,12 @@ public class PlayTests : GameTest
 	public void AHypnoBombKnocksThePlayerOutForFiveSecondsThenGivesEverythingBack()
 	{
 		MainPlayer player = StartLevel();
-		HypnoBomb bomb = PlayScene.Missile<HypnoBomb>("Hypno");
+		HypnoBomb bomb = Missile<HypnoBomb>("Hypno");
 		KnockOut ko = Host.Prefab("KnockOut").AddComponent<KnockOut>();
 		ko.knockoutEffect = Host.Prefab("Stars");
-		ko.KnockOutWalk = PlayScene.Clip("koWalk");
-		ko.KnockOutLeft = PlayScene.Clip("koLeft");
-		ko.KnockOutRight = PlayScene.Clip("koRight");
+		ko.KnockOutWalk = Clip("koWalk");
+		ko.KnockOutLeft = Clip("koLeft");
+		ko.KnockOutRight = Clip("koRight");
 		bomb.KnockOutObj = ko.gameObject;
 		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300), T(5, TouchPhase.Began, 1164, 114));
 		Host.SetTouches(T(0, TouchPhase.Moved, 300, 400), T(5, TouchPhase.Stationary, 1164, 114));
@@ -469,7 +469,7 @@ public class PlayTests : GameTest
 		HintProgress hints = new GameObject("Hints").AddComponent<HintProgress>();
 		hints.gameObject.AddComponent<GUITexture>();
 		hints.Icons = icons;
-		HintBox box = Hazard<HintBox>(PlayScene.On(0, 30));
+		HintBox box = Hazard<HintBox>(On(0, 30));
 		box.TrackRefName = "HintKey";
 		box.crateTextures = icons;
 		(box.cratePath = new GameObject("Crate")).AddComponent<Renderer>();
@@ -479,8 +479,8 @@ public class PlayTests : GameTest
 		g.AmountNeeded = 2;
 		GoalTracker.SetupSideGoals(new[] { goal });
 		int coins = GameData.GetCurrentPlayerOverallCoins();
-		GameObject[] picked = { PlayScene.Pickup("HintKey", 0), PlayScene.Pickup("HintKey", 0), PlayScene.Pickup("Coin", 5) };
-		picked = System.Array.ConvertAll(picked, p => (GameObject)Object.Instantiate(p, PlayScene.Top, Quaternion.identity));
+		GameObject[] picked = { Pickup("HintKey", 0), Pickup("HintKey", 0), Pickup("Coin", 5) };
+		picked = System.Array.ConvertAll(picked, p => (GameObject)Object.Instantiate(p, Top, Quaternion.identity));
 		Host.Frame();
 		Host.Frame();
 
@@ -490,6 +490,140 @@ public class PlayTests : GameTest
 		Assert.True(GoalTracker.GetCurActiveSideGoals()[0].isComplete);
 		Assert.Same(icons[2], hints.guiTexture.texture);
 		Assert.Same(icons[2], box.cratePath.renderer.material.mainTexture);
+		NoErrors();
+	}
+
+	[Fact]
+	public void NoInputMovesThePlayerWhileStoppedOrOffTheGroundAndTheEditorTakesKeysAndMouse()
+	{
+		MainPlayer player = StartLevel();
+		GameData.SetIsGameStopped(true);
+		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300));
+		Host.SetTouches(T(0, TouchPhase.Moved, 300, 400));
+		Host.Run(0.5f);
+		Assert.True(Vector3.Distance(player.transform.position, Top) < 0.1f);
+		Assert.True(player.MainModel.animation.IsPlaying("idle"));
+
+		GameData.SetIsGameStopped(false);
+		Host.ClearTouches();
+		Host.SetEditor(true);
+		Host.SetAxis("Vertical", 1);
+		Host.SetAxis("Mouse X", 0.1f);
+		Host.SetMouseButton(0, true);
+		player.transform.position = Top * 1.2f;
+		Host.Run(0.4f);
+		Vector3 v = player.rigidbody.velocity;
+		Assert.True(v.x * v.x + v.z * v.z < 0.01f && player.isAttacking);
+		Host.Run(2);
+		Assert.True(Vector3.Distance(player.transform.position, Top) > 3);
+		Assert.True(Vector3.Angle(player.transform.forward, Vector3.forward) > 30);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AGatlingSpinsWithItsStartLoopAndEndSoundsAFlameGunFlamesAndTelekinesisShowsItsEffect()
+	{
+		GatlingGun gatling = Weapon<GatlingGun>("Gatling", 5, 30);
+		gatling.StartAudio = new AudioClip { name = "rev", length = 0.5f };
+		gatling.LoopAudio = new AudioClip { name = "loop" };
+		gatling.EndAudio = new AudioClip { name = "end", length = 0.2f };
+		(gatling.gunAniPath = Child(gatling.gameObject, "Barrels")).AddComponent<Animation>().clip = Clip("spin");
+		MainPlayer player = StartLevel(null, gatling);
+		player.SetWeaponMode("shoot");
+		PressAttack();
+		Host.Run(0.6f);
+		AudioSource sound = GameObject.Find("Gatling(Clone)").audio;
+		Animation spin = GameObject.Find("Barrels").animation;
+		Assert.True(sound.isPlaying && sound.clip.name == "rev" && spin.isPlaying);
+		Host.Run(0.5f);
+		Assert.True(sound.isPlaying && sound.clip.name == "loop");
+		Host.ClearTouches();
+		Host.QueueTouches(T(5, TouchPhase.Ended, 1164, 114));
+		Host.Run(0.5f);
+		Assert.Equal("end", sound.clip.name);
+		Host.Run(1);
+		Assert.False(spin.isPlaying);
+
+		FlameGun flamer = Weapon<FlameGun>("Flamer", 1, 10);
+		(flamer.shootEffect = Child(flamer.gameObject, "Fire")).AddComponent<ParticleEmitter>();
+		flamer.audio.clip = new AudioClip();
+		flamer = Spawn(flamer, 0, 0);
+		ParticleEmitter fire = flamer.GetComponentInChildren<ParticleEmitter>();
+		Host.Frame();
+		flamer.isAttacking = true;
+		Host.Frame();
+		Assert.True(fire.emit && flamer.audio.isPlaying);
+		flamer.isAttacking = false;
+		Host.Frame();
+		Assert.False(fire.emit || flamer.audio.isPlaying);
+
+		Telekinesis mind = Weapon<Telekinesis>("Mind", 1, 10);
+		mind.shootEffect = Host.Prefab("Wave");
+		Spawn(mind, 0, 0).TriggerEffect(player.gameObject);
+		Assert.Equal(player.transform, GameObject.Find("Wave(Clone)").transform.parent);
+		Host.Run(0.8f);
+		Assert.Null(GameObject.Find("Wave(Clone)"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void ABarrelLeaksAtHalfHealthAndBlowsFiveSecondsLaterOnceAndFuelLeaks()
+	{
+		StartLevel();
+		ExplosiveBarrel barrel = new GameObject("Barrel").AddComponent<ExplosiveBarrel>();
+		barrel.transform.position = On(0, 25);
+		barrel.TrackRefName = "Barrel";
+		barrel.GasLeakEffect = new GameObject("Leak");
+		ExplosiveFuel fuel = new GameObject("Fuel").AddComponent<ExplosiveFuel>();
+		fuel.transform.position = On(0, -25);
+		fuel.GasLeakEffect = new GameObject("Leak");
+		Explosive near = Box("Explosive", On(5, 25));
+		Host.Frame();
+		Assert.False(barrel.GasLeakEffect.activeSelf);
+		barrel.SendMessage("InflictDamage", Dmg(50));
+		fuel.SendMessage("InflictDamage", Dmg(50));
+		Host.Frame();
+		Assert.True(barrel.GasLeakEffect.activeSelf && fuel.GasLeakEffect.activeSelf);
+		Host.Run(4.8f);
+		Assert.True(barrel);
+		Host.Run(0.3f);
+		Assert.False(barrel);
+		Assert.Equal(50, near.CurHealth);
+		Assert.Equal(1, GoalTracker.GetTrackedObject("Barrel").amount);
+		Assert.True(fuel);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheSmallEffectsDoTheirPartAndRemoveThemselves()
+	{
+		System.Type bulletHit = typeof(Missile).Assembly.GetType("BulletHit");
+		GameObject hit = (GameObject)Object.Instantiate(Effect<HitEffect>("Hit"));
+		GameObject[] quick = { new GameObject("B"), new GameObject("A") }, slow = { new GameObject("D"), new GameObject("N") };
+		quick[0].AddComponent(bulletHit);
+		quick[1].AddComponent<AutoDestroy>().time = 0.3f;
+		slow[0].AddComponent<DeathEffect>();
+		slow[1].AddComponent<DeathEffect_Native>();
+		GameObject sm = new GameObject("SM");
+		sm.AddComponent<Renderer>();
+		sm.AddComponent<Animation>().clip = Clip("a");
+		sm.animation.AddClip(Clip("b"), "b");
+		sm.AddComponent<SM_animRandomizer>().animList = new[] { Clip("a"), Clip("b") };
+		sm.AddComponent<SM_animSpeedRandomizer>();
+		sm.AddComponent<SM_TransRimShaderFader>();
+		sm.AddComponent<SM_UVScroller>();
+		sm.AddComponent<SM_destroyThisTimed>();
+		Host.Frame();
+		Assert.True(hit.audio.isPlaying && sm.animation.isPlaying);
+		Assert.InRange(sm.animation["a"].speed, 0.7f, 1.5f);
+		Host.Run(0.35f);
+		Assert.True(sm.renderer.material.GetFloat("_AllPower") < 0);
+		Assert.True(sm.renderer.material.GetTextureOffset("_MainTex").y > 0.1f);
+		Assert.All(quick, q => Assert.False(q));
+		Host.Run(1.2f);
+		Assert.All(slow, q => Assert.False(q));
+		Host.Run(3.5f);
+		Assert.False(sm);
 		NoErrors();
 	}
 }

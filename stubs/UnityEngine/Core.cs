@@ -502,7 +502,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static bool isEditor { get { return false; } }
+		public static bool isEditor { get; internal set; }
 		public static bool isPlaying { get { return true; } }
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
@@ -510,7 +510,7 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Host.RequestLevel(null, index); }
 		public static void Quit() { Debug.Log("Application.Quit"); Host.HasQuit = true; }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); Host.OpenedURLs.Add(url); }
-		internal static void ResetState() { loadedLevel = 0; loadedLevelName = ""; }
+		internal static void ResetState() { loadedLevel = 0; loadedLevelName = ""; isEditor = false; }
 	}
 
 	public static class Resources

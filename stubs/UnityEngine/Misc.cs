@@ -155,6 +155,9 @@ namespace UnityEngine
 
 	public static partial class Host
 	{
+		/// <summary>Runs as in the editor (Application.isEditor), where the game takes keyboard and mouse for the touch sticks.</summary>
+		public static void SetEditor(bool on) { Application.isEditor = on; }
+
 		/// <summary>Sets Screen.width and Screen.height.</summary>
 		public static void SetScreen(int width, int height)
 		{
