@@ -40,7 +40,6 @@ public static class PlayScene
 		return go;
 	}
 
-	/// <summary>The banners and the goal progress text the game loads from Resources.</summary>
 	public static void Popups()
 	{
 		GameObject popup = Host.Prefab("AchievementPopup");
@@ -60,7 +59,6 @@ public static class PlayScene
 		Host.Resource("Prefabs/GUI/GoalProgressText", progress);
 	}
 
-	/// <summary>The level: the planet, its ground, the player start and the main camera.</summary>
 	public static void BuildLevel()
 	{
 		GameObject planet = new GameObject("Planet") { tag = "Planet" };
@@ -75,7 +73,6 @@ public static class PlayScene
 		cam.transform.position = new Vector3(0, R + 10, -20);
 	}
 
-	/// <summary>A character model with its animation, its "WeaponPOS" and the clip events' pass.</summary>
 	public static GameObject Skin(string name)
 	{
 		GameObject skin = Host.Prefab(name);
@@ -114,7 +111,7 @@ public static class PlayScene
 
 	public static ProjectileWeapon Gun<T>(string name, float damage) where T : ProjectileWeapon
 	{
-		T gun = Weapon<T>(name, damage, 30);
+		T gun = Weapon<T>(name, damage, 10);
 		gun.isLauncher = true;
 		gun.launchedItem = Missile<Bullet>("Bullet").gameObject;
 		gun.shootEffectPosition = Child(gun.gameObject, "Muzzle");
@@ -131,7 +128,6 @@ public static class PlayScene
 		c.radius = 1;
 	}
 
-	/// <summary>A point on the surface, x and z from the top of the planet, where a character stands.</summary>
 	public static Vector3 On(float x, float z) { return new Vector3(x, R + 2, z).normalized * (R + 2); }
 
 	public static GameObject Player()
@@ -153,7 +149,6 @@ public static class PlayScene
 		return go;
 	}
 
-	/// <summary>An enemy prefab holding its model, its weapon, death sounds and a coin to drop.</summary>
 	public static T Enemy<T>(string name, Weapon weapon) where T : AIController
 	{
 		GameObject go = Host.Prefab(name);
@@ -171,7 +166,6 @@ public static class PlayScene
 		return ai;
 	}
 
-	/// <summary>A live path of waypoints.</summary>
 	public static WaypointHandler Path(params Vector3[] points)
 	{
 		WaypointHandler path = new GameObject("Path").AddComponent<WaypointHandler>();
@@ -185,7 +179,6 @@ public static class PlayScene
 		return path;
 	}
 
-	/// <summary>A spawner tent prefab, off until its trigger, spawning the given enemy.</summary>
 	public static EnemySpawner Tent(GameObject enemy)
 	{
 		GameObject go = Host.Prefab("Tent");
@@ -208,7 +201,6 @@ public static class PlayScene
 		return s;
 	}
 
-	/// <summary>The in-level HUD: timer, health bars, the touch sticks, the weapon button and the game-over popup.</summary>
 	public static GameObject Hud()
 	{
 		GameObject hud = Host.Prefab("HUD");

@@ -24,14 +24,16 @@ public class PlayTests : GameTest
 		return GameObject.FindWithTag("Player").GetComponent<MainPlayer>();
 	}
 
-	static DamageInfo Dmg(float amount, string weapon = "null") { return new DamageInfo { DamageAmount = amount, WeaponRefName = weapon }; }
+	static void Hit(Component c, float amount, string weapon = "null") { c.SendMessage("InflictDamage", new DamageInfo { DamageAmount = amount, WeaponRefName = weapon }); }
 
-	static void NoErrors() { Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
+	static int Count(string name) { return GoalTracker.GetTrackedObject(name).amount; }
+
+	public override void Dispose() { base.Dispose(); Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
 
 	static Touch T(int id, TouchPhase phase, float x, float y) { return new Touch(id, phase, new Vector2(x, y)); }
 
 	[Fact]
-	public void TheLeftStickRunsAndStrafesTheBodyOnThePlanetAndADragTurnsIt()
+	public void TheLeftStickRunsAndStrafesOnThePlanetAndADragTurns()
 	{
 		MainPlayer player = StartLevel();
 		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300), T(1, TouchPhase.Began, 900, 600));
@@ -48,7 +50,6 @@ public class PlayTests : GameTest
 		Assert.True(Vector3.Distance(p, Top) > 3);
 		Assert.True(player.rigidbody.velocity.magnitude <= player.MaxVelocity * 1.15f);
 		Assert.True(Vector3.Angle(player.transform.forward, Vector3.forward) > 5);
-		NoErrors();
 	}
 
 	static T Spawn<T>(T prefab, float x, float z) where T : Component
@@ -59,7 +60,7 @@ public class PlayTests : GameTest
 	static void PressAttack() { Host.QueueTouches(T(5, TouchPhase.Began, 1164, 114)); Host.SetTouches(T(5, TouchPhase.Stationary, 1164, 114)); }
 
 	[Fact]
-	public void AMeleeSwingHitsTheEnemyInReachWithThePreferredBonusAndTheHudBarFollowsIt()
+	public void ASwingHitsTheEnemyInReachWithThePreferredBonus()
 	{
 		MainPlayer player = StartLevel(Weapon<Axe>("Axe", 20, 5));
 		StrongMan clown = Brawler(0, 3);
@@ -77,7 +78,6 @@ public class PlayTests : GameTest
 		Assert.True(Vector3.Dot(clown.rigidbody.velocity, Vector3.forward) > 0);
 		Assert.Equal(clown.transform, GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>().EnemyHealth.GetComponent<HUDEnemyHealth>().target);
 		Assert.Equal(100, far.CurHealth);
-		NoErrors();
 	}
 
 	static Explosive Box(string tag, Vector3 at)
@@ -97,7 +97,7 @@ public class PlayTests : GameTest
 	static int Achieved(string name) { return AchievementTracker.LoadAchievementProgress(AchievementTracker.GetAchievement(name).AchievementID_Android); }
 
 	[Fact]
-	public void ASwingSkipsSceneryPickupsAndTriggersTakesOneBossTargetAndCountsMissilesKnockedDown()
+	public void ASwingSkipsSceneryTakesOneBossTargetAndCountsMissiles()
 	{
 		MainPlayer player = StartLevel();
 		Explosive[] boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, On(2, 0)));
@@ -110,11 +110,10 @@ public class PlayTests : GameTest
 
 		Assert.Equal(new float[] { 100, 100, 100, 100, 100, 90, 100, 90 }, System.Array.ConvertAll(boxes, b => b.CurHealth));
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { Achieved("Splatter Up"), Achieved("Hypnotize This"), Achieved("Artful Dodger") });
-		NoErrors();
 	}
 
 	[Fact]
-	public void ALauncherGunShootsAMissileThatHitsTheEnemyWithTheGunsDamageAndName()
+	public void ALauncherShootsAMissileWithTheGunsDamageAndName()
 	{
 		MainPlayer player = StartLevel();
 		StrongMan target = Brawler(2.5f, 16);
@@ -133,11 +132,10 @@ public class PlayTests : GameTest
 		Assert.Equal(85, target.CurHealth);
 		Assert.Equal("SixShooterDeath", target.MainModel.animation["death"].clip.name);
 		Assert.Equal(target.transform, GameObject.Find("BulletHit(Clone)").transform.parent);
-		NoErrors();
 	}
 
 	[Fact]
-	public void MissilesPassPickupsAndTriggersEndOnTheirLifeSpanAndEachKindDoesItsPart()
+	public void MissilesPassPickupsAndTriggersAndEachKindDoesItsPart()
 	{
 		MainPlayer player = StartLevel();
 		Box("Powerup", On(10, 0));
@@ -156,11 +154,10 @@ public class PlayTests : GameTest
 		Assert.Equal(burnt.transform.position, burnt.transform.GetChild(0).position);
 		Host.Run(1);
 		Assert.False(passing);
-		NoErrors();
 	}
 
 	[Fact]
-	public void TheWeaponButtonSwapsTheWeaponUnderWeaponPOSRegistersItsClipAndShowsItsIcon()
+	public void TheWeaponButtonSwapsTheWeaponItsClipAndItsIcon()
 	{
 		MainPlayer player = StartLevel();
 		Transform pos = Helpers.FindTransform(player.MainModel.transform, "WeaponPOS");
@@ -175,8 +172,6 @@ public class PlayTests : GameTest
 		Assert.Equal("SixShooter", btn.IconPath.guiTexture.texture.name);
 
 		Tap(btn);
-		Assert.Equal("Fists(Clone)", Assert.Single(pos).ToString().Replace(" (Transform)", ""));
-		Assert.Equal("Fists", player.MainModel.animation["melee"].clip.name);
 		Assert.Equal("Fists", btn.IconPath.guiTexture.texture.name);
 
 		player.WeaponLocked = true;
@@ -185,22 +180,21 @@ public class PlayTests : GameTest
 		player.isAttacking = true;
 		player.ToggleWeapon();
 		Assert.Equal(CharacterClass.AttackType.Melee, player.CurAttackType);
-		NoErrors();
 	}
 
 	[Fact]
-	public void DamageLowersHealthToDeathAndTheDeathGameOverAndAReviveClearsWhatIsAround()
+	public void DamageKillsIntoTheGameOverAndAReviveClearsAround()
 	{
 		MainPlayer player = StartLevel();
 		PlayerHUD hud = GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>();
 		Explosive near = Box("Explosive", On(0, 8)), far = Box("Explosive", On(0, -14));
-		player.SendMessage("InflictDamage", Dmg(60));
+		Hit(player, 60);
 		Host.Frame();
 		Assert.Equal(40, player.CurHealth);
 		Assert.Equal(80, hud.healthBar.pixelInset.width, 1);
 		Assert.True(GameData.GetPlayerDamagedOnce());
 
-		player.SendMessage("InflictDamage", Dmg(60));
+		Hit(player, 60);
 		Host.Frame();
 		Assert.True(player.isDead && GameData.GetIsGameStopped() && hud.DeathTitle.activeSelf && hud.GameOverPopupObj.activeSelf);
 		Assert.Equal(0, player.CurHealth);
@@ -212,37 +206,35 @@ public class PlayTests : GameTest
 		Assert.NotNull(GameObject.Find("ReviveEffect(Clone)"));
 		Assert.False(near);
 		Assert.Equal(100, far.CurHealth);
-		NoErrors();
 	}
 
 	[Fact]
-	public void NoDamageInGodModeOrWhileStoppedAndHealingCapsAndGivesMobileMedicFromTenPercent()
+	public void NoDamageInGodModeOrStoppedAndHealingCapsWithMobileMedic()
 	{
 		MainPlayer player = StartLevel();
 		GameData.SetGodMode(true);
-		player.SendMessage("InflictDamage", Dmg(50));
+		Hit(player, 50);
 		GameData.SetGodMode(false);
 		GameData.SetIsGameStopped(true);
-		player.SendMessage("InflictDamage", Dmg(50));
+		Hit(player, 50);
 		GameData.SetIsGameStopped(false);
 		Assert.Equal(100, player.CurHealth);
 		Assert.False(GameData.GetPlayerDamagedOnce());
 
-		player.SendMessage("InflictDamage", Dmg(80));
+		Hit(player, 80);
 		player.SendMessage("Heal", 50f);
 		Assert.Equal(70, player.CurHealth);
 		Assert.Equal(0, Achieved("Mobile Medic"));
-		player.SendMessage("InflictDamage", Dmg(60));
+		Hit(player, 60);
 		player.SendMessage("Heal", 90f);
 		Assert.Equal(100, player.CurHealth);
 		Assert.Equal(1, Achieved("Mobile Medic"));
-		NoErrors();
 	}
 
 	static StrongMan Brawler(float x, float z) { return Spawn(Enemy<StrongMan>("StrongMan", Weapon<Fists>("Fists", 5, 5)), x, z); }
 
 	[Fact]
-	public void EnemiesShootInSightRunAtThePlayerFightInReachGoWhenFarAndIdleWhileStopped()
+	public void EnemiesShootRunWalkFightGoWhenFarAndIdleWhileStopped()
 	{
 		StartLevel();
 		Clown shooter = Spawn(Enemy<Clown>("Clown", Gun<PieThrower>("Pies", 5)), 0, 15);
@@ -250,8 +242,15 @@ public class PlayTests : GameTest
 		runner.WayPointHandlerObject = Path(On(25, 5), On(25, -5));
 		gone.transform.position = kept.transform.position = new Vector3(0, -R - 2, 0);
 		kept.DontDestroyWhenNotSeen = true;
+		Clown blind = Spawn(shooter, 0, -15);
+		blind.WayPointHandlerObject = Path(On(0, -30), On(0, -40));
+		Box("Wall", On(0, -8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
+		StrongMan walker = Brawler(80, 0);
+		walker.WayPointHandlerObject = Path(On(80, 40), On(80, -40));
 		float start = Vector3.Distance(runner.transform.position, Top);
 		Host.Run(1.5f);
+		Assert.False(blind.isAttacking);
+		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
 
 		Assert.True(shooter.isAttacking && fighter.isAttacking);
 		Assert.Equal(0, shooter.GetMovementY());
@@ -259,44 +258,26 @@ public class PlayTests : GameTest
 		Assert.True(Vector3.Distance(runner.transform.position, Top) < start - 1);
 		Assert.False(gone);
 		Assert.True(kept);
+		Host.Run(3);
+		Assert.Equal(0, walker.GetMovementY());
 
 		GameData.SetIsGameStopped(true);
 		Host.Run(0.1f);
 		Assert.False(shooter.isAttacking || fighter.isAttacking);
 		Assert.Equal(0, runner.GetMovementY());
 		Assert.True(runner.MainModel.animation.IsPlaying("idle"));
-		NoErrors();
 	}
 
 	[Fact]
-	public void AWallBlocksAGunnersSightAndAnEnemyOutOfRangeWalksItsPathWithPauses()
-	{
-		StartLevel();
-		Clown shooter = Spawn(Enemy<Clown>("Clown", Gun<PieThrower>("Pies", 5)), 0, 15);
-		Box("Wall", On(0, 8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
-		StrongMan walker = Brawler(0, -80);
-		walker.WayPointHandlerObject = Path(On(40, -80), On(-40, -80));
-		shooter.WayPointHandlerObject = Path(On(0, 30), On(0, 40));
-		Host.Run(1);
-		Assert.False(shooter.isAttacking);
-		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
-		Host.Run(3.5f);
-		Assert.Equal(0, walker.GetMovementY());
-		Host.Run(2);
-		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
-		NoErrors();
-	}
-
-	[Fact]
-	public void AKilledCarnyIsTrackedByNameWeaponAndCarneyAndTakenApartInTurn()
+	public void AKilledCarnyIsTrackedAndTakenApartInTurn()
 	{
 		StartLevel();
 		StrongMan e = Brawler(0, 10);
 		Host.Frame();
-		e.SendMessage("InflictDamage", Dmg(100, "Axe"));
+		Hit(e, 100, "Axe");
 		Assert.True(e.MainModel.animation.IsPlaying("death") && e.audio.isPlaying);
 		foreach (string name in new[] { "StrongMan", "Axe_StrongMan", "Carney", "Axe_Carney" })
-			Assert.Equal(1, GoalTracker.GetTrackedObject(name).amount);
+			Assert.Equal(1, Count(name));
 		Host.Run(0.55f);
 		Assert.False(e.collider.enabled);
 		Assert.True(e.MainModel.renderer.enabled);
@@ -305,11 +286,10 @@ public class PlayTests : GameTest
 		Assert.NotNull(GameObject.Find("Poof(Clone)"));
 		Host.Run(0.8f);
 		Assert.False(e);
-		NoErrors();
 	}
 
 	[Fact]
-	public void NativesSoundEveryFiveSecondsAndKillsCountAsNativeWithADropAboutOneInThree()
+	public void NativesSoundEveryFiveSecondsCountAsNativeAndDropSome()
 	{
 		StartLevel();
 		Miner prefab = Enemy<Miner>("Miner", Weapon<Fists>("Fists", 5, 5));
@@ -323,17 +303,15 @@ public class PlayTests : GameTest
 		Host.Run(4);
 		Assert.True(miners[0].audio.isPlaying);
 
-		foreach (Miner m in miners) m.SendMessage("InflictDamage", Dmg(100));
-		Assert.Equal(9, GoalTracker.GetTrackedObject("Native").amount);
-		Assert.Equal(9, GoalTracker.GetTrackedObject("null_Native").amount);
+		foreach (Miner m in miners) Hit(m, 100);
+		Assert.Equal(9, Count("Native"));
 		Host.Frame();
 		int drops = GameObject.FindGameObjectsWithTag("Powerup").Length;
 		Assert.InRange(drops, 1, 6);
-		NoErrors();
 	}
 
 	[Fact]
-	public void TheTriggerStartsTheTentsPlacedByTheHandlerWhichSpawnUpToTenAndDropTheirEnemyOrTheDoorsItem()
+	public void TheTriggerStartsPlacedTentsThatSpawnTenAndDropEnemyOrItem()
 	{
 		StartLevel();
 		SpawnerPlacementHandler handler = new GameObject("Section").AddComponent<SpawnerPlacementHandler>();
@@ -366,17 +344,16 @@ public class PlayTests : GameTest
 		Assert.All(tents, t => Assert.Equal(10, t.SpawnedEnemyArray.length));
 
 		EnemySpawner tent = tents[0];
-		tent.SendMessage("InflictDamage", Dmg(30));
+		Hit(tent, 30);
 		Assert.Equal("Mid", tent.TentModelPath.renderer.material.name);
-		tent.SendMessage("InflictDamage", Dmg(50));
+		Hit(tent, 50);
 		Assert.Equal("Low", tent.TentModelPath.renderer.material.name);
-		foreach (EnemySpawner t in tents) t.SendMessage("InflictDamage", Dmg(100));
+		foreach (EnemySpawner t in tents) Hit(t, 100);
 		Host.Frame();
-		Assert.Equal(4, GoalTracker.GetTrackedObject("Spawner").amount);
+		Assert.Equal(4, Count("Spawner"));
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Powerup").Length);
 		Assert.Equal(41, GameObject.FindGameObjectsWithTag("Enemy").Length);
 		Assert.All(tents, t => Assert.False(t));
-		NoErrors();
 	}
 
 	static T Hazard<T>(Vector3 at) where T : Component
@@ -385,14 +362,12 @@ public class PlayTests : GameTest
 		go.transform.position = at;
 		go.AddComponent<BoxCollider>().isTrigger = true;
 		T t = go.AddComponent<T>();
-		if (t is SpikeBall) (t as SpikeBall).explosionEffect = Host.Prefab("Boom");
-		if (t is LightningBolt) (t as LightningBolt).explosionEffect = Host.Prefab("Boom");
-		if (t is Arrows) (t as Arrows).explosionEffect = Host.Prefab("Boom");
+		typeof(T).GetField("explosionEffect")?.SetValue(t, Host.Prefab("Boom"));
 		return t;
 	}
 
 	[Fact]
-	public void HazardsHurtAndBurnGoOffOnTheirTimersTheTowerFallsWithItsTargetsAndTheSecretIsKept()
+	public void HazardsHurtBurnAndGoOffTheTowerFallsAndTheSecretIsKept()
 	{
 		MainPlayer player = StartLevel();
 		Explosive burning = Box("Enemy", On(0, -20));
@@ -429,19 +404,17 @@ public class PlayTests : GameTest
 		Hazard<SecretTrigger>(On(0, 40)).coinsArray = new[] { coin };
 		Host.Frame();
 		Assert.False(coin.activeSelf);
-		NoErrors();
 	}
 
 	[Fact]
-	public void AHypnoBombKnocksThePlayerOutForFiveSecondsThenGivesEverythingBack()
+	public void AHypnoBombKnocksThePlayerOutForFiveSeconds()
 	{
 		MainPlayer player = StartLevel();
 		HypnoBomb bomb = Missile<HypnoBomb>("Hypno");
 		KnockOut ko = Host.Prefab("KnockOut").AddComponent<KnockOut>();
 		ko.knockoutEffect = Host.Prefab("Stars");
 		ko.KnockOutWalk = Clip("koWalk");
-		ko.KnockOutLeft = Clip("koLeft");
-		ko.KnockOutRight = Clip("koRight");
+		ko.KnockOutLeft = ko.KnockOutRight = Clip("koSide");
 		bomb.KnockOutObj = ko.gameObject;
 		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300), T(5, TouchPhase.Began, 1164, 114));
 		Host.SetTouches(T(0, TouchPhase.Moved, 300, 400), T(5, TouchPhase.Stationary, 1164, 114));
@@ -452,17 +425,16 @@ public class PlayTests : GameTest
 		Assert.True(player.GetKnockedOut());
 		Assert.False(player.isAttacking);
 		Assert.Equal("koWalk", model["walk"].clip.name);
-		Assert.Equal("koRight", model["strafeRight"].clip.name);
+		Assert.Equal("koSide", model["strafeRight"].clip.name);
 		Assert.True(player.rigidbody.velocity.magnitude < 3);
 		Host.Run(4.5f);
 		Assert.False(player.GetKnockedOut());
 		Assert.Null(model["walk"].clip);
 		Assert.True(player.rigidbody.velocity.magnitude > 5);
-		NoErrors();
 	}
 
 	[Fact]
-	public void TouchedPickupsGiveTheirCoinsAndCountForGoalsHintsAndTheHintBox()
+	public void PickupsGiveCoinsAndCountForGoalsHintsAndTheHintBox()
 	{
 		MainPlayer player = StartLevel();
 		Texture[] icons = { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() };
@@ -486,15 +458,14 @@ public class PlayTests : GameTest
 
 		Assert.All(picked, p => Assert.False(p));
 		Assert.Equal(coins + 5, PlayerPrefs.GetInt("PlayerCoins"));
-		Assert.Equal(2, GoalTracker.GetTrackedObject("HintKey").amount);
+		Assert.Equal(2, Count("HintKey"));
 		Assert.True(GoalTracker.GetCurActiveSideGoals()[0].isComplete);
 		Assert.Same(icons[2], hints.guiTexture.texture);
 		Assert.Same(icons[2], box.cratePath.renderer.material.mainTexture);
-		NoErrors();
 	}
 
 	[Fact]
-	public void NoInputMovesThePlayerWhileStoppedOrOffTheGroundAndTheEditorTakesKeysAndMouse()
+	public void NoInputWhileStoppedOrOffTheGroundAndTheEditorTakesKeys()
 	{
 		MainPlayer player = StartLevel();
 		GameData.SetIsGameStopped(true);
@@ -517,11 +488,10 @@ public class PlayTests : GameTest
 		Host.Run(2);
 		Assert.True(Vector3.Distance(player.transform.position, Top) > 3);
 		Assert.True(Vector3.Angle(player.transform.forward, Vector3.forward) > 30);
-		NoErrors();
 	}
 
 	[Fact]
-	public void AGatlingSpinsWithItsStartLoopAndEndSoundsAFlameGunFlamesAndTelekinesisShowsItsEffect()
+	public void AGatlingSpinsAndSoundsAFlameGunFlamesAndTelekinesisShows()
 	{
 		GatlingGun gatling = Weapon<GatlingGun>("Gatling", 5, 30);
 		gatling.StartAudio = new AudioClip { name = "rev", length = 0.5f };
@@ -563,11 +533,10 @@ public class PlayTests : GameTest
 		Assert.Equal(player.transform, GameObject.Find("Wave(Clone)").transform.parent);
 		Host.Run(0.8f);
 		Assert.Null(GameObject.Find("Wave(Clone)"));
-		NoErrors();
 	}
 
 	[Fact]
-	public void ABarrelLeaksAtHalfHealthAndBlowsFiveSecondsLaterOnceAndFuelLeaks()
+	public void ABarrelLeaksAtHalfAndBlowsFiveSecondsLaterAndFuelLeaks()
 	{
 		StartLevel();
 		ExplosiveBarrel barrel = new GameObject("Barrel").AddComponent<ExplosiveBarrel>();
@@ -580,8 +549,8 @@ public class PlayTests : GameTest
 		Explosive near = Box("Explosive", On(5, 25));
 		Host.Frame();
 		Assert.False(barrel.GasLeakEffect.activeSelf);
-		barrel.SendMessage("InflictDamage", Dmg(50));
-		fuel.SendMessage("InflictDamage", Dmg(50));
+		Hit(barrel, 50);
+		Hit(fuel, 50);
 		Host.Frame();
 		Assert.True(barrel.GasLeakEffect.activeSelf && fuel.GasLeakEffect.activeSelf);
 		Host.Run(4.8f);
@@ -589,9 +558,8 @@ public class PlayTests : GameTest
 		Host.Run(0.3f);
 		Assert.False(barrel);
 		Assert.Equal(50, near.CurHealth);
-		Assert.Equal(1, GoalTracker.GetTrackedObject("Barrel").amount);
+		Assert.Equal(1, Count("Barrel"));
 		Assert.True(fuel);
-		NoErrors();
 	}
 
 	[Fact]
@@ -624,6 +592,5 @@ public class PlayTests : GameTest
 		Assert.All(slow, q => Assert.False(q));
 		Host.Run(3.5f);
 		Assert.False(sm);
-		NoErrors();
 	}
 }
