@@ -1,4 +1,5 @@
 using UnityEngine;
+using static UnityEngine.Host;
 
 /// <summary>The objects a level holds, built in code as the scene and the prefabs hold them.</summary>
 public static class PlayScene
@@ -10,21 +11,21 @@ public static class PlayScene
 
 	public static GameObject Child(GameObject parent, string name)
 	{
-		GameObject go = Host.Prefab(name);
+		var go = Prefab(name);
 		go.transform.parent = parent.transform;
 		return go;
 	}
 
 	static GUITexture Gui(GameObject parent, string name, Rect inset)
 	{
-		GUITexture t = Child(parent, name).AddComponent<GUITexture>();
+		var t = Child(parent, name).AddComponent<GUITexture>();
 		t.pixelInset = inset;
 		return t;
 	}
 
 	public static GameObject Effect<T>(string name) where T : Component
 	{
-		GameObject go = Host.Prefab(name);
+		var go = Prefab(name);
 		go.AddComponent<AudioSource>();
 		go.AddComponent<T>();
 		if (go.GetComponent<HitEffect>()) go.GetComponent<HitEffect>().SoundEffect = new[] { new AudioClip() };
@@ -34,40 +35,45 @@ public static class PlayScene
 
 	static GameObject Text(GameObject parent)
 	{
-		GameObject go = Child(parent, "Text");
+		var go = Child(parent, "Text");
 		go.AddComponent<GUIText>();
 		go.AddComponent<HUDElementText>();
 		return go;
 	}
 
+	static TextMesh Mesh(GameObject parent)
+	{
+		var go = Child(parent, "Mesh");
+		go.AddComponent<Renderer>();
+		return go.AddComponent<TextMesh>();
+	}
+
 	public static void Popups()
 	{
-		GameObject popup = Host.Prefab("AchievementPopup");
-		AchievementBarPopup a = popup.AddComponent<AchievementBarPopup>();
+		var popup = Prefab("AchievementPopup");
+		var a = popup.AddComponent<AchievementBarPopup>();
 		a.TextTopPath = Text(popup);
 		a.TextBottomPath = Text(popup);
-		Host.Resource("Prefabs/GUI/AchievementPopup", popup);
-		GameObject banner = Host.Prefab("TitleBarPopup");
+		Resource("Prefabs/GUI/AchievementPopup", popup);
+		var banner = Prefab("TitleBarPopup");
 		banner.AddComponent<TitleBarPopup>().TextTopPath = Text(banner);
-		Host.Resource("Prefabs/GUI/TitleBarPopup", banner);
-		GameObject progress = Host.Prefab("GoalProgressText");
-		GoalProgressText t = progress.AddComponent<GoalProgressText>();
-		t.topText = Child(progress, "Top").AddComponent<TextMesh>();
-		t.bottomText = Child(progress, "Bottom").AddComponent<TextMesh>();
-		t.topText.gameObject.AddComponent<Renderer>();
-		t.bottomText.gameObject.AddComponent<Renderer>();
-		Host.Resource("Prefabs/GUI/GoalProgressText", progress);
+		Resource("Prefabs/GUI/TitleBarPopup", banner);
+		var progress = Prefab("GoalProgressText");
+		var t = progress.AddComponent<GoalProgressText>();
+		t.topText = Mesh(progress);
+		t.bottomText = Mesh(progress);
+		Resource("Prefabs/GUI/GoalProgressText", progress);
 	}
 
 	public static void BuildLevel()
 	{
-		GameObject planet = new GameObject("Planet") { tag = "Planet" };
+		var planet = new GameObject("Planet") { tag = "Planet" };
 		planet.AddComponent<FauxGravityAttractor>();
-		GameObject ground = new GameObject("Ground") { tag = "Planet Ground" };
+		var ground = new GameObject("Ground") { tag = "Planet Ground" };
 		ground.AddComponent<SphereCollider>().radius = R;
 		ground.transform.parent = planet.transform;
 		new GameObject("PlayerStart") { tag = "Player Start" }.transform.position = Top;
-		GameObject cam = new GameObject("Camera") { tag = "MainCamera" };
+		var cam = new GameObject("Camera") { tag = "MainCamera" };
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CameraActions>();
 		cam.transform.position = new Vector3(0, R + 10, -20);
@@ -75,7 +81,7 @@ public static class PlayScene
 
 	public static GameObject Skin(string name)
 	{
-		GameObject skin = Host.Prefab(name);
+		var skin = Prefab(name);
 		skin.AddComponent<Animation>();
 		skin.AddComponent<AnimationEventsPass>();
 		skin.AddComponent<Renderer>();
@@ -85,9 +91,9 @@ public static class PlayScene
 
 	public static T Weapon<T>(string name, float damage, float reach) where T : Weapon
 	{
-		GameObject go = Host.Prefab(name);
+		var go = Prefab(name);
 		go.AddComponent<AudioSource>();
-		T w = go.AddComponent<T>();
+		var w = go.AddComponent<T>();
 		w.ReferenceName = name;
 		w.HudIcon = new Texture2D(1, 1) { name = name };
 		w.AttackAnimation = Clip(name);
@@ -100,18 +106,18 @@ public static class PlayScene
 
 	public static T Missile<T>(string name) where T : Missile
 	{
-		GameObject go = Host.Prefab(name);
+		var go = Prefab(name);
 		go.tag = "Missile";
 		go.AddComponent<Rigidbody>().useGravity = false;
 		go.AddComponent<SphereCollider>().isTrigger = true;
-		T m = go.AddComponent<T>();
+		var m = go.AddComponent<T>();
 		m.hitEffect = Effect<AutoDestroy>("BulletHit");
 		return m;
 	}
 
 	public static ProjectileWeapon Gun<T>(string name, float damage) where T : ProjectileWeapon
 	{
-		T gun = Weapon<T>(name, damage, 10);
+		var gun = Weapon<T>(name, damage, 10);
 		gun.isLauncher = true;
 		gun.launchedItem = Missile<Bullet>("Bullet").gameObject;
 		gun.shootEffectPosition = Child(gun.gameObject, "Muzzle");
@@ -123,7 +129,7 @@ public static class PlayScene
 	{
 		go.tag = tag;
 		go.AddComponent<Rigidbody>().freezeRotation = true;
-		CapsuleCollider c = go.AddComponent<CapsuleCollider>();
+		var c = go.AddComponent<CapsuleCollider>();
 		c.height = 4;
 		c.radius = 1;
 	}
@@ -132,18 +138,18 @@ public static class PlayScene
 
 	public static GameObject Player()
 	{
-		GameObject go = Host.Prefab("Player");
+		var go = Prefab("Player");
 		Body(go, "Player");
-		go.AddComponent<MainPlayer>().ReviveEffect = Host.Prefab("ReviveEffect");
+		go.AddComponent<MainPlayer>().ReviveEffect = Prefab("ReviveEffect");
 		return go;
 	}
 
 	public static GameObject Pickup(string track, int coins)
 	{
-		GameObject go = Host.Prefab("Pickup");
+		var go = Prefab("Pickup");
 		go.tag = "Powerup";
 		go.AddComponent<SphereCollider>().isTrigger = true;
-		PowerUp p = go.AddComponent<PowerUp>();
+		var p = go.AddComponent<PowerUp>();
 		p.TrackRefName = track;
 		p.CoinAmount = coins;
 		return go;
@@ -151,9 +157,9 @@ public static class PlayScene
 
 	public static T Enemy<T>(string name, Weapon weapon) where T : AIController
 	{
-		GameObject go = Host.Prefab(name);
+		var go = Prefab(name);
 		Body(go, "Enemy");
-		T ai = go.AddComponent<T>();
+		var ai = go.AddComponent<T>();
 		ai.ReferenceName = name;
 		ai.MainModel = Skin(name + "Model");
 		ai.deathAnimation = Clip("death");
@@ -161,17 +167,17 @@ public static class PlayScene
 		else ai.MeleeWeapon = weapon.gameObject;
 		ai.DeathSound = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
 		ai.DropablePowerUps = new[] { Pickup("Coin", 5) };
-		ai.DeathEffect = Host.Prefab("Poof");
+		ai.DeathEffect = Prefab("Poof");
 		ai.DeathEffect.AddComponent<DeathEffect>();
 		return ai;
 	}
 
 	public static WaypointHandler Path(params Vector3[] points)
 	{
-		WaypointHandler path = new GameObject("Path").AddComponent<WaypointHandler>();
+		var path = new GameObject("Path").AddComponent<WaypointHandler>();
 		foreach (Vector3 p in points)
 		{
-			GameObject wp = new GameObject("Waypoint");
+			var wp = new GameObject("Waypoint");
 			wp.AddComponent<Waypoint>();
 			wp.transform.position = p;
 			wp.transform.parent = path.transform;
@@ -181,20 +187,20 @@ public static class PlayScene
 
 	public static EnemySpawner Tent(GameObject enemy)
 	{
-		GameObject go = Host.Prefab("Tent");
+		var go = Prefab("Tent");
 		go.tag = "Spawner";
 		go.AddComponent<BoxCollider>();
-		EnemySpawner s = go.AddComponent<EnemySpawner>();
+		var s = go.AddComponent<EnemySpawner>();
 		s.SpawnerEnabled = false;
 		s.spawnRate = 0.6f;
 		s.SpawnLocationRef = Child(go, "Door");
-		s.SpawnEffect = Host.Prefab("Smoke");
+		s.SpawnEffect = Prefab("Smoke");
 		s.TentModelPath = Child(go, "Model");
 		s.TentModelPath.AddComponent<Renderer>();
 		s.DamagedTexturesFull = new Material { name = "Full" };
 		s.DamagedTexturesMid = new Material { name = "Mid" };
 		s.DamagedTexturesLow = new Material { name = "Low" };
-		s.SpawnerHUDMarker = Host.Prefab("Marker");
+		s.SpawnerHUDMarker = Prefab("Marker");
 		s.SpawnerHUDMarker.AddComponent<HUDSpawnerMarker>();
 		s.CommonSpawnable = s.RareSpawnable = new[] { enemy };
 		s.EnemyDrop = enemy;
@@ -203,17 +209,17 @@ public static class PlayScene
 
 	public static GameObject Hud()
 	{
-		GameObject hud = Host.Prefab("HUD");
+		var hud = Prefab("HUD");
 		hud.tag = "HUD";
-		PlayerHUD h = hud.AddComponent<PlayerHUD>();
+		var h = hud.AddComponent<PlayerHUD>();
 		h.timer = Child(hud, "Timer").AddComponent<GUIText>();
 		h.healthBar = Gui(hud, "HealthBar", new Rect(0, 0, 200, 20));
 		h.EnemyHealth = Child(hud, "EnemyHealth");
-		HUDEnemyHealth eh = h.EnemyHealth.AddComponent<HUDEnemyHealth>();
+		var eh = h.EnemyHealth.AddComponent<HUDEnemyHealth>();
 		eh.healthGUI = Gui(h.EnemyHealth, "Frame", new Rect(0, 0, 100, 10));
 		eh.healthBar = Gui(h.EnemyHealth, "Bar", new Rect(0, 0, 100, 10));
 		h.GameOverPopupObj = Child(hud, "GameOver");
-		GameOverPopup pop = h.GameOverPopupObj.AddComponent<GameOverPopup>();
+		var pop = h.GameOverPopupObj.AddComponent<GameOverPopup>();
 		pop.RetryBtn = Child(h.GameOverPopupObj, "Retry");
 		pop.QuitBtn = Child(h.GameOverPopupObj, "Quit");
 		pop.reviveBtn = Child(h.GameOverPopupObj, "Revive");
@@ -225,7 +231,7 @@ public static class PlayScene
 		h.TimeUpTitle.SetActive(false);
 		h.LeftSticks = Child(hud, "LeftSticks");
 		h.RightSticks = Child(hud, "RightSticks");
-		PlayerInputControls c = hud.AddComponent<PlayerInputControls>();
+		var c = hud.AddComponent<PlayerInputControls>();
 		c.JoyPadBGLeft = Gui(h.LeftSticks, "BGLeft", new Rect(50, 50, 128, 128));
 		c.JoyPadLeft = Gui(h.LeftSticks, "PadLeft", new Rect(82, 82, 64, 64));
 		c.JoyPadBGRight = Gui(h.RightSticks, "BGRight", new Rect(1100, 50, 128, 128));

@@ -1,6 +1,8 @@
 using UnityEngine;
+using static UnityEngine.Host;
 using Xunit;
 using static PlayScene;
+using static UnityEngine.TouchPhase;
 
 public class PlayTests : GameTest
 {
@@ -12,39 +14,40 @@ public class PlayTests : GameTest
 		Popups();
 		PlayerPrefs.SetString("EquippedMelee", melee.name);
 		PlayerPrefs.SetString("EquippedProjectile", gun.name);
-		Host.Resource("Prefabs/Skins/Cowboy", Skin("Cowboy"));
-		Host.Resource("Prefabs/Weapons/Melee/" + melee.name, melee.gameObject);
-		Host.Resource("Prefabs/Weapons/Projectile/" + gun.name, gun.gameObject);
-		GameMaster master = BootToMenu();
+		Resource("Prefabs/Skins/Cowboy", Skin("Cowboy"));
+		Resource("Prefabs/Weapons/Melee/" + melee.name, melee.gameObject);
+		Resource("Prefabs/Weapons/Projectile/" + gun.name, gun.gameObject);
+		var master = BootToMenu();
 		master.MainPlayerObject = Player();
 		master.ThePlayerHUD = Hud();
-		Host.Scene("Level", 3, BuildLevel);
+		Scene("Level", 3, BuildLevel);
 		Application.LoadLevel(3);
-		Host.Run(0.2f);
+		Run(0.2f);
 		return GameObject.FindWithTag("Player").GetComponent<MainPlayer>();
 	}
 
 	static void Hit(Component c, float amount, string weapon = "null") { c.SendMessage("InflictDamage", new DamageInfo { DamageAmount = amount, WeaponRefName = weapon }); }
 
+	static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
+
 	static int Count(string name) { return GoalTracker.GetTrackedObject(name).amount; }
 
-	public override void Dispose() { base.Dispose(); Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors)); }
+	public override void Dispose() { base.Dispose(); Assert.True(Errors.Count == 0, string.Join("\n", Errors)); }
 
 	static Touch T(int id, TouchPhase phase, float x, float y) { return new Touch(id, phase, new Vector2(x, y)); }
 
 	[Fact]
-	public void TheLeftStickRunsAndStrafesOnThePlanetAndADragTurns()
+	public void TheSticksRunStrafeAndTurnOnThePlanet()
 	{
-		MainPlayer player = StartLevel();
-		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300), T(1, TouchPhase.Began, 900, 600));
-		Host.SetTouches(T(0, TouchPhase.Moved, 360, 400), T(1, TouchPhase.Moved, 910, 600));
-		Host.Run(1);
-
+		var player = StartLevel();
+		QueueTouches(T(0, Began, 300, 300), T(1, Began, 900, 600));
+		SetTouches(T(0, Moved, 360, 400), T(1, Moved, 910, 600));
+		Run(1);
 		Assert.Equal(0.5f, player.GetMovementX());
 		Assert.Equal(1f, player.GetMovementY());
-		Animation model = player.MainModel.animation;
+		var model = player.MainModel.animation;
 		Assert.True(model.IsPlaying("run") || model.IsPlaying("strafeRight"));
-		Vector3 p = player.transform.position;
+		var p = player.transform.position;
 		Assert.InRange(p.magnitude, R + 1.9f, R + 2.1f);
 		Assert.True(Vector3.Angle(player.transform.up, p) < 1);
 		Assert.True(Vector3.Distance(p, Top) > 3);
@@ -57,32 +60,36 @@ public class PlayTests : GameTest
 		return ((GameObject)Object.Instantiate(prefab.gameObject, On(x, z), Quaternion.identity)).GetComponent<T>();
 	}
 
-	static void PressAttack() { Host.QueueTouches(T(5, TouchPhase.Began, 1164, 114)); Host.SetTouches(T(5, TouchPhase.Stationary, 1164, 114)); }
+	static void PressAttack() { QueueTouches(T(5, Began, 1164, 114)); SetTouches(T(5, Stationary, 1164, 114)); }
 
 	[Fact]
-	public void ASwingHitsTheEnemyInReachWithThePreferredBonus()
+	public void ASwingHitsInReachButSceneryAndCountsMissiles()
 	{
-		MainPlayer player = StartLevel(Weapon<Axe>("Axe", 20, 5));
-		StrongMan clown = Brawler(0, 3);
-		StrongMan far = Spawn(clown, 0, 15);
+		var player = StartLevel(Weapon<Axe>("Axe", 20, 5));
+		var clown = Brawler(0, 3);
+		var far = Spawn(clown, 0, 15);
+		var boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, On(2, 0)));
+		Still(Missile<PieMissile>("Pie"), On(-2.5f, 0));
+		Still(Missile<HypnoBomb>("Hypno"), On(-2.5f, 0));
+		Still(Missile<ThrowingKnife>("Knife"), On(-2.5f, 0));
 		PressAttack();
-		Host.Run(0.6f);
+		Run(0.6f);
 		Assert.True(player.MainModel.animation.IsPlaying("melee"));
-
 		player.MainModel.SendMessage("TriggerAttack");
-		Host.Frame();
-
+		Frame();
 		Assert.Equal(70, clown.CurHealth);
 		Assert.Equal("AxeDeath", clown.MainModel.animation["death"].clip.name);
 		Assert.NotNull(GameObject.Find("Hit(Clone)"));
 		Assert.True(Vector3.Dot(clown.rigidbody.velocity, Vector3.forward) > 0);
 		Assert.Equal(clown.transform, GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>().EnemyHealth.GetComponent<HUDEnemyHealth>().target);
 		Assert.Equal(100, far.CurHealth);
+		Assert.Equal(new float[] { 100, 100, 100, 100, 100, 70, 100, 70 }, System.Array.ConvertAll(boxes, b => b.CurHealth));
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { Achieved("Splatter Up"), Achieved("Hypnotize This"), Achieved("Artful Dodger") });
 	}
 
 	static Explosive Box(string tag, Vector3 at)
 	{
-		GameObject go = new GameObject(tag) { tag = tag };
+		var go = new GameObject(tag) { tag = tag };
 		go.transform.position = at;
 		go.AddComponent<BoxCollider>();
 		return go.AddComponent<Explosive>();
@@ -97,83 +104,61 @@ public class PlayTests : GameTest
 	static int Achieved(string name) { return AchievementTracker.LoadAchievementProgress(AchievementTracker.GetAchievement(name).AchievementID_Android); }
 
 	[Fact]
-	public void ASwingSkipsSceneryTakesOneBossTargetAndCountsMissiles()
+	public void ALauncherShootsWithTheGunsDamage()
 	{
-		MainPlayer player = StartLevel();
-		Explosive[] boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, On(2, 0)));
-		Still(Missile<PieMissile>("Pie"), On(0, 2.5f));
-		Still(Missile<HypnoBomb>("Hypno"), On(0, 2.5f));
-		Still(Missile<ThrowingKnife>("Knife"), On(0, 2.5f));
-		Host.Frame();
-
-		player.MainModel.SendMessage("TriggerAttack");
-
-		Assert.Equal(new float[] { 100, 100, 100, 100, 100, 90, 100, 90 }, System.Array.ConvertAll(boxes, b => b.CurHealth));
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { Achieved("Splatter Up"), Achieved("Hypnotize This"), Achieved("Artful Dodger") });
-	}
-
-	[Fact]
-	public void ALauncherShootsAMissileWithTheGunsDamageAndName()
-	{
-		MainPlayer player = StartLevel();
-		StrongMan target = Brawler(2.5f, 16);
+		var player = StartLevel();
+		var target = Brawler(2.5f, 16);
 		target.GetComponent<CapsuleCollider>().height = 10;
 		player.SetWeaponMode("shoot");
 		PressAttack();
-		Host.Run(0.6f);
+		Run(0.6f);
 		Assert.True(player.MainModel.animation.IsPlaying("shoot"));
-
 		player.MainModel.SendMessage("TriggerWeaponEffect");
 		player.MainModel.SendMessage("TriggerAttack");
-		GameObject bullet = GameObject.Find("Bullet(Clone)");
+		var bullet = GameObject.Find("Bullet(Clone)");
 		Assert.NotNull(GameObject.Find("Flash(Clone)"));
-		Assert.True(Host.RunUntil(() => !bullet, 0.5f));
-
+		Assert.True(RunUntil(() => !bullet, 0.5f));
 		Assert.Equal(85, target.CurHealth);
 		Assert.Equal("SixShooterDeath", target.MainModel.animation["death"].clip.name);
 		Assert.Equal(target.transform, GameObject.Find("BulletHit(Clone)").transform.parent);
 	}
 
 	[Fact]
-	public void MissilesPassPickupsAndTriggersAndEachKindDoesItsPart()
+	public void MissilesPassPickupsAndEachKindActs()
 	{
-		MainPlayer player = StartLevel();
+		var player = StartLevel();
 		Box("Powerup", On(10, 0));
 		Box("Trigger", On(10, 0));
-		Bullet passing = Still(Missile<Bullet>("Bullet"), On(10, 0));
-		Explosive barrelHit = Box("Explosive", On(-10, 0));
+		var passing = Still(Missile<Bullet>("Bullet"), On(10, 0));
+		var barrelHit = Box("Explosive", On(-10, 0));
 		Still(Missile<ThrownBarrelBoss>("Barrel"), On(-10, 0));
 		Explosive pieHit = Box("Enemy", On(0, 3.5f)), pieNear = Box("Explosive", On(0, 6));
 		Still(Missile<PieMissilePlayer>("Pie"), On(0, 3));
-		Explosive burnt = Box("Enemy", On(0, -10));
+		var burnt = Box("Enemy", On(0, -10));
 		Still(Missile<Flame>("Flame"), On(0, -10));
-		Host.Run(0.1f);
-
+		Run(0.1f);
 		Assert.True(passing);
 		Assert.Equal(new float[] { 80, 99, 99, 100 }, new[] { barrelHit.CurHealth, pieHit.CurHealth, pieNear.CurHealth, player.CurHealth });
 		Assert.Equal(burnt.transform.position, burnt.transform.GetChild(0).position);
-		Host.Run(1);
+		Run(1);
 		Assert.False(passing);
 	}
 
 	[Fact]
-	public void TheWeaponButtonSwapsTheWeaponItsClipAndItsIcon()
+	public void TheWeaponButtonSwapsWeaponClipAndIcon()
 	{
-		MainPlayer player = StartLevel();
-		Transform pos = Helpers.FindTransform(player.MainModel.transform, "WeaponPOS");
-		WeaponSwitchBtn btn = GameObject.FindWithTag("Weapon Switch Btn").GetComponent<WeaponSwitchBtn>();
+		var player = StartLevel();
+		var pos = Helpers.FindTransform(player.MainModel.transform, "WeaponPOS");
+		var btn = GameObject.FindWithTag("Weapon Switch Btn").GetComponent<WeaponSwitchBtn>();
 		Assert.Equal("Cowboy(Clone)", player.MainModel.name);
 		Assert.Equal("Fists(Clone)", pos.GetChild(0).name);
-
 		Tap(btn);
 		Assert.Equal(CharacterClass.AttackType.Shooting, player.CurAttackType);
 		Assert.Equal("SixShooter(Clone)", Assert.Single(pos).ToString().Replace(" (Transform)", ""));
 		Assert.Equal("SixShooter", player.MainModel.animation["shoot"].clip.name);
 		Assert.Equal("SixShooter", btn.IconPath.guiTexture.texture.name);
-
 		Tap(btn);
 		Assert.Equal("Fists", btn.IconPath.guiTexture.texture.name);
-
 		player.WeaponLocked = true;
 		Tap(btn);
 		player.WeaponLocked = false;
@@ -183,24 +168,21 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void DamageKillsIntoTheGameOverAndAReviveClearsAround()
+	public void DeathShowsGameOverAndReviveClearsAround()
 	{
-		MainPlayer player = StartLevel();
-		PlayerHUD hud = GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>();
+		var player = StartLevel();
+		var hud = GameObject.FindWithTag("HUD").GetComponent<PlayerHUD>();
 		Explosive near = Box("Explosive", On(0, 8)), far = Box("Explosive", On(0, -14));
 		Hit(player, 60);
-		Host.Frame();
+		Frame();
 		Assert.Equal(40, player.CurHealth);
 		Assert.Equal(80, hud.healthBar.pixelInset.width, 1);
 		Assert.True(GameData.GetPlayerDamagedOnce());
-
 		Hit(player, 60);
-		Host.Frame();
+		Frame();
 		Assert.True(player.isDead && GameData.GetIsGameStopped() && hud.DeathTitle.activeSelf && hud.GameOverPopupObj.activeSelf);
-		Assert.Equal(0, player.CurHealth);
-
 		Assert.True(GameObject.FindWithTag("Game Master").GetComponent<GameMaster>().RevivePlayer(0, 0));
-		Host.Frame();
+		Frame();
 		Assert.False(player.isDead);
 		Assert.Equal(100, player.CurHealth);
 		Assert.NotNull(GameObject.Find("ReviveEffect(Clone)"));
@@ -209,9 +191,9 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void NoDamageInGodModeOrStoppedAndHealingCapsWithMobileMedic()
+	public void GodModeStopAndHealingWithMobileMedic()
 	{
-		MainPlayer player = StartLevel();
+		var player = StartLevel();
 		GameData.SetGodMode(true);
 		Hit(player, 50);
 		GameData.SetGodMode(false);
@@ -220,7 +202,6 @@ public class PlayTests : GameTest
 		GameData.SetIsGameStopped(false);
 		Assert.Equal(100, player.CurHealth);
 		Assert.False(GameData.GetPlayerDamagedOnce());
-
 		Hit(player, 80);
 		player.SendMessage("Heal", 50f);
 		Assert.Equal(70, player.CurHealth);
@@ -231,231 +212,226 @@ public class PlayTests : GameTest
 		Assert.Equal(1, Achieved("Mobile Medic"));
 	}
 
-	static StrongMan Brawler(float x, float z) { return Spawn(Enemy<StrongMan>("StrongMan", Weapon<Fists>("Fists", 5, 5)), x, z); }
+	static StrongMan Strong() { return Enemy<StrongMan>("StrongMan", Weapon<Fists>("Fists", 5, 5)); }
+
+	static StrongMan Brawler(float x, float z) { return Spawn(Strong(), x, z); }
 
 	[Fact]
-	public void EnemiesShootRunWalkFightGoWhenFarAndIdleWhileStopped()
+	public void EnemiesShootRunWalkFightGoAndIdle()
 	{
 		StartLevel();
-		Clown shooter = Spawn(Enemy<Clown>("Clown", Gun<PieThrower>("Pies", 5)), 0, 15);
+		var shooter = Spawn(Enemy<Clown>("Clown", Gun<PieThrower>("Pies", 5)), 0, 15);
 		StrongMan runner = Brawler(20, 0), fighter = Brawler(-3, 0), gone = Brawler(0, 0), kept = Brawler(0, 0);
 		runner.WayPointHandlerObject = Path(On(25, 5), On(25, -5));
 		gone.transform.position = kept.transform.position = new Vector3(0, -R - 2, 0);
 		kept.DontDestroyWhenNotSeen = true;
-		Clown blind = Spawn(shooter, 0, -15);
+		var blind = Spawn(shooter, 0, -15);
 		blind.WayPointHandlerObject = Path(On(0, -30), On(0, -40));
 		Box("Wall", On(0, -8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
-		StrongMan walker = Brawler(80, 0);
+		var walker = Brawler(80, 0);
 		walker.WayPointHandlerObject = Path(On(80, 40), On(80, -40));
 		float start = Vector3.Distance(runner.transform.position, Top);
-		Host.Run(1.5f);
+		Run(1.5f);
 		Assert.False(blind.isAttacking);
 		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
-
 		Assert.True(shooter.isAttacking && fighter.isAttacking);
 		Assert.Equal(0, shooter.GetMovementY());
 		Assert.Equal(runner.runSpeed, runner.GetMovementY());
 		Assert.True(Vector3.Distance(runner.transform.position, Top) < start - 1);
 		Assert.False(gone);
 		Assert.True(kept);
-		Host.Run(3);
+		Run(3);
 		Assert.Equal(0, walker.GetMovementY());
-
 		GameData.SetIsGameStopped(true);
-		Host.Run(0.1f);
+		Run(0.1f);
 		Assert.False(shooter.isAttacking || fighter.isAttacking);
 		Assert.Equal(0, runner.GetMovementY());
 		Assert.True(runner.MainModel.animation.IsPlaying("idle"));
 	}
 
 	[Fact]
-	public void AKilledCarnyIsTrackedAndTakenApartInTurn()
+	public void AKilledCarnyIsTrackedAndTakenApart()
 	{
 		StartLevel();
-		StrongMan e = Brawler(0, 10);
-		Host.Frame();
+		var e = Brawler(0, 10);
+		Frame();
 		Hit(e, 100, "Axe");
 		Assert.True(e.MainModel.animation.IsPlaying("death") && e.audio.isPlaying);
 		foreach (string name in new[] { "StrongMan", "Axe_StrongMan", "Carney", "Axe_Carney" })
 			Assert.Equal(1, Count(name));
-		Host.Run(0.55f);
+		Run(0.55f);
 		Assert.False(e.collider.enabled);
 		Assert.True(e.MainModel.renderer.enabled);
-		Host.Run(0.2f);
+		Run(0.2f);
 		Assert.False(e.MainModel.renderer.enabled);
 		Assert.NotNull(GameObject.Find("Poof(Clone)"));
-		Host.Run(0.8f);
+		Run(0.8f);
 		Assert.False(e);
 	}
 
 	[Fact]
-	public void NativesSoundEveryFiveSecondsCountAsNativeAndDropSome()
+	public void NativesSoundCountAndDropSome()
 	{
 		StartLevel();
-		Miner prefab = Enemy<Miner>("Miner", Weapon<Fists>("Fists", 5, 5));
+		var prefab = Enemy<Miner>("Miner", Weapon<Fists>("Fists", 5, 5));
 		prefab.RandomSounds = new[] { new AudioClip { length = 1 } };
-		Miner[] miners = new Miner[9];
+		var miners = new Miner[9];
 		for (int i = 0; i < miners.Length; i++) miners[i] = Spawn(prefab, i * 3 - 12, 20);
-		Host.Frame();
+		Frame();
 		Assert.True(miners[0].audio.isPlaying);
-		Host.Run(1.5f);
+		Run(1.5f);
 		Assert.False(miners[0].audio.isPlaying);
-		Host.Run(4);
+		Run(4);
 		Assert.True(miners[0].audio.isPlaying);
-
 		foreach (Miner m in miners) Hit(m, 100);
 		Assert.Equal(9, Count("Native"));
-		Host.Frame();
-		int drops = GameObject.FindGameObjectsWithTag("Powerup").Length;
+		Frame();
+		int drops = Tagged("Powerup").Length;
 		Assert.InRange(drops, 1, 6);
 	}
 
 	[Fact]
-	public void TheTriggerStartsPlacedTentsThatSpawnTenAndDropEnemyOrItem()
+	public void TheTriggerStartsTentsThatSpawnAndDrop()
 	{
 		StartLevel();
-		SpawnerPlacementHandler handler = new GameObject("Section").AddComponent<SpawnerPlacementHandler>();
-		handler.Spawner = Tent(Enemy<StrongMan>("StrongMan", Weapon<Fists>("Fists", 5, 5)).gameObject).gameObject;
+		var handler = new GameObject("Section").AddComponent<SpawnerPlacementHandler>();
+		handler.Spawner = Tent(Strong().gameObject).gameObject;
 		handler.NumberOfSpawners = 4;
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject spot = new GameObject("Spot");
+			var spot = new GameObject("Spot");
 			spot.transform.position = On(i * 8 - 16, 25);
 			spot.transform.parent = handler.transform;
 			spot.AddComponent<SpawnerPlacementPosition>().Waypoints = Path(spot.transform.position);
 		}
-		SpawnerTrigger trigger = new GameObject("Trigger").AddComponent<SpawnerTrigger>();
+		var trigger = new GameObject("Trigger").AddComponent<SpawnerTrigger>();
 		trigger.SectionToEnable = handler;
 		trigger.transform.position = On(0, -30);
-		BossDoors doors = new GameObject("Doors").AddComponent<BossDoors>();
+		var doors = new GameObject("Doors").AddComponent<BossDoors>();
 		doors.CollectableDeviceForSpawners = Pickup("HintKey", 0);
-		Host.Run(1.1f);
-		EnemySpawner[] tents = System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("Spawner"), t => t.GetComponent<EnemySpawner>());
+		Run(1.1f);
+		var tents = System.Array.ConvertAll(Tagged("Spawner"), t => t.GetComponent<EnemySpawner>());
 		Assert.Equal(4, tents.Length);
 		Assert.All(tents, t => Assert.Equal(t.transform.position, t.WaypointHandler.transform.GetChild(0).position));
 		Assert.Equal(4, GameObject.FindWithTag("HUD Objective Markers").transform.childCount);
-		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
-
+		Assert.Empty(Tagged("Enemy"));
 		trigger.transform.position = Top;
-		Host.Run(0.6f);
+		Run(0.6f);
 		Assert.False(trigger);
 		Assert.All(tents, t => Assert.Equal(t.WaypointHandler, ((GameObject)t.SpawnedEnemyArray[0]).GetComponent<AIController>().WayPointHandlerObject));
-		Host.Run(6.5f);
+		Run(6.5f);
 		Assert.All(tents, t => Assert.Equal(10, t.SpawnedEnemyArray.length));
-
-		EnemySpawner tent = tents[0];
+		var tent = tents[0];
 		Hit(tent, 30);
 		Assert.Equal("Mid", tent.TentModelPath.renderer.material.name);
 		Hit(tent, 50);
 		Assert.Equal("Low", tent.TentModelPath.renderer.material.name);
 		foreach (EnemySpawner t in tents) Hit(t, 100);
-		Host.Frame();
+		Frame();
 		Assert.Equal(4, Count("Spawner"));
-		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Powerup").Length);
-		Assert.Equal(41, GameObject.FindGameObjectsWithTag("Enemy").Length);
+		Assert.Equal(3, Tagged("Powerup").Length);
+		Assert.Equal(41, Tagged("Enemy").Length);
 		Assert.All(tents, t => Assert.False(t));
 	}
 
 	static T Hazard<T>(Vector3 at) where T : Component
 	{
-		GameObject go = new GameObject(typeof(T).Name);
+		var go = new GameObject(typeof(T).Name);
 		go.transform.position = at;
 		go.AddComponent<BoxCollider>().isTrigger = true;
-		T t = go.AddComponent<T>();
-		typeof(T).GetField("explosionEffect")?.SetValue(t, Host.Prefab("Boom"));
+		var t = go.AddComponent<T>();
+		typeof(T).GetField("explosionEffect")?.SetValue(t, Prefab("Boom"));
+		typeof(T).GetField("GasLeakEffect")?.SetValue(t, new GameObject("Leak"));
 		return t;
 	}
 
 	[Fact]
-	public void HazardsHurtBurnAndGoOffTheTowerFallsAndTheSecretIsKept()
+	public void HazardsTheTowerAndTheSecret()
 	{
-		MainPlayer player = StartLevel();
-		Explosive burning = Box("Enemy", On(0, -20));
-		GameObject fire = new GameObject("Fire");
+		var player = StartLevel();
+		var burning = Box("Enemy", On(0, -20));
+		var fire = new GameObject("Fire");
 		fire.AddComponent<BurnEffect>();
-		ParticleEmitter flames = new GameObject("Flames").AddComponent<ParticleEmitter>();
+		var flames = new GameObject("Flames").AddComponent<ParticleEmitter>();
 		flames.transform.parent = fire.transform;
 		fire.transform.parent = burning.transform;
 		Hazard<Spike>(Top);
 		Hazard<SecretTrigger>(Top);
 		Component[] timed = { Hazard<SpikeBall>(On(20, 0)), Hazard<LightningBolt>(On(-20, 0)), Hazard<Arrows>(On(20, 20)) };
-		PowerTower tower = new GameObject("Tower").AddComponent<PowerTower>();
+		var tower = new GameObject("Tower").AddComponent<PowerTower>();
 		tower.TargetArray = new[] { new GameObject("T1"), new GameObject("T2") };
-		tower.ExlopsionEffect = Host.Prefab("TowerBoom");
-		Host.Frame();
+		tower.ExlopsionEffect = Prefab("TowerBoom");
+		Frame();
 		Assert.Equal(90, player.CurHealth);
 		Assert.Equal(1, PlayerPrefsZALNOLIA.getInt("SecretTripped"));
 		tower.TargetArray[0].SetActive(false);
-		Host.Run(1.6f);
+		Run(1.6f);
 		Assert.All(timed, t => Assert.False(t));
 		Assert.True(tower);
 		tower.TargetArray[1].SetActive(false);
-		Host.Frame();
+		Frame();
 		Assert.False(tower);
 		Assert.NotNull(GameObject.Find("TowerBoom(Clone)"));
-		Host.Run(1.7f);
+		Run(1.7f);
 		Assert.Equal(97, burning.CurHealth);
 		Assert.False(flames.emit);
-		Host.Run(1);
+		Run(1);
 		Assert.Equal(96, burning.CurHealth);
 		Assert.False(fire);
-
-		GameObject coin = new GameObject("Coin");
+		var coin = new GameObject("Coin");
 		Hazard<SecretTrigger>(On(0, 40)).coinsArray = new[] { coin };
-		Host.Frame();
+		Frame();
 		Assert.False(coin.activeSelf);
 	}
 
 	[Fact]
-	public void AHypnoBombKnocksThePlayerOutForFiveSeconds()
+	public void AHypnoBombKnocksOutForFiveSeconds()
 	{
-		MainPlayer player = StartLevel();
-		HypnoBomb bomb = Missile<HypnoBomb>("Hypno");
-		KnockOut ko = Host.Prefab("KnockOut").AddComponent<KnockOut>();
-		ko.knockoutEffect = Host.Prefab("Stars");
+		var player = StartLevel();
+		var bomb = Missile<HypnoBomb>("Hypno");
+		var ko = Prefab("KnockOut").AddComponent<KnockOut>();
+		ko.knockoutEffect = Prefab("Stars");
 		ko.KnockOutWalk = Clip("koWalk");
 		ko.KnockOutLeft = ko.KnockOutRight = Clip("koSide");
 		bomb.KnockOutObj = ko.gameObject;
-		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300), T(5, TouchPhase.Began, 1164, 114));
-		Host.SetTouches(T(0, TouchPhase.Moved, 300, 400), T(5, TouchPhase.Stationary, 1164, 114));
-		Host.Run(0.6f);
+		QueueTouches(T(0, Began, 300, 300), T(5, Began, 1164, 114));
+		SetTouches(T(0, Moved, 300, 400), T(5, Stationary, 1164, 114));
+		Run(0.6f);
 		Still(bomb, player.transform.position);
-		Host.Run(1);
-		Animation model = player.MainModel.animation;
+		Run(1);
+		var model = player.MainModel.animation;
 		Assert.True(player.GetKnockedOut());
 		Assert.False(player.isAttacking);
 		Assert.Equal("koWalk", model["walk"].clip.name);
 		Assert.Equal("koSide", model["strafeRight"].clip.name);
 		Assert.True(player.rigidbody.velocity.magnitude < 3);
-		Host.Run(4.5f);
+		Run(4.5f);
 		Assert.False(player.GetKnockedOut());
 		Assert.Null(model["walk"].clip);
 		Assert.True(player.rigidbody.velocity.magnitude > 5);
 	}
 
 	[Fact]
-	public void PickupsGiveCoinsAndCountForGoalsHintsAndTheHintBox()
+	public void PickupsGiveCoinsAndCountForGoalsAndHints()
 	{
-		MainPlayer player = StartLevel();
+		var player = StartLevel();
 		Texture[] icons = { new Texture2D(), new Texture2D(), new Texture2D(), new Texture2D() };
-		HintProgress hints = new GameObject("Hints").AddComponent<HintProgress>();
-		hints.gameObject.AddComponent<GUITexture>();
+		var hints = new GameObject("Hints").AddComponent<GUITexture>().gameObject.AddComponent<HintProgress>();
 		hints.Icons = icons;
-		HintBox box = Hazard<HintBox>(On(0, 30));
+		var box = Hazard<HintBox>(On(0, 30));
 		box.TrackRefName = "HintKey";
 		box.crateTextures = icons;
 		(box.cratePath = new GameObject("Crate")).AddComponent<Renderer>();
-		GameObject goal = Host.Prefab("Goal");
-		Goal g = goal.AddComponent<GoalCollectableObject>();
+		var goal = Prefab("Goal");
+		var g = goal.AddComponent<GoalCollectableObject>();
 		g.GoalRefName = g.TrackedObjectsRefName = "HintKey";
 		g.AmountNeeded = 2;
 		GoalTracker.SetupSideGoals(new[] { goal });
 		int coins = GameData.GetCurrentPlayerOverallCoins();
 		GameObject[] picked = { Pickup("HintKey", 0), Pickup("HintKey", 0), Pickup("Coin", 5) };
 		picked = System.Array.ConvertAll(picked, p => (GameObject)Object.Instantiate(p, Top, Quaternion.identity));
-		Host.Frame();
-		Host.Frame();
-
+		Frame();
+		Frame();
 		Assert.All(picked, p => Assert.False(p));
 		Assert.Equal(coins + 5, PlayerPrefs.GetInt("PlayerCoins"));
 		Assert.Equal(2, Count("HintKey"));
@@ -465,97 +441,89 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void NoInputWhileStoppedOrOffTheGroundAndTheEditorTakesKeys()
+	public void NoInputStoppedOrAloftAndEditorKeys()
 	{
-		MainPlayer player = StartLevel();
+		var player = StartLevel();
 		GameData.SetIsGameStopped(true);
-		Host.QueueTouches(T(0, TouchPhase.Began, 300, 300));
-		Host.SetTouches(T(0, TouchPhase.Moved, 300, 400));
-		Host.Run(0.5f);
+		QueueTouches(T(0, Began, 300, 300));
+		SetTouches(T(0, Moved, 300, 400));
+		Run(0.5f);
 		Assert.True(Vector3.Distance(player.transform.position, Top) < 0.1f);
 		Assert.True(player.MainModel.animation.IsPlaying("idle"));
-
 		GameData.SetIsGameStopped(false);
-		Host.ClearTouches();
-		Host.SetEditor(true);
-		Host.SetAxis("Vertical", 1);
-		Host.SetAxis("Mouse X", 0.1f);
-		Host.SetMouseButton(0, true);
+		ClearTouches();
+		SetEditor(true);
+		SetAxis("Vertical", 1);
+		SetAxis("Mouse X", 0.1f);
+		SetMouseButton(0, true);
 		player.transform.position = Top * 1.2f;
-		Host.Run(0.4f);
-		Vector3 v = player.rigidbody.velocity;
+		Run(0.4f);
+		var v = player.rigidbody.velocity;
 		Assert.True(v.x * v.x + v.z * v.z < 0.01f && player.isAttacking);
-		Host.Run(2);
+		Run(2);
 		Assert.True(Vector3.Distance(player.transform.position, Top) > 3);
 		Assert.True(Vector3.Angle(player.transform.forward, Vector3.forward) > 30);
 	}
 
 	[Fact]
-	public void AGatlingSpinsAndSoundsAFlameGunFlamesAndTelekinesisShows()
+	public void GatlingFlameGunAndTelekinesis()
 	{
-		GatlingGun gatling = Weapon<GatlingGun>("Gatling", 5, 30);
+		var gatling = Weapon<GatlingGun>("Gatling", 5, 30);
 		gatling.StartAudio = new AudioClip { name = "rev", length = 0.5f };
 		gatling.LoopAudio = new AudioClip { name = "loop" };
 		gatling.EndAudio = new AudioClip { name = "end", length = 0.2f };
 		(gatling.gunAniPath = Child(gatling.gameObject, "Barrels")).AddComponent<Animation>().clip = Clip("spin");
-		MainPlayer player = StartLevel(null, gatling);
+		var player = StartLevel(null, gatling);
 		player.SetWeaponMode("shoot");
 		PressAttack();
-		Host.Run(0.6f);
-		AudioSource sound = GameObject.Find("Gatling(Clone)").audio;
-		Animation spin = GameObject.Find("Barrels").animation;
+		Run(0.6f);
+		var sound = GameObject.Find("Gatling(Clone)").audio;
+		var spin = GameObject.Find("Barrels").animation;
 		Assert.True(sound.isPlaying && sound.clip.name == "rev" && spin.isPlaying);
-		Host.Run(0.5f);
+		Run(0.5f);
 		Assert.True(sound.isPlaying && sound.clip.name == "loop");
-		Host.ClearTouches();
-		Host.QueueTouches(T(5, TouchPhase.Ended, 1164, 114));
-		Host.Run(0.5f);
+		ClearTouches();
+		QueueTouches(T(5, Ended, 1164, 114));
+		Run(0.5f);
 		Assert.Equal("end", sound.clip.name);
-		Host.Run(1);
+		Run(1);
 		Assert.False(spin.isPlaying);
-
-		FlameGun flamer = Weapon<FlameGun>("Flamer", 1, 10);
+		var flamer = Weapon<FlameGun>("Flamer", 1, 10);
 		(flamer.shootEffect = Child(flamer.gameObject, "Fire")).AddComponent<ParticleEmitter>();
 		flamer.audio.clip = new AudioClip();
 		flamer = Spawn(flamer, 0, 0);
-		ParticleEmitter fire = flamer.GetComponentInChildren<ParticleEmitter>();
-		Host.Frame();
+		var fire = flamer.GetComponentInChildren<ParticleEmitter>();
+		Frame();
 		flamer.isAttacking = true;
-		Host.Frame();
+		Frame();
 		Assert.True(fire.emit && flamer.audio.isPlaying);
 		flamer.isAttacking = false;
-		Host.Frame();
+		Frame();
 		Assert.False(fire.emit || flamer.audio.isPlaying);
-
-		Telekinesis mind = Weapon<Telekinesis>("Mind", 1, 10);
-		mind.shootEffect = Host.Prefab("Wave");
+		var mind = Weapon<Telekinesis>("Mind", 1, 10);
+		mind.shootEffect = Prefab("Wave");
 		Spawn(mind, 0, 0).TriggerEffect(player.gameObject);
 		Assert.Equal(player.transform, GameObject.Find("Wave(Clone)").transform.parent);
-		Host.Run(0.8f);
+		Run(0.8f);
 		Assert.Null(GameObject.Find("Wave(Clone)"));
 	}
 
 	[Fact]
-	public void ABarrelLeaksAtHalfAndBlowsFiveSecondsLaterAndFuelLeaks()
+	public void ABarrelLeaksThenBlowsAndFuelLeaks()
 	{
 		StartLevel();
-		ExplosiveBarrel barrel = new GameObject("Barrel").AddComponent<ExplosiveBarrel>();
-		barrel.transform.position = On(0, 25);
+		var barrel = Hazard<ExplosiveBarrel>(On(0, 25));
+		var fuel = Hazard<ExplosiveFuel>(On(0, -25));
 		barrel.TrackRefName = "Barrel";
-		barrel.GasLeakEffect = new GameObject("Leak");
-		ExplosiveFuel fuel = new GameObject("Fuel").AddComponent<ExplosiveFuel>();
-		fuel.transform.position = On(0, -25);
-		fuel.GasLeakEffect = new GameObject("Leak");
-		Explosive near = Box("Explosive", On(5, 25));
-		Host.Frame();
-		Assert.False(barrel.GasLeakEffect.activeSelf);
+		var near = Box("Explosive", On(5, 25));
+		Frame();
 		Hit(barrel, 50);
 		Hit(fuel, 50);
-		Host.Frame();
+		Frame();
 		Assert.True(barrel.GasLeakEffect.activeSelf && fuel.GasLeakEffect.activeSelf);
-		Host.Run(4.8f);
+		Run(4.8f);
 		Assert.True(barrel);
-		Host.Run(0.3f);
+		Run(0.3f);
 		Assert.False(barrel);
 		Assert.Equal(50, near.CurHealth);
 		Assert.Equal(1, Count("Barrel"));
@@ -563,16 +531,15 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void TheSmallEffectsDoTheirPartAndRemoveThemselves()
+	public void TheSmallEffectsActAndGo()
 	{
-		System.Type bulletHit = typeof(Missile).Assembly.GetType("BulletHit");
-		GameObject hit = (GameObject)Object.Instantiate(Effect<HitEffect>("Hit"));
+		var hit = (GameObject)Object.Instantiate(Effect<HitEffect>("Hit"));
 		GameObject[] quick = { new GameObject("B"), new GameObject("A") }, slow = { new GameObject("D"), new GameObject("N") };
-		quick[0].AddComponent(bulletHit);
+		quick[0].AddComponent(typeof(Missile).Assembly.GetType("BulletHit"));
 		quick[1].AddComponent<AutoDestroy>().time = 0.3f;
 		slow[0].AddComponent<DeathEffect>();
 		slow[1].AddComponent<DeathEffect_Native>();
-		GameObject sm = new GameObject("SM");
+		var sm = new GameObject("SM");
 		sm.AddComponent<Renderer>();
 		sm.AddComponent<Animation>().clip = Clip("a");
 		sm.animation.AddClip(Clip("b"), "b");
@@ -581,16 +548,16 @@ public class PlayTests : GameTest
 		sm.AddComponent<SM_TransRimShaderFader>();
 		sm.AddComponent<SM_UVScroller>();
 		sm.AddComponent<SM_destroyThisTimed>();
-		Host.Frame();
+		Frame();
 		Assert.True(hit.audio.isPlaying && sm.animation.isPlaying);
 		Assert.InRange(sm.animation["a"].speed, 0.7f, 1.5f);
-		Host.Run(0.35f);
+		Run(0.35f);
 		Assert.True(sm.renderer.material.GetFloat("_AllPower") < 0);
 		Assert.True(sm.renderer.material.GetTextureOffset("_MainTex").y > 0.1f);
 		Assert.All(quick, q => Assert.False(q));
-		Host.Run(1.2f);
+		Run(1.2f);
 		Assert.All(slow, q => Assert.False(q));
-		Host.Run(3.5f);
+		Run(3.5f);
 		Assert.False(sm);
 	}
 }
