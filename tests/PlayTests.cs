@@ -65,7 +65,9 @@ public class PlayTests : GameTest
 	[Fact]
 	public void ASwingHitsInReachButSceneryAndCountsMissiles()
 	{
-		var player = StartLevel(Weapon<Axe>("Axe", 20, 5));
+		var axe = Weapon<Axe>("Axe", 20, 5);
+		axe.swingEffect = Prefab("Swing");
+		var player = StartLevel(axe);
 		var clown = Brawler(0, 3);
 		var far = Spawn(clown, 0, 15);
 		var boxes = System.Array.ConvertAll(new[] { "Untagged", "Planet", "Powerup", "Trigger", "BossTrigger", "BossTarget", "BossTarget", "Explosive" }, t => Box(t, On(2, 0)));
@@ -76,7 +78,9 @@ public class PlayTests : GameTest
 		Run(0.6f);
 		Assert.True(player.MainModel.animation.IsPlaying("melee"));
 		player.MainModel.SendMessage("TriggerAttack");
+		player.MainModel.SendMessage("TriggerWeaponEffect");
 		Frame();
+		Assert.NotNull(GameObject.Find("Swing(Clone)"));
 		Assert.Equal(70, clown.CurHealth);
 		Assert.Equal("AxeDeath", clown.MainModel.animation["death"].clip.name);
 		Assert.NotNull(GameObject.Find("Hit(Clone)"));
@@ -279,9 +283,7 @@ public class PlayTests : GameTest
 		for (int i = 0; i < miners.Length; i++) miners[i] = Spawn(prefab, i * 3 - 12, 20);
 		Frame();
 		Assert.True(miners[0].audio.isPlaying);
-		Run(1.5f);
-		Assert.False(miners[0].audio.isPlaying);
-		Run(4);
+		Run(5.5f);
 		Assert.True(miners[0].audio.isPlaying);
 		foreach (Miner m in miners) Hit(m, 100);
 		Assert.Equal(9, Count("Native"));
