@@ -511,9 +511,9 @@ public class CharacterClass : FauxGravityBody
 				MovementX = Mathf.Clamp(MovementX, -0.5f, 0.5f);
 			}
 			
-			// Velocity is compared squared against the cap (the slowed one while slowed down) to
-			// avoid a square root. When over it, only the length is cut and the direction is kept. For example,
-			// MaxVelocity 10 with slow-down amount 0.25 caps speed at 2.5.
+			// Velocity is compared squared against the cap, the slowed one while slowed down, to
+			// avoid a square root. When over it, only the length is cut and the direction is kept.
+			// For example, MaxVelocity 10 with slow-down amount 0.25 caps speed at 2.5.
 			if (rigidbody.velocity.sqrMagnitude > (ForcePlayerSlowDown ? sqrMaxVelocity * ForcePlayerSlowDownAmount * ForcePlayerSlowDownAmount : sqrMaxVelocity))
 			{
 				Vector3 tmpVel = new Vector3();
