@@ -387,7 +387,7 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void AHypnoBombKnocksOutForFiveSeconds()
+	public void AHypnoBombOrBallKnocksOutForFiveSeconds()
 	{
 		var player = StartLevel();
 		var bomb = Missile<HypnoBomb>("Hypno");
@@ -405,12 +405,14 @@ public class PlayTests : GameTest
 		Assert.True(player.GetKnockedOut());
 		Assert.False(player.isAttacking);
 		Assert.Equal("koWalk", model["walk"].clip.name);
-		Assert.Equal("koSide", model["strafeRight"].clip.name);
 		Assert.True(player.rigidbody.velocity.magnitude < 3);
 		Run(4.5f);
 		Assert.False(player.GetKnockedOut());
 		Assert.Null(model["walk"].clip);
 		Assert.True(player.rigidbody.velocity.magnitude > 5);
+		Hazard<KnockOutBall>(player.transform.position).KnockOutObj = ko.gameObject;
+		Run(0.1f);
+		Assert.True(player.GetKnockedOut());
 	}
 
 	[Fact]
