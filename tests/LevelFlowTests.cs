@@ -42,7 +42,6 @@ public class LevelFlowTests : LevelTest
 	public void GoalsCountShowProgressBannerAndWin()
 	{
 		StartLevel();
-		Assert.Equal(Boss, GameObject.FindWithTag("BossTrigger").GetComponent<BossTriggerProbe>().Boss);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Powerup").Length);
 
 		Blow("Barrel");

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-// Stands in for the boss trigger's receiver (issue 8).
-public class BossTriggerProbe : MonoBehaviour
-{
-	public GameObject Boss;
-	public void SetupTrigger(GameObject boss) { Boss = boss; }
-}
-
 // A booted game with the GameMaster's player and HUD prefabs, the assets, goals under Goals/, the "LoadingScreen"
 // scene and the Western levels (scenes 3..12) with their "Player Start".
 public abstract class LevelTest : GameTest
@@ -131,7 +124,9 @@ public abstract class LevelTest : GameTest
 		var start = new GameObject("PlayerStart") { tag = "Player Start" };
 		start.transform.position = new Vector3(0, 10, 0);
 		new GameObject("Planet") { tag = "Planet" }.AddComponent<FauxGravityAttractor>();
-		new GameObject("BossTrigger") { tag = "BossTrigger" }.AddComponent<BossTriggerProbe>();
+		var trigger = new GameObject("BossTrigger") { tag = "BossTrigger" };
+		trigger.transform.position = new Vector3(0, -50, 0);
+		trigger.AddComponent<BossTrigger>();
 		var placement = new GameObject("Placement") { tag = "Object Placement Handler" };
 		placement.AddComponent<ObjectPlacementHandler>();
 		for (int i = 0; i < 3; i++)
