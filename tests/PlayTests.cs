@@ -10,7 +10,6 @@ public class PlayTests : GameTest
 	{
 		melee = melee ?? Weapon<Fists>("Fists", 10, 5);
 		gun = gun ?? Gun<SixShooter>("SixShooter", 15);
-		GameData.Reset();
 		Popups();
 		PlayerPrefs.SetString("EquippedMelee", melee.name);
 		PlayerPrefs.SetString("EquippedProjectile", gun.name);
