@@ -16,21 +16,8 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-
-		// Approximate, as in Unity.
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
@@ -64,21 +51,11 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = 0f;
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -113,7 +90,6 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -136,13 +112,6 @@ namespace UnityEngine
 
 		/// <summary>Component-wise product.</summary>
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-
-		/// <summary>Linear interpolation with t clamped to [0, 1].</summary>
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
 
 		/// <summary>Moves current toward target by at most maxDistanceDelta, without overshooting.</summary>
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -255,7 +224,6 @@ namespace UnityEngine
 			return FromMatrix(r.x, u.x, f.x, r.y, u.y, f.y, r.z, u.z, f.z);
 		}
 
-		public void SetLookRotation(Vector3 view) { this = LookRotation(view, Vector3.up); }
 		public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
 		/// <summary>The shortest rotation that turns fromDirection onto toDirection.</summary>
@@ -320,22 +288,6 @@ namespace UnityEngine
 				a.y * wa + b.y * wb,
 				a.z * wa + b.z * wb,
 				a.w * wa + b.w * wb);
-			return NormalizedOrIdentity(r);
-		}
-
-		/// <summary>Normalized linear interpolation along the shorter arc, t clamped to [0, 1].</summary>
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			a = NormalizedOrIdentity(a);
-			b = NormalizedOrIdentity(b);
-			if (Dot(a, b) < 0f)
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			Quaternion r = new Quaternion(
-				a.x + (b.x - a.x) * t,
-				a.y + (b.y - a.y) * t,
-				a.z + (b.z - a.z) * t,
-				a.w + (b.w - a.w) * t);
 			return NormalizedOrIdentity(r);
 		}
 
@@ -525,12 +477,6 @@ namespace UnityEngine
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		}
 
-		/// <summary>As Contains(Vector2); z is ignored.</summary>
-		public bool Contains(Vector3 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_x, m_y, m_width, m_height);
@@ -545,14 +491,6 @@ namespace UnityEngine
 		public float b;
 		public float a;
 
-		public Color(float r, float g, float b)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = 1f;
-		}
-
 		public Color(float r, float g, float b, float a)
 		{
 			this.r = r;
@@ -564,23 +502,8 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.92f, 0.016f, 1f); } }
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		/// <summary>Linear interpolation with t clamped to [0, 1].</summary>
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(
-				a.r + (b.r - a.r) * t,
-				a.g + (b.g - a.g) * t,
-				a.b + (b.b - a.b) * t,
-				a.a + (b.a - a.a) * t);
-		}
 
 		public override string ToString()
 		{
@@ -623,88 +546,6 @@ namespace UnityEngine
 			m.m30 = 0f; m.m31 = 0f; m.m32 = 0f; m.m33 = 1f;
 			return m;
 		}
-
-		/// <summary>Transforms a point, dividing by w for projective matrices.</summary>
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			float rx = m00 * p.x + m01 * p.y + m02 * p.z + m03;
-			float ry = m10 * p.x + m11 * p.y + m12 * p.z + m13;
-			float rz = m20 * p.x + m21 * p.y + m22 * p.z + m23;
-			float rw = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			if (rw != 0f && rw != 1f)
-			{
-				float inv = 1f / rw;
-				return new Vector3(rx * inv, ry * inv, rz * inv);
-			}
-			return new Vector3(rx, ry, rz);
-		}
-
-		public float this[int row, int column]
-		{
-			get
-			{
-				switch (row * 4 + column)
-				{
-					case 0: return m00;
-					case 1: return m01;
-					case 2: return m02;
-					case 3: return m03;
-					case 4: return m10;
-					case 5: return m11;
-					case 6: return m12;
-					case 7: return m13;
-					case 8: return m20;
-					case 9: return m21;
-					case 10: return m22;
-					case 11: return m23;
-					case 12: return m30;
-					case 13: return m31;
-					case 14: return m32;
-					case 15: return m33;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
-				}
-			}
-			set
-			{
-				switch (row * 4 + column)
-				{
-					case 0: m00 = value; break;
-					case 1: m01 = value; break;
-					case 2: m02 = value; break;
-					case 3: m03 = value; break;
-					case 4: m10 = value; break;
-					case 5: m11 = value; break;
-					case 6: m12 = value; break;
-					case 7: m13 = value; break;
-					case 8: m20 = value; break;
-					case 9: m21 = value; break;
-					case 10: m22 = value; break;
-					case 11: m23 = value; break;
-					case 12: m30 = value; break;
-					case 13: m31 = value; break;
-					case 14: m32 = value; break;
-					case 15: m33 = value; break;
-					default: throw new IndexOutOfRangeException("Invalid matrix index!");
-				}
-			}
-		}
-
-		/// <summary>Matrix product: (lhs * rhs) applies rhs first, then lhs.</summary>
-		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
-		{
-			Matrix4x4 m = new Matrix4x4();
-			for (int r = 0; r < 4; r++)
-			{
-				for (int c = 0; c < 4; c++)
-				{
-					float sum = 0f;
-					for (int k = 0; k < 4; k++)
-						sum += lhs[r, k] * rhs[k, c];
-					m[r, c] = sum;
-				}
-			}
-			return m;
-		}
 	}
 
 	/// <summary>Float math helpers; angles in the trigonometric functions are radians.</summary>
@@ -713,25 +554,13 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 
 		public static float Clamp(float value, float min, float max)
-		{
-			if (value < min) return min;
-			if (value > max) return max;
-			return value;
-		}
-
-		public static int Clamp(int value, int min, int max)
 		{
 			if (value < min) return min;
 			if (value > max) return max;
@@ -741,17 +570,10 @@ namespace UnityEngine
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 
 		/// <summary>Rounds to the nearest integer; halves go to the even neighbour (2.5 -> 2, 3.5 -> 4).</summary>
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 
 		/// <summary>Linear interpolation with t clamped to [0, 1].</summary>
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
@@ -763,27 +585,6 @@ namespace UnityEngine
 				return Clamp01((value - a) / (b - a));
 			return 0f;
 		}
-
-		/// <summary>1 for zero and positive values, -1 for negative ones.</summary>
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
-
-		/// <summary>Wraps t into [0, length).</summary>
-		public static float Repeat(float t, float length)
-		{
-			return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Math.Abs(target - current) <= maxDelta)
-				return target;
-			return current + Sign(target - current) * maxDelta;
-		}
 	}
 
 	/// <summary>Random numbers from one shared generator, seeded with a fixed value so runs repeat.</summary>
@@ -792,11 +593,6 @@ namespace UnityEngine
 		const int FixedSeed = 12345;
 
 		static System.Random generator = new System.Random(FixedSeed);
-
-		public static void InitState(int seed)
-		{
-			generator = new System.Random(seed);
-		}
 
 		/// <summary>Restores the generator to its fixed starting seed (for repeatable test runs).</summary>
 		internal static void ResetState()
