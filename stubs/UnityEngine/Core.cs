@@ -39,8 +39,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if (obj) Host.ScheduleDestroy(obj, Time.time + t); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (obj) Host.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -48,7 +46,6 @@ namespace UnityEngine
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 
@@ -189,7 +186,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		readonly Transform transformValue;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool register)
 		{
@@ -283,8 +279,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options, false); }
@@ -307,7 +301,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Live.FirstOrDefault(g => g.name == name); }
 		public static GameObject FindWithTag(string tag) { return Live.FirstOrDefault(g => g.tag == tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Live.Where(g => g.tag == tag).ToArray(); }
 	}
 
@@ -324,9 +317,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
@@ -339,9 +329,7 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return owner.guiTexture; } }
 		public GUIText guiText { get { return owner.guiText; } }
 		public Camera camera { get { return owner.camera; } }
-		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
 
-		public bool CompareTag(string tag) { return owner.tag == tag; }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
@@ -367,8 +355,6 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -389,7 +375,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
 		public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
 		public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
-		public Vector3 localEulerAngles { get { return localRotationValue.eulerAngles; } set { localRotationValue = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -401,7 +386,6 @@ namespace UnityEngine
 			get { return parentTransform == null ? localRotationValue : parentTransform.rotation * localRotationValue; }
 			set { localRotationValue = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTransform == null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue); } }
 
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
@@ -416,15 +400,12 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulerAngles);
 			else rotation = Quaternion.Euler(eulerAngles) * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 
 		/// <summary>Setting the parent keeps the world position and rotation, as in the engine.</summary>
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
@@ -505,7 +486,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isEditor { get; internal set; }
-		public static bool isPlaying { get { return true; } }
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) { Host.RequestLevel(name, -1); }
@@ -520,7 +500,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		/// <summary>What the host registered under that path, else null.</summary>
 		public static Object Load(string path) { return path != null && assets.TryGetValue(path, out var o) ? o : null; }
-		public static Object Load(string path, Type systemTypeInstance) { var o = Load(path); return systemTypeInstance.IsInstanceOfType(o) ? o : null; }
 		internal static void ResetState() { assets.Clear(); }
 	}
 
@@ -560,13 +539,9 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return Get(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		internal static void ResetState() { values = null; }
 	}
