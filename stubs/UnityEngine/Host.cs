@@ -221,8 +221,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(co => co.owner == (object)owner); }
-
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		/// <summary>The script's method of that name, of any access, that takes no argument or the one given.</summary>

@@ -19,14 +19,12 @@ namespace UnityEngine
 		public int fingerId { get; set; }
 		public TouchPhase phase { get; set; }
 		public Vector2 position { get; set; }
-		public int tapCount { get; set; }
 
 		public Touch(int fingerId, TouchPhase phase, Vector2 position)
 		{
 			this.fingerId = fingerId;
 			this.phase = phase;
 			this.position = position;
-			this.tapCount = 1;
 		}
 
 		public override string ToString()
@@ -40,7 +38,6 @@ namespace UnityEngine
 		static Touch[] current = new Touch[0];
 		static Touch[] held = new Touch[0];
 		static Queue<Touch[]> queued = new Queue<Touch[]>();
-		static Vector3 mouse;
 		static bool[] buttons = new bool[3];
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 
@@ -49,7 +46,6 @@ namespace UnityEngine
 			current = new Touch[0];
 			held = new Touch[0];
 			queued = new Queue<Touch[]>();
-			mouse = Vector3.zero;
 			buttons = new bool[3];
 			axes = new Dictionary<string, float>();
 		}
@@ -67,16 +63,6 @@ namespace UnityEngine
 		public static Touch[] touches
 		{
 			get { return (Touch[])current.Clone(); }
-		}
-
-		public static int touchCount
-		{
-			get { return current.Length; }
-		}
-
-		public static Vector3 mousePosition
-		{
-			get { return mouse; }
 		}
 
 		public static bool GetMouseButton(int button)
@@ -105,11 +91,6 @@ namespace UnityEngine
 		{
 			queued.Clear();
 			held = new Touch[0];
-		}
-
-		internal static void SetMouse(float x, float y)
-		{
-			mouse = new Vector3(x, y, 0f);
 		}
 
 		internal static void SetButton(int button, bool down)
@@ -156,11 +137,6 @@ namespace UnityEngine
 			Vector2 p = new Vector2(x, y);
 			Input.QueueFrame(new Touch[] { new Touch(0, TouchPhase.Began, p) });
 			Input.QueueFrame(new Touch[] { new Touch(0, TouchPhase.Ended, p) });
-		}
-
-		public static void SetMousePosition(float x, float y)
-		{
-			Input.SetMouse(x, y);
 		}
 
 		public static void SetMouseButton(int button, bool down)
