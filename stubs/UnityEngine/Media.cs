@@ -23,7 +23,6 @@ namespace UnityEngine
 		float startedAt;
 
 		public bool loop { get; set; }
-		public float volume { get; set; } = 1f;
 		public float minDistance { get; set; } = 1f;
 
 		/// <summary>Changing the clip stops what was playing.</summary>
@@ -132,7 +131,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
 		public AnimationBlendMode blendMode { get; set; }
-		public float weight { get; set; }
 
 		public float speed
 		{
@@ -204,7 +202,6 @@ namespace UnityEngine
 		{
 			_enabled = false;
 			_time = 0f;
-			weight = 0f;
 		}
 
 		internal void Stop()
@@ -338,23 +335,12 @@ namespace UnityEngine
 			}
 			if (!state.enabled)
 				state.enabled = true;
-			state.weight = 1f;
 			return true;
 		}
 
 		public void CrossFade(string animation)
 		{
 			Play(animation, PlayMode.StopSameLayer);
-		}
-
-		public void CrossFade(string animation, float fadeLength)
-		{
-			Play(animation, PlayMode.StopSameLayer);
-		}
-
-		public void CrossFade(string animation, float fadeLength, PlayMode mode)
-		{
-			Play(animation, mode);
 		}
 
 		/// <summary>Stops and rewinds every state.</summary>
