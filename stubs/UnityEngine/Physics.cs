@@ -42,18 +42,6 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 extents;
 
-		public Bounds(Vector3 center, Vector3 size)
-		{
-			this.center = center;
-			this.extents = new Vector3(size.x * 0.5f, size.y * 0.5f, size.z * 0.5f);
-		}
-
-		public Vector3 size
-		{
-			get { return new Vector3(extents.x * 2f, extents.y * 2f, extents.z * 2f); }
-			set { extents = new Vector3(value.x * 0.5f, value.y * 0.5f, value.z * 0.5f); }
-		}
-
 		public Vector3 min { get { return new Vector3(center.x - extents.x, center.y - extents.y, center.z - extents.z); } }
 		public Vector3 max { get { return new Vector3(center.x + extents.x, center.y + extents.y, center.z + extents.z); } }
 
@@ -71,11 +59,6 @@ namespace UnityEngine
 			return point.x >= a0.x && point.x <= a1.x
 				&& point.y >= a0.y && point.y <= a1.y
 				&& point.z >= a0.z && point.z <= a1.z;
-		}
-
-		public override string ToString()
-		{
-			return "Center: " + center + ", Extents: " + extents;
 		}
 	}
 
@@ -255,10 +238,6 @@ namespace UnityEngine
 	/// <summary>What a collision message carries: the other side of the contact.</summary>
 	public class Collision
 	{
-		public Collision()
-		{
-		}
-
 		public Collision(Collider other)
 		{
 			collider = other;
@@ -266,14 +245,11 @@ namespace UnityEngine
 
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
@@ -318,11 +294,6 @@ namespace UnityEngine
 				case ForceMode.Impulse: pendingVelocityChange += force * (1f / m); break;
 				case ForceMode.VelocityChange: pendingVelocityChange += force; break;
 			}
-		}
-
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
-		{
-			AddForce(new Vector3(x, y, z), mode);
 		}
 
 		/// <summary>A force given in the body's own frame.</summary>
@@ -660,8 +631,6 @@ namespace UnityEngine
 			if (best == null)
 				return false;
 			hitInfo.collider = best;
-			hitInfo.distance = bestT;
-			hitInfo.point = origin + d * bestT;
 			return true;
 		}
 
