@@ -87,21 +87,8 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int level;
-
-		internal static void ResetState()
-		{
-			level = 0;
-		}
-
-		public static int GetQualityLevel()
-		{
-			return level;
-		}
-
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
 		{
-			level = index;
 		}
 	}
 
@@ -162,13 +149,6 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height)
 		{
 			Screen.SetResolution(width, height, Screen.fullScreen);
-		}
-
-		/// <summary>Sets SystemInfo.deviceModel and SystemInfo.deviceType.</summary>
-		public static void SetDevice(string model, DeviceType type)
-		{
-			SystemInfo.deviceModel = model;
-			SystemInfo.deviceType = type;
 		}
 	}
 }
