@@ -1,7 +1,6 @@
 // Stand-in for the native Android dialogs plugin (NativeDialogs): message boxes that stay open until the host answers them, and a progress dialog's shown state.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using UnityEngine;
 
 /// <summary>
@@ -18,14 +17,11 @@ public class NativeDialogs : MonoBehaviour
 		public string Title;
 		public string Message;
 		public string[] Buttons;
-		public bool Cancelable;
 		public Action<string> Callback;
 	}
 
 	readonly List<Box> boxes = new List<Box>();	// open boxes, the top one last
 	bool progressShowing;
-	string progressTitle;
-	string progressMessage;
 
 	internal static void ResetState()
 	{
@@ -52,7 +48,6 @@ public class NativeDialogs : MonoBehaviour
 		box.Title = title;
 		box.Message = message;
 		box.Buttons = buttons == null ? new string[0] : (string[])buttons.Clone();
-		box.Cancelable = cancelable;
 		box.Callback = callback;
 		boxes.Add(box);
 		Debug.Log("NativeDialogs: message box \"" + title + "\": " + message + " [" + string.Join(" | ", box.Buttons) + "]");
@@ -61,28 +56,18 @@ public class NativeDialogs : MonoBehaviour
 	public void ShowProgressDialog(string title, string message, bool cancelable, bool indeterminate)
 	{
 		progressShowing = true;
-		progressTitle = title;
-		progressMessage = message;
 		Debug.Log("NativeDialogs: progress dialog \"" + title + "\": " + message);
 	}
 
 	public void HideProgressDialog()
 	{
 		progressShowing = false;
-		progressTitle = null;
-		progressMessage = null;
 	}
 
 	/// <summary>For tests: whether a message box is open.</summary>
 	public bool IsMessageBoxOpen
 	{
 		get { return boxes.Count > 0; }
-	}
-
-	/// <summary>For tests: how many message boxes are open (stacked).</summary>
-	public int OpenMessageBoxCount
-	{
-		get { return boxes.Count; }
 	}
 
 	/// <summary>For tests: the top open box's title; null when none is open.</summary>
@@ -97,28 +82,10 @@ public class NativeDialogs : MonoBehaviour
 		get { return boxes.Count > 0 ? Top.Message : null; }
 	}
 
-	/// <summary>For tests: the top open box's buttons; empty when none is open.</summary>
-	public ReadOnlyCollection<string> MessageBoxButtons
-	{
-		get { return Array.AsReadOnly(boxes.Count > 0 ? Top.Buttons : new string[0]); }
-	}
-
 	/// <summary>For tests: whether the progress dialog shows.</summary>
 	public bool IsProgressDialogShowing
 	{
 		get { return progressShowing; }
-	}
-
-	/// <summary>For tests: the progress dialog's title; null when it does not show.</summary>
-	public string ProgressDialogTitle
-	{
-		get { return progressTitle; }
-	}
-
-	/// <summary>For tests: the progress dialog's message; null when it does not show.</summary>
-	public string ProgressDialogMessage
-	{
-		get { return progressMessage; }
 	}
 
 	/// <summary>
