@@ -198,17 +198,6 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>Stops every tween running on the object.</summary>
-	public static void Stop(GameObject target)
-	{
-		if (target == null) return;
-		foreach (iTween tween in target.GetComponents<iTween>())
-		{
-			tween.finished = true;
-			Destroy(tween);
-		}
-	}
-
 	// A tween copied along with its object by Instantiate would drive the original's values, so the
 	// copy is dropped.
 	protected internal override void OnCloned()
