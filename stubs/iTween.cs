@@ -10,6 +10,8 @@ using UnityEngine;
 /// ignored). It sends "onstart" when it starts, "onupdate" after every step and "oncomplete" when
 /// done, each to its "...target" GameObject (default: the tweened object) with its "...params",
 /// then destroys itself. Destroying the component cancels the tween. Keys are case-insensitive.
+/// A new tween drops any earlier one of the same kind (move, rotate, scale, fade) still running on
+/// its object, without that one's oncomplete; ValueTo tweens are left alone.
 /// </summary>
 public class iTween : MonoBehaviour
 {
@@ -20,6 +22,7 @@ public class iTween : MonoBehaviour
 	float clock;
 	bool started;
 	bool finished;
+	string kind;				// null for ValueTo, which never drops another tween
 	Action begin;				// reads the start values when the tween starts
 	Func<float, object> step;	// applies the value at fraction t; returns what onupdate sends (null: onupdateparams)
 
@@ -35,7 +38,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Moves to "position" (Vector3 or Transform) and/or to "x", "y", "z"; "islocal" moves localPosition.</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "move");
 		bool local = tween.GetBool("islocal");
 		Transform tr = target.transform;
 		Vector3 from = Vector3.zero;
@@ -59,7 +62,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Moves by "amount" (Vector3) and/or "x", "y", "z"; "islocal" moves localPosition.</summary>
 	public static void MoveBy(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "move");
 		bool local = tween.GetBool("islocal");
 		Transform tr = target.transform;
 		Vector3 from = Vector3.zero;
@@ -79,7 +82,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Rotates by "amount" (Vector3) and/or "x", "y", "z", given in full turns (1 = 360 degrees), about the object's own axes.</summary>
 	public static void RotateBy(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "rotate");
 		Transform tr = target.transform;
 		Vector3 total = Vector3.zero;
 		Vector3 applied = Vector3.zero;
@@ -100,7 +103,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Sets localScale to "scale" (Vector3 or Transform) and/or "x", "y", "z" at once, then scales back to the current localScale.</summary>
 	public static void ScaleFrom(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "scale");
 		Transform tr = target.transform;
 		Vector3 to = tr.localScale;
 		object scale = tween.Get("scale");
@@ -119,7 +122,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Fades the alpha of the object's GUITexture, GUIText material and Renderer material from their current alpha to "alpha" (or "amount").</summary>
 	public static void FadeTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "fade");
 		float alpha = tween.GetFloat("alpha", tween.GetFloat("amount", 0f));
 		List<AlphaSlot> slots = AlphaSlots(target);
 		float[] from = new float[slots.Count];
@@ -137,7 +140,7 @@ public class iTween : MonoBehaviour
 	/// <summary>Sets the alpha (as FadeTo) to "alpha" (or "amount") at once, then fades back to the current alpha.</summary>
 	public static void FadeFrom(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, "fade");
 		float alpha = tween.GetFloat("alpha", tween.GetFloat("amount", 0f));
 		List<AlphaSlot> slots = AlphaSlots(target);
 		float[] to = new float[slots.Count];
@@ -159,7 +162,7 @@ public class iTween : MonoBehaviour
 	/// </summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args);
+		iTween tween = Launch(target, args, null);
 		object from = tween.Get("from");
 		object to = tween.Get("to");
 		if (from == null || to == null) throw new ArgumentException("iTween.ValueTo needs both \"from\" and \"to\".");
@@ -230,10 +233,20 @@ public class iTween : MonoBehaviour
 		Send("oncomplete", null, false);
 	}
 
-	static iTween Launch(GameObject target, Hashtable args)
+	static iTween Launch(GameObject target, Hashtable args, string kind)
 	{
 		if (target == null) throw new ArgumentNullException("target");
+		if (kind != null)
+		{
+			foreach (iTween running in target.GetComponents<iTween>())
+			{
+				if (running.kind != kind || running.finished) continue;
+				running.finished = true;
+				Destroy(running);
+			}
+		}
 		iTween tween = (iTween)target.AddComponent(typeof(iTween));
+		tween.kind = kind;
 		// Keys are read case-insensitively ("easeType" and "easetype" alike).
 		tween.args = new Hashtable(StringComparer.OrdinalIgnoreCase);
 		if (args != null)

@@ -51,10 +51,10 @@ public class AchievementTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt(Id("Splatter Up")));
 		Assert.Empty(PlayGameServices.IncrementedAchievements);
 
-		GameData.InternetReachable = false;
+		Host.SetInternetReachability(NetworkReachability.NotReachable);
 		Tap(button);
 		Assert.False(PlayGameServices.isSignedIn());
-		GameData.InternetReachable = true;
+		Host.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		Tap(button);
 		Assert.True(PlayGameServices.isSignedIn());
 		Assert.Single(Host.Log, "PlayGameServices: showing the achievements");

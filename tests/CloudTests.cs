@@ -57,12 +57,12 @@ public class CloudTests : GameTest
 		StoreScene.BootToStore(1234);
 		PlayGameServices.SignOut();
 		var sync = GameObject.Find("SyncCloudBtn").GetComponent<SyncCloudBtn>();
-		GameData.InternetReachable = false;
+		Host.SetInternetReachability(NetworkReachability.NotReachable);
 		Tap(sync);
 		Host.Run(1);
 		Assert.False(Object.FindObjectOfType<CloudPopup>());
 
-		GameData.InternetReachable = true;
+		Host.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		Tap(sync);
 		Host.Run(1);
 		Answer(GameObject.Find("Save").GetComponent<CloudSave>(), "OK");

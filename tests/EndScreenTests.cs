@@ -59,6 +59,23 @@ public class EndScreenTests : LevelTest
 	}
 
 	[Fact]
+	public void TheBossKillWinsUnderItsDeathCameraAndTheGameStaysOverAfterIt()
+	{
+		StartLevel();
+		ClownBoss prefab = BossScene.Clown();
+		prefab.ReferenceName = "Boss";
+		ClownBoss boss = BossScene.Spawn(prefab);
+		Host.Run(6);
+		foreach (GameObject t in boss.TargetsArray) BossScene.Hit(t, 50);
+		Assert.True(Host.RunUntil(() => Object.FindObjectOfType<EndScreenManager>() != null, 5));
+		int shown = BossScene.Timer();
+		Host.Run(8);
+		Assert.False(boss.BossCameraObject.camera.enabled);
+		Assert.True(Stopped);
+		Assert.Equal(shown, BossScene.Timer());
+	}
+
+	[Fact]
 	public void ContinueAfterLevel10MovesWorld()
 	{
 		Tap(Win(9).GetComponentInChildren<ContinueBtn>());

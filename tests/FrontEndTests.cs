@@ -66,13 +66,18 @@ public class FrontEndTests : GameTest
 		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
 	}
 
-	[Fact]
-	public void TheSplashGoesFromCreditsToTitleToTheMenuWithTheIconUpFirst()
+	Splash StartSplash()
 	{
 		Register();
 		Host.LoadFirstScene("Start");
 		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
-		Splash splash = Find<Splash>();
+		return Find<Splash>();
+	}
+
+	[Fact]
+	public void TheSplashGoesFromCreditsToTitleToTheMenuWithTheIconUpFirst()
+	{
+		Splash splash = StartSplash();
 		Host.Frame();
 		Assert.True(GameObject.FindWithTag("Game Master"));
 		Assert.Equal(-1, splash.loadingIcon.transform.position.y);
@@ -88,10 +93,7 @@ public class FrontEndTests : GameTest
 	[Fact]
 	public void ATapSkipsAheadButNotWhileTheFadeOutRuns()
 	{
-		Register();
-		Host.LoadFirstScene("Start");
-		Assert.True(Host.RunUntil(() => Find<Splash>() != null, 3));
-		Splash splash = Find<Splash>();
+		Splash splash = StartSplash();
 		Host.Run(0.6f);
 
 		Tap(splash.creditScreen.GetComponent<Credits>());
@@ -102,6 +104,21 @@ public class FrontEndTests : GameTest
 
 		Tap(splash.titleScreen.GetComponent<Title>());
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 1.2f));
+	}
+
+	[Fact]
+	public void ACreditsTapDuringTheFadeInStillBlocksTapsUntilItsFadeOutEnds()
+	{
+		Splash splash = StartSplash();
+		Host.Run(0.2f);
+
+		Tap(splash.creditScreen.GetComponent<Credits>());
+		Host.Run(0.4f);
+		Tap(splash.titleScreen.GetComponent<Title>());
+		Assert.True(splash.FadeOutObj.activeSelf);
+		Host.Run(1.2f);
+		Assert.Equal("Start", Application.loadedLevelName);
+		Assert.Equal(-1, splash.loadingIcon.transform.position.y);
 	}
 
 	[Fact]
@@ -374,7 +391,7 @@ public class FrontEndTests : GameTest
 	{
 		var button = (TouchGUIObject)OpenSettings().GetComponentInChildren(type);
 		for (int i = 0; i < 3; i++) {
-			GameData.InternetReachable = i != 1;
+			Host.SetInternetReachability(i != 1 ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable);
 			Tap(button);
 			NativeDialogs.Instance.Answer(i == 0 ? "Cancel" : "OK");
 		}

@@ -77,10 +77,10 @@ public class StoreTests : GameTest
 		Tap(GameObject.Find("BuyCoinsBtn").GetComponent<BuyCoinsBtn>());
 		Host.Run(1);
 		var pack = GameObject.Find("Pack1").GetComponent<PurchaseCoinsBtn>();
-		GameData.InternetReachable = false;
+		Host.SetInternetReachability(NetworkReachability.NotReachable);
 		Tap(pack);
 		Assert.False(dialogs.IsMessageBoxOpen || dialogs.IsProgressDialogShowing);
-		GameData.InternetReachable = true;
+		Host.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		Tap(pack);
 		Assert.Equal("Your bit got busted!", dialogs.MessageBoxTitle);
 		dialogs.Answer("OK");

@@ -52,9 +52,6 @@ public static class GameData
 		new PlayerPrefObject("GameAudio", 1)
 	};
 	
-	// Switch for tests and builds without a network check: the engine gives no reachability here.
-	public static bool InternetReachable = true;
-	
 	// Set from Screen.width by SetterUpper on launch.
 	public static int ScreenWidth;
 	
@@ -186,6 +183,11 @@ public static class GameData
 		isGameStopped = value;
 	}
 	
+	public static bool GetIsGameOver()
+	{
+		return isGameOver;
+	}
+	
 	public static void SetIsGameOver(bool value)
 	{
 		isGameOver = value;
@@ -239,7 +241,7 @@ public static class GameData
 	
 	public static bool getInternetReachability()
 	{
-		return InternetReachable;
+		return Application.internetReachability != NetworkReachability.NotReachable;
 	}
 	
 	#endregion Settings

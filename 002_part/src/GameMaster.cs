@@ -246,7 +246,8 @@ public class GameMaster : MonoBehaviour
         }
         public virtual void ResumeGame()
         {
-            GameData.SetIsGameStopped(false);
+            // A game that is over stays stopped; the revive clears both flags itself.
+            if (!GameData.GetIsGameOver()) GameData.SetIsGameStopped(false);
         }
 		
 		//Tween Methods

@@ -87,10 +87,11 @@ public static class GoalTracker
 		return newTracked;
 	}
 	
-	// GameWin stops the game, so a stopped game (won or over) is not told of a win again.
+	// GameWin and both game overs set the game-over flag, so a won or lost level is not told of a
+	// win again. A game only stopped (a camera showing) can still be won.
 	private static void CheckWin()
 	{
-		if(MainGoals.Count == 0 || GameData.GetIsGameStopped()) return;
+		if(MainGoals.Count == 0 || GameData.GetIsGameOver()) return;
 		
 		foreach(Goal goal in MainGoals)
 			if(!goal.isComplete) return;

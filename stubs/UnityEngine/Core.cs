@@ -10,6 +10,7 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public class Object
 	{
@@ -488,11 +489,12 @@ namespace UnityEngine
 		public static bool isEditor { get; internal set; }
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
+		public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static void LoadLevel(string name) { Host.RequestLevel(name, -1); }
 		public static void LoadLevel(int index) { Host.RequestLevel(null, index); }
 		public static void Quit() { Debug.Log("Application.Quit"); Host.HasQuit = true; }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); Host.OpenedURLs.Add(url); }
-		internal static void ResetState() { loadedLevel = 0; loadedLevelName = ""; isEditor = false; }
+		internal static void ResetState() { loadedLevel = 0; loadedLevelName = ""; isEditor = false; internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
 	}
 
 	public static class Resources

@@ -145,6 +145,9 @@ namespace UnityEngine
 		/// <summary>Runs as in the editor (Application.isEditor), where the game takes keyboard and mouse for the touch sticks.</summary>
 		public static void SetEditor(bool on) { Application.isEditor = on; }
 
+		/// <summary>Sets Application.internetReachability (reachable over the local network until set).</summary>
+		public static void SetInternetReachability(NetworkReachability value) { Application.internetReachability = value; }
+
 		/// <summary>Sets Screen.width and Screen.height.</summary>
 		public static void SetScreen(int width, int height)
 		{
