@@ -38,29 +38,24 @@ public class iTween : MonoBehaviour
 	/// <summary>Moves to "position" (Vector3 or Transform) and/or to "x", "y", "z"; "islocal" moves localPosition.</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		iTween tween = Launch(target, args, "move");
-		bool local = tween.GetBool("islocal");
-		Transform tr = target.transform;
-		Vector3 from = Vector3.zero;
-		Vector3 to = Vector3.zero;
-		tween.begin = delegate
+		Move(target, args, delegate(iTween tween, Vector3 from)
 		{
-			from = GetPosition(tr, local);
-			to = from;
+			Vector3 to = from;
 			object position = tween.Get("position");
-			if (position is Transform) to = local ? ((Transform)position).localPosition : ((Transform)position).position;
+			if (position is Transform) to = tween.GetBool("islocal") ? ((Transform)position).localPosition : ((Transform)position).position;
 			else if (position != null) to = ToVector3(position);
-			to = tween.OverrideXYZ(to);
-		};
-		tween.step = delegate(float t)
-		{
-			SetPosition(tr, local, Lerp(from, to, t));
-			return null;
-		};
+			return tween.OverrideXYZ(to);
+		});
 	}
 
 	/// <summary>Moves by "amount" (Vector3) and/or "x", "y", "z"; "islocal" moves localPosition.</summary>
 	public static void MoveBy(GameObject target, Hashtable args)
+	{
+		Move(target, args, delegate(iTween tween, Vector3 from) { return from + tween.Amount(); });
+	}
+
+	// Moves the position ("islocal": localPosition) from where it is when the tween starts to destination(tween, that position).
+	static void Move(GameObject target, Hashtable args, Func<iTween, Vector3, Vector3> destination)
 	{
 		iTween tween = Launch(target, args, "move");
 		bool local = tween.GetBool("islocal");
@@ -70,7 +65,7 @@ public class iTween : MonoBehaviour
 		tween.begin = delegate
 		{
 			from = GetPosition(tr, local);
-			to = from + tween.Amount();
+			to = destination(tween, from);
 		};
 		tween.step = delegate(float t)
 		{
