@@ -499,13 +499,14 @@ public class FrontEndTests : GameTest
 		sprite.texture = new Texture2D(400, 400);
 		sprite.XNum = sprite.YNum = 2;
 		sprite = UnityEngine.Object.Instantiate(sprite);
-		var rotate = Button<RotateTexture>(null, "Spinner", 0.5f, 0.5f);
+		var rotate = Button<RotateTexture>(null, "Spinner", 0.25f, 0.25f);
 		rotate.texture = new Texture2D(40, 40);
 
 		Host.Frame();
 		Assert.Contains(screen.bgObject.guiTexture.texture, backgrounds);
 		Assert.Equal(-1, screen.loadingIcon.transform.position.y);
 		Assert.False(rotate.guiTexture.enabled);
+		Assert.Equal(new Rect(300, 580, 40, 40), (Rect)Field(rotate, "rect"));
 		Host.Run(1.6f);
 		Assert.Equal(0, screen.loadingIcon.transform.position.y);
 		Assert.Equal(81, rotate.angle);

@@ -15,10 +15,11 @@ public class RotateTexture : MonoBehaviour
 	
 	void Start () 
 	{
-		// Size and position come from the GUITexture's pixel inset, which is then hidden so only
-		// the rotated copy shows.
-		size = new Vector2(guiTexture.pixelInset.width,guiTexture.pixelInset.height);
-		pos  = new Vector2(guiTexture.pixelInset.x, guiTexture.pixelInset.y);
+		// Size and position come from the GUITexture's rect on screen, turned to the top-down GUI
+		// space; the GUITexture is then hidden so only the rotated copy shows.
+		Rect screenRect = guiTexture.GetScreenRect();
+		size = new Vector2(screenRect.width, screenRect.height);
+		pos  = new Vector2(screenRect.x, Screen.height - screenRect.yMax);
 		
 		guiTexture.enabled = false;
 		
