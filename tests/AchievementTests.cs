@@ -39,7 +39,7 @@ public class AchievementTests : GameTest
 	}
 
 	[Fact]
-	public void SignedOutTheCountIsStoredButNotSentAndTheAchievementButtonAsksForSignIn()
+	public void SignedOutTheCountIsStoredButNotSentTheAchievementButtonAsksForSignInAndTheUnlockFollowsIt()
 	{
 		StoreScene.BootToStore(0);
 		var button = GameObject.Find("AchievementBtn").GetComponent<GameCenterBtn>();
@@ -47,9 +47,10 @@ public class AchievementTests : GameTest
 		Assert.Contains("PlayGameServices: showing the achievements", Host.Log);
 
 		PlayGameServices.SignOut();
-		AchievementTracker.TrackAchievementAdd("Splatter Up", 3);
-		Assert.Equal(3, PlayerPrefs.GetInt(Id("Splatter Up")));
+		AchievementTracker.TrackAchievementAdd("Splatter Up", 10);
+		Assert.Equal(10, PlayerPrefs.GetInt(Id("Splatter Up")));
 		Assert.Empty(PlayGameServices.IncrementedAchievements);
+		Assert.Empty(PlayGameServices.UnlockedAchievements);
 
 		Host.SetInternetReachability(NetworkReachability.NotReachable);
 		Tap(button);
@@ -58,6 +59,9 @@ public class AchievementTests : GameTest
 		Tap(button);
 		Assert.True(PlayGameServices.isSignedIn());
 		Assert.Single(Host.Log, "PlayGameServices: showing the achievements");
+		AchievementTracker.TrackAchievementAdd("Splatter Up", 1);
+		Assert.Equal(new[] { Id("Splatter Up") }, PlayGameServices.UnlockedAchievements);
+		Assert.Single(FlurryAndroid.LoggedEvents, "Achievement Get: Splatter Up");
 		Assert.Empty(Host.Errors);
 	}
 }

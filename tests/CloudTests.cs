@@ -51,7 +51,7 @@ public class CloudTests : GameTest
 	}
 
 	[Fact]
-	public void WithoutSignInSaveAndLoadOnlyLogCloudNotAvailableAndTheLoadStillRestarts()
+	public void WithoutSignInOrCloudDataSaveAndLoadOnlyLogCloudNotAvailableAndTheLoadRestartsKeepingTheProgress()
 	{
 		SetProgress();
 		StoreScene.BootToStore(1234);
@@ -78,7 +78,16 @@ public class CloudTests : GameTest
 		Answer(GameObject.Find("Load").GetComponent<CloudLoad>(), "OK");
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Start", 1));
 		Assert.Contains("CLOUD NOT AVAILABLE", Host.Log);
-		Assert.Equal(0, PlayerPrefs.GetInt("PlayerCoins"));
+		Assert.Equal(1234, PlayerPrefs.GetInt("PlayerCoins"));
+
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "MainMenu", 30));
+		Host.Run(2);
+		Tap(GameObject.Find("SyncCloudBtn").GetComponent<SyncCloudBtn>());
+		Host.Run(1);
+		Answer(GameObject.Find("Load").GetComponent<CloudLoad>(), "OK");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Start", 1));
+		Assert.True(PlayGameServices.isSignedIn());
+		Assert.Equal(new[] { 1234, 1 }, new[] { PlayerPrefs.GetInt("PlayerCoins"), PlayerPrefs.GetInt(Goal) });
 		Assert.Empty(Host.Errors);
 	}
 }

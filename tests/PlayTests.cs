@@ -229,13 +229,14 @@ public class PlayTests : GameTest
 		gone.transform.position = kept.transform.position = new Vector3(0, -R - 2, 0);
 		kept.DontDestroyWhenNotSeen = true;
 		var blind = Spawn(shooter, 0, -15);
+		var far = Spawn(shooter, 0, 45);
 		blind.WayPointHandlerObject = Path(On(0, -30), On(0, -40));
 		Box("Wall", On(0, -8)).GetComponent<BoxCollider>().size = new Vector3(6, 20, 1);
 		var walker = Brawler(80, 0);
 		walker.WayPointHandlerObject = Path(On(80, 40), On(80, -40));
 		float start = Vector3.Distance(runner.transform.position, Top);
 		Run(1.5f);
-		Assert.False(blind.isAttacking);
+		Assert.False(blind.isAttacking || far.isAttacking);
 		Assert.Equal(walker.walkSpeed, walker.GetMovementY());
 		Assert.True(shooter.isAttacking && fighter.isAttacking);
 		Assert.Equal(0, shooter.GetMovementY());

@@ -15,7 +15,14 @@ public class StoreTests : GameTest
 	public void ALockedSkinWithEnoughCoinsAsksToConfirmThenBuyingSpendsThemUnlocksCountsAndEquipsIt()
 	{
 		MenuNavigator nav = StoreScene.BootToStore(6000);
-		SelectableItem clown = OpenCharacterSelect(nav, "Clown");
+		nav.ShowCharacterSelect();
+		Host.Run(1);
+		SelectableItem clown = GameObject.Find("Clown").GetComponent<SelectableItem>();
+		Time.timeScale = 0.1f;
+		Tap(clown.equipBtn);
+		Time.timeScale = 1;
+		Host.Run(2);
+		Assert.False(Object.FindObjectOfType<ConfirmPurchaseDiag>());
 
 		Tap(clown.equipBtn);
 		Host.Run(1);

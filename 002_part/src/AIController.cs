@@ -136,7 +136,7 @@ public class AIController : CharacterClass
                     if (CurAttackType == CharacterClass.AttackType.Melee)
                         ShouldMeleeFight ();
                     else
-                        isAttacking = true;
+                        isAttacking = isAiming;
                 }
                 // Skipped for a zero direction, which cannot define a look rotation; this also
                 // holds the facing while paused.

@@ -552,10 +552,10 @@ public class CharacterClass : FauxGravityBody
 					MainModel.animation.CrossFade("strafeRight");
 				else
 				{
-					// Moving backward flips the sign of the strafeRight speed to play it reversed.
+					// Moving backward flips the sign of the strafeLeft speed to play it reversed.
 					// The flip is applied to whatever speed is there, and walk or run reset it
 					// only when MovementY is at least 0.1.
-					MainModel.animation["strafeRight"].speed = MainModel.animation["strafeRight"].speed * -1;
+					MainModel.animation["strafeLeft"].speed = MainModel.animation["strafeLeft"].speed * -1;
 					MainModel.animation.CrossFade("strafeLeft");
 				}
 			}

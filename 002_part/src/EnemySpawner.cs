@@ -47,8 +47,7 @@ public partial class EnemySpawner : MonoBehaviour {
 		}
 		// spawn first enemy
 		if (SpawnerEnabled) {
-			// Random.value can return 1.0, which gives an index equal to Length, one past the end.
-			int CommonNum = (int)(UnityEngine.Random.value * CommonSpawnable.Length);
+			int CommonNum = UnityEngine.Random.Range(0, CommonSpawnable.Length);
 			StartCoroutine(SpawnCommonEnemy(CommonNum));
 		}
 	
@@ -82,20 +81,20 @@ public partial class EnemySpawner : MonoBehaviour {
 					int PercentNum = (int)(UnityEngine.Random.value * 100);
 					// 55% for an Common Enemy to Spawn
 					if (PercentNum <= 55) {
-						int CommonNum = (int)(UnityEngine.Random.value * CommonSpawnable.Length);
+						int CommonNum = UnityEngine.Random.Range(0, CommonSpawnable.Length);
 						StartCoroutine(SpawnCommonEnemy(CommonNum));
 					// 40% for an Rare Enemy to Spawn
 					} else if(PercentNum > 55 && PercentNum <= 95) {
-						int RareNum = (int)(UnityEngine.Random.value * RareSpawnable.Length);
+						int RareNum = UnityEngine.Random.Range(0, RareSpawnable.Length);
 						StartCoroutine(SpawnRareEnemy(RareNum));
 					// 5% chance a Mini boss will Spawn
 					} else if (PercentNum > 95 && PercentNum <= 100) {
 						if(MiniBossSpawnable.Length > 0) {
-							int miniBossNum = (int)(UnityEngine.Random.value * MiniBossSpawnable.Length);
+							int miniBossNum = UnityEngine.Random.Range(0, MiniBossSpawnable.Length);
 							StartCoroutine(SpawnMiniBossEnemy(miniBossNum));
 						} else {
 							// If no miniboss enemies specified, use the rare spawn
-							int RareNum = (int)(UnityEngine.Random.value * RareSpawnable.Length);
+							int RareNum = UnityEngine.Random.Range(0, RareSpawnable.Length);
 							StartCoroutine(SpawnRareEnemy(RareNum));
 						}
 					}
@@ -107,7 +106,7 @@ public partial class EnemySpawner : MonoBehaviour {
 			}	
 			
 			// check that all the current enemies are still enabled and active and are not destroyed
-			for (int i = 0; i < SpawnedEnemyArray.length; i++) {
+			for (int i = SpawnedEnemyArray.length - 1; i >= 0; i--) {
 				GameObject curSpawned = (GameObject)SpawnedEnemyArray[i];
 				if (curSpawned == null) {
 					// Destroyed Unity objects compare equal to null, so this drops enemies killed
@@ -197,12 +196,11 @@ public partial class EnemySpawner : MonoBehaviour {
 			// track who did the last damage to the spawner
 	        DamageInflictionFrom = damageInfo.WeaponRefName;
 
-			// Health of exactly 75% or 25% matches no branch and keeps the current material.
 			if (CurHealth > MaxHealth * 0.75f) {
                 TentModelPath.renderer.material = DamagedTexturesFull;
-            } else if (CurHealth < MaxHealth * 0.75f && CurHealth > MaxHealth * 0.25f) {
+            } else if (CurHealth <= MaxHealth * 0.75f && CurHealth > MaxHealth * 0.25f) {
                 TentModelPath.renderer.material = DamagedTexturesMid;
-            } else if (CurHealth < MaxHealth * 0.25f) {
+            } else if (CurHealth <= MaxHealth * 0.25f) {
                 TentModelPath.renderer.material = DamagedTexturesLow;
             }
 			// kill spawner

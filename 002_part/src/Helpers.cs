@@ -28,9 +28,9 @@ public static class Helpers
 	{
 	    for (int i = arr.Length - 1; i > 0; i--)
 	    {
-            // Random.Range with ints excludes the upper bound, so r runs from 0 to i-1 and an
-            // element never stays where it is.
-            int r = Random.Range(0, i);
+            // Random.Range with ints excludes the upper bound, so r runs from 0 to i and an
+            // element may stay where it is.
+            int r = Random.Range(0, i + 1);
 	        object tmp = arr[i];
 	        arr[i] = arr[r];
 	        arr[r] = tmp;

@@ -30,12 +30,11 @@ public class ItemSelectionList : MonoBehaviour
 	}
 	public virtual void SetArrowVisibility()
 	{
-		// With one item both branches match and the first wins, leaving the down arrow shown.
 		int posInt=Mathf.Abs(curPos);
 		if(posInt==0)
 		{
 			upArrow.SetActive(false);//turn off up btn
-			downArrow.SetActive(true);
+			downArrow.SetActive(itemList.Length > 1);
 		}
 		else if(posInt==itemList.Length-1)
 		{

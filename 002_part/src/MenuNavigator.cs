@@ -535,9 +535,10 @@ public class MenuNavigator : MonoBehaviour
 	
 	public virtual void ShowConfirmDiag(SelectableItem item)
 	{
-		// showDiag returns without changes if a dialog is animating or ConfirmDiag is already
-		// shown, in which case CurDiag may be null or the old dialog when Setup is called.
+		// showDiag returns without changes if a dialog or page is animating, so a request then is
+		// dropped; CurDiag is then null, gone or another dialog.
 		showDiag(ConfirmDiag);
+		if(CurDiagName != ConfirmDiag) return;
 		
 		ConfirmPurchaseDiag diag = (ConfirmPurchaseDiag)CurDiag.GetComponent(typeof(ConfirmPurchaseDiag));
 		diag.Setup(item);		

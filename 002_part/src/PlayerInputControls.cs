@@ -34,6 +34,7 @@ public class PlayerInputControls : MonoBehaviour {
 	private bool dragRotateDown;
 	private int dragTouchId = -1;
 	private float dragStartPOS;
+	private float rightStickStartPOS;
 	
 	//Toggling Controls
 	private bool LeftStickEnabled = true;
@@ -135,10 +136,7 @@ public class PlayerInputControls : MonoBehaviour {
 							rightStickDown = IsThumbInsideBounds(Touch.position, rightStickBounds);
 							if(rightStickDown){
 								rightStickTouchId = Touch.fingerId;
-								// Shares dragStartPOS with the free drag below, so a right-stick
-								// touch and a drag touch at once overwrite each other's start
-								// point.
-								dragStartPOS = Touch.position.x;
+								rightStickStartPOS = Touch.position.x;
 								if(RightStickEnabled){
 									moveRight(Touch.position.x, rightStickCenter.y);
 									MainPlayer.isAttacking = true;
@@ -209,9 +207,9 @@ public class PlayerInputControls : MonoBehaviour {
 							// Turning uses only the x change since the last frame, e.g. a 20 px
 							// move at 0.17 gives 3.4; the start point then moves up to the current
 							// position.
-							float rotation = (Touch.position.x - dragStartPOS) * dragMultiplier;
+							float rotation = (Touch.position.x - rightStickStartPOS) * dragMultiplier;
 							if(RightStickEnabled) MainPlayer.SetRotationX(rotation);
-							dragStartPOS = Touch.position.x;
+							rightStickStartPOS = Touch.position.x;
 							moveRight(Touch.position.x, rightStickCenter.y);
 						}
 						
@@ -226,7 +224,7 @@ public class PlayerInputControls : MonoBehaviour {
 						// keep rotating the player.
 						if(rightStickDown && rightStickTouchId == Touch.fingerId){
 							MainPlayer.SetRotationX(0);
-							dragStartPOS = Touch.position.x;
+							rightStickStartPOS = Touch.position.x;
 						}
 				
 						if(dragRotateDown && dragTouchId == Touch.fingerId){

@@ -69,16 +69,20 @@ public static class PlayerPrefsZALNOLIA
 	}
 	
 	/// <summary>
-	/// Local prefs are wiped before any cloud check, so when not signed in the player restarts with
-	/// empty progress.
+	/// Local prefs are wiped only when the cloud has a saved state to replace them; when not signed
+	/// in, or with nothing saved in the cloud, the player restarts with the local progress.
 	/// </summary>
 	public static void LoadFromCloud()
 	{
-		deleteAll();
+		string serializedData = null;
 		if (PlayGameServices.isSignedIn())
 		{
 			PlayGameServices.loadCloudDataForKey(0, true);
-			string serializedData = PlayGameServices.stateDataForKey(0);
+			serializedData = PlayGameServices.stateDataForKey(0);
+		}
+		if (!string.IsNullOrEmpty(serializedData))
+		{
+			deleteAll();
 			// Missing keys in the parsed state leave values at their defaults: AsInt gives 0 and
 			// goal and item keys are only written when present.
 			JSONNode jsonData = JSON.Parse(serializedData);

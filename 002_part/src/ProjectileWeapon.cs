@@ -20,7 +20,7 @@ public class ProjectileWeapon : Weapon
         //spawn an effect
         if (shootEffect != null)
         {
-            GameObject TempObj = (GameObject)GameObject.Instantiate(shootEffect, shootEffectPosition.transform.position, shootEffectPosition.transform.localRotation); 
+            GameObject TempObj = (GameObject)GameObject.Instantiate(shootEffect, shootEffectPosition.transform.position, shootEffectPosition.transform.rotation); 
         }
     }
 

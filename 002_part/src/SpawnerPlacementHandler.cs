@@ -31,7 +31,7 @@ public class SpawnerPlacementHandler : MonoBehaviour
         //check for positions
         foreach(SpawnerPlacementPosition Position in ObjectPlacements)
         {
-            if (Position.isAvailable == anAvailable)
+            if (Position.isAvailable == anAvailable && NumOfObjectsPlaced < Amount)
             {
                 //mark as taken
                 Position.isAvailable = false;

@@ -86,10 +86,9 @@ public class TutorialStep : MonoBehaviour
 		bool isActive = (this.gameObject.activeSelf == true);
 		if(isActive == true) 
 		{
-			// Removes any running tween first so it does not keep changing the inset while the
+			// Removes the running tweens first so they do not keep changing the inset while the
 			// object is off.
-			iTween tempiTween = ((iTween)this.gameObject.GetComponent(typeof(iTween)));
-			if(tempiTween != null) Destroy(tempiTween);
+			foreach(iTween tempiTween in this.gameObject.GetComponents(typeof(iTween))) Destroy(tempiTween);
 			this.gameObject.SetActive(false);
 		}
 	}

@@ -38,6 +38,6 @@ public class WeaponSwitchBtn : TouchGUIObject {
 	public override void Tapped(){
 		base.Tapped(); //need this to access GUIStatus variable
 		// MainPlayer stays null when Start found no object tagged Player.
-		MainPlayer.ToggleWeapon();
+		if(MainPlayer != null) MainPlayer.ToggleWeapon();
 	}
 }

@@ -49,7 +49,7 @@ public class WorldSelectStart : TouchGUIObject
 			// The world is saved and the level select shown before the -1 check, so an unset world
 			// is still saved as -1.
 			PlayerPrefsZALNOLIA.setInt("WorldSelected", WorldToLoad);
-			TheMenuNavigator.ShowLevelSelect();
+			if(TheMenuNavigator != null) TheMenuNavigator.ShowLevelSelect();
 			
 			if(WorldToLoad != -1)
 			{	//Set the global level data.

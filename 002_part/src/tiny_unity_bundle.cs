@@ -113,21 +113,29 @@ public static class AchievementTracker {
 		PlayerPrefsZALNOLIA.setInt (achievementID, (int) amount);
 		
 		// Only positive differences are reported, so a lower total from TrackAchievementSet is
-		// saved locally but never sent; while signed out the difference is lost, since the new
-		// total is stored above regardless.
-		if (PlayGameServices.isSignedIn () && adjustment > 0) {
-			PlayGameServices.incrementAchievement (achievementID, adjustment);
+		// saved locally but never sent; while signed out the difference waits under "_unsent"
+		// and goes with the next increment sent.
+		var unsent = Math.Max (adjustment, 0) + PlayerPrefsZALNOLIA.getInt (achievementID + "_unsent");
+		if (PlayGameServices.isSignedIn () && unsent > 0) {
+			PlayGameServices.incrementAchievement (achievementID, unsent);
+			unsent = 0;
 		}
+		PlayerPrefsZALNOLIA.setInt (achievementID + "_unsent", unsent);
 		
 		// Below the goal nothing more happens; reaching or passing it leads on to the one-time
 		// completion steps.
 		if (percentComplete < 100) return;
-		// The "_completed" flag makes the popup, unlock and analytics event happen once per
-		// device, even if the count keeps rising past the goal.
+		// The unlock is asked for until one is made while signed in, so one missed while signed
+		// out is made on a later call.
+		if (PlayGameServices.isSignedIn () && PlayerPrefsZALNOLIA.getInt (achievementID + "_unlocked") != 1) {
+			PlayGameServices.unlockAchievement (achievementID, false);
+			PlayerPrefsZALNOLIA.setInt (achievementID + "_unlocked", 1);
+		}
+		// The "_completed" flag makes the popup and analytics event happen once per device, even
+		// if the count keeps rising past the goal.
 		if (PlayerPrefsZALNOLIA.getInt (achievementID + "_completed") == 1) return;
 		PlayerPrefsZALNOLIA.setInt (achievementID + "_completed", 1);
 		ShowAchievementPopup (name, desc);
-		PlayGameServices.unlockAchievement (achievementID, false);
 		FlurryAndroid.logEvent ("Achievement Get: " + name, false);
 	}
 	

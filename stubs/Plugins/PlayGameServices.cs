@@ -8,8 +8,8 @@ using UnityEngine;
 /// Every slot has a local state (setStateData / stateDataForKey) and a cloud copy held in memory
 /// for the run: updateCloudDataForKey pushes the local state to the cloud, loadCloudDataForKey pulls
 /// the cloud's into the local state, and clearCloudDataForKey / deleteCloudDataForKey empty both.
-/// The cloud calls need a signed-in player; without one they are logged and do nothing.
-/// Achievement calls are recorded as they are made.
+/// The cloud and achievement calls need a signed-in player; without one they are logged and do
+/// nothing. Achievement calls are recorded as they are made.
 /// </summary>
 public class PlayGameServices
 {
@@ -110,11 +110,13 @@ public class PlayGameServices
 
 	public static void incrementAchievement(string achievementId, int numSteps)
 	{
+		if (!CloudReady("incrementAchievement")) return;
 		increments.Add(new KeyValuePair<string, int>(achievementId, numSteps));
 	}
 
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
 	{
+		if (!CloudReady("unlockAchievement")) return;
 		unlocks.Add(achievementId);
 	}
 
