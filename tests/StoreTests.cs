@@ -4,10 +4,10 @@ using Xunit;
 
 public class StoreTests : GameTest
 {
-	static SelectableItem OpenCharacterSelect(MenuNavigator nav, string id)
+	static SelectableItem OpenCharacterSelect(MenuNavigator nav, string id, float seconds = 2)
 	{
 		nav.ShowCharacterSelect();
-		Host.Run(2);
+		Host.Run(seconds);
 		return GameObject.Find(id).GetComponent<SelectableItem>();
 	}
 
@@ -15,9 +15,7 @@ public class StoreTests : GameTest
 	public void ALockedSkinWithEnoughCoinsAsksToConfirmThenBuyingSpendsThemUnlocksCountsAndEquipsIt()
 	{
 		MenuNavigator nav = StoreScene.BootToStore(6000);
-		nav.ShowCharacterSelect();
-		Host.Run(1);
-		SelectableItem clown = GameObject.Find("Clown").GetComponent<SelectableItem>();
+		SelectableItem clown = OpenCharacterSelect(nav, "Clown", 1);
 		Time.timeScale = 0.1f;
 		Tap(clown.equipBtn);
 		Time.timeScale = 1;
